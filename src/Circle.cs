@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Autodesk.DesignScript.Geometry.Extensions;
+using static Autodesk.DesignScript.Runtime.Scaling;
 using Autodesk.DesignScript.Interfaces;
 using Autodesk.DesignScript.Runtime;
 

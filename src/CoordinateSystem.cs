@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Autodesk.DesignScript.Geometry.Properties;
 using Autodesk.DesignScript.Runtime;
 using Autodesk.DesignScript.Interfaces;
-using ProtoGeometry;
 
 namespace Autodesk.DesignScript.Geometry
 {

@@ -11,10 +11,7 @@ using System.Linq;
 using System.Collections.Generic;
 using Autodesk.DesignScript.Geometry;
 using Autodesk.DesignScript.Interfaces;
-using Autodesk.DesignScript.Internal;
 using Autodesk.DesignScript.Runtime;
-using Autodesk.DesignScript.Runtime.Serialization;
-using Autodesk.Utilities;
 
 namespace Autodesk.DesignScript.Geometry.TSpline
 {

@@ -9,9 +9,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using Autodesk.DesignScript.Interfaces;
-using Autodesk.DesignScript.Internal;
 using Autodesk.DesignScript.Runtime;
-using Autodesk.Utilities;
 
 namespace Autodesk.DesignScript.Geometry.TSpline
 {

@@ -9,9 +9,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using Autodesk.DesignScript.Interfaces;
-using Autodesk.DesignScript.Internal;
 using Autodesk.DesignScript.Runtime;
-using Autodesk.DesignScript.Runtime.Serialization;
 
 namespace Autodesk.DesignScript.Geometry.TSpline
 {

@@ -1,0 +1,7 @@
+namespace Autodesk.DesignScript.Interfaces
+{
+    public interface IDesignScriptEntity
+    {
+        string ToJson(double scaleFactor);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Autodesk.DesignScript.Interfaces
+{
+    public interface IEllipseEntity : ICurveEntity
+    {
+        IPointEntity CenterPoint { get; }
+        IVectorEntity MajorAxis { get; }
+        IVectorEntity MinorAxis { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Autodesk.DesignScript.Interfaces
+{
+    public interface IFaceEntity : IDesignScriptEntity
+    {
+        IVertexEntity[] Vertices { get; }
+    }
+}

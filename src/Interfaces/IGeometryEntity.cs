@@ -1,0 +1,6 @@
+namespace Autodesk.DesignScript.Interfaces
+{
+    public interface IGeometryEntity : IDesignScriptEntity
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Autodesk.DesignScript.Interfaces
+{
+    public interface ILineEntity : ICurveEntity
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Autodesk.DesignScript.Interfaces
+{
+    public interface IRectangleEntity : IPolygonEntity
+    {
+        double Height { get; }
+        double Width { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Autodesk.DesignScript.Interfaces
+{
+    public interface IVertexEntity : IDesignScriptEntity
+    {
+        IPointEntity PointGeometry { get; }
+    }
+}
