@@ -1,6 +1,6 @@
 namespace Autodesk.DesignScript.Interfaces
 {
-    public interface IGeometryFactory
+    public partial interface IGeometryFactory
     {
         IArcEntity ArcByBestFitThroughPoints(IPointEntity[] points);
         IArcEntity ArcByCenterPointRadiusAngle(IPointEntity center, double radius, double startAngle, double endAngle, IVectorEntity normal);

@@ -6,6 +6,7 @@ namespace GeometryKernel
 {
     public partial class GeometryFactory
     {
+        public IPolySurfaceEntity PolySurfaceBySolid(ISolidEntity solid) => throw new NotImplementedException("PolySurfaceBySolid comes with the solids.");
         public IConeEntity ConeByCoordinateSystemHeightRadii(ICoordinateSystemEntity cs, double height, double startRadius, double endRadius) => throw new NotImplementedException("ConeByCoordinateSystemHeightRadii comes with the solids.");
         public IConeEntity ConeByCoordinateSystemHeightRadius(ICoordinateSystemEntity cs, double height, double startRadius) => throw new NotImplementedException("ConeByCoordinateSystemHeightRadius comes with the solids.");
         public IConeEntity ConeByPointsRadii(IPointEntity startPoint, IPointEntity endPoint, double startRadius, double endRadius) => throw new NotImplementedException("ConeByPointsRadii comes with the solids.");

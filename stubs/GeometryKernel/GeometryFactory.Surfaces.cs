@@ -17,7 +17,6 @@ namespace GeometryKernel
         public IPolySurfaceEntity PolySurfaceByLoft(ICurveEntity[] crossSections) => throw new NotImplementedException("PolySurfaceByLoft comes with the surfaces.");
         public IPolySurfaceEntity PolySurfaceByLoft(ICurveEntity[] crossSections, ICurveEntity guideCurve) => throw new NotImplementedException("PolySurfaceByLoft comes with the surfaces.");
         public IPolySurfaceEntity PolySurfaceByLoftGuides(ICurveEntity[] crossSections, ICurveEntity[] guideCurves) => throw new NotImplementedException("PolySurfaceByLoftGuides comes with the surfaces.");
-        public IPolySurfaceEntity PolySurfaceBySolid(ISolidEntity solid) => throw new NotImplementedException("PolySurfaceBySolid comes with the surfaces.");
         public IPolySurfaceEntity PolySurfaceBySweep(ICurveEntity rail, ICurveEntity[] crossSection) => throw new NotImplementedException("PolySurfaceBySweep comes with the surfaces.");
         public ISurfaceEntity SurfaceByLoft(ICurveEntity[] crossSections) => throw new NotImplementedException("SurfaceByLoft comes with the surfaces.");
         public ISurfaceEntity SurfaceByLoft(ICurveEntity[] crossSections, ICurveEntity[] guideCurves) => throw new NotImplementedException("SurfaceByLoft comes with the surfaces.");
