@@ -637,6 +637,7 @@ namespace Autodesk.DesignScript.Geometry
         /// <returns>Translated geometry.</returns>
         public Mesh Translate(Vector vector, double distance = 0)
         {
+            distance /= scaleFactor;
             return Mesh.Wrap(this.MeshEntity.Translate(Vector.Unwrap(vector), distance));
         }
 

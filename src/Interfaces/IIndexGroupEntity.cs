@@ -1,0 +1,7 @@
+namespace Autodesk.DesignScript.Interfaces
+{
+    public interface IIndexGroupEntity : IDesignScriptEntity
+    {
+        int[] Indices { get; }
+    }
+}
