@@ -68,7 +68,8 @@ namespace GeometryKernel
             foreach (var c in ((PolyCurveEntity)polycurve).Segments)
             {
                 int n = c is LineEntity ? 1 : 16;
-                points.AddRange(Enumerable.Range(points.Count == 0 ? 0 : 1, n + 1 - (points.Count == 0 ? 0 : 1)).Select(i => c.PointAt(c.T0 + (c.T1 - c.T0) * i / n)));
+                for (int i = points.Count == 0 ? 0 : 1; i <= n; i++)
+                    points.Add(c.PointAt(c.T0 + (c.T1 - c.T0) * i / n));
             }
             bool closed = points.Count > 3 && points[0].AlmostEquals(points[^1]);
             if (closed)
