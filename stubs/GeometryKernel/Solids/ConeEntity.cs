@@ -1,0 +1,82 @@
+// Stand-in for the geometry kernel, for this library's tests and example.
+// Cones and cylinders keep their axis and radii; their mesh is built from them, and their
+// area, volume and centroid have closed forms.
+using System;
+using System.Linq;
+using Autodesk.DesignScript.Interfaces;
+
+namespace GeometryKernel
+{
+    public class ConeEntity : SolidEntity, IConeEntity
+    {
+        public ConeEntity(Vec start, Vec end, double startRadius, double endRadius) : base(Build(start, end, startRadius, endRadius))
+        {
+            Start = start;
+            End = end;
+            StartRadius = startRadius;
+            EndRadius = endRadius;
+        }
+
+        public Vec Start { get; }
+        public Vec End { get; }
+        public double StartRadius { get; }
+        public double EndRadius { get; }
+        public double Height => End.DistanceTo(Start);
+        public double RadiusRatio => EndRadius / StartRadius;
+        public IPointEntity StartPoint => Start.ToPoint();
+        public IPointEntity EndPoint => End.ToPoint();
+
+        private double Slant => Math.Sqrt(Height * Height + (StartRadius - EndRadius) * (StartRadius - EndRadius));
+        public override double Volume => Math.PI * Height / 3 * (StartRadius * StartRadius + StartRadius * EndRadius + EndRadius * EndRadius);
+        public override double Area => Math.PI * (StartRadius * StartRadius + EndRadius * EndRadius + (StartRadius + EndRadius) * Slant);
+
+        public override IPointEntity Centroid()
+        {
+            double a = StartRadius, b = EndRadius;
+            var along = (a * a + 2 * a * b + 3 * b * b) / (4 * (a * a + a * b + b * b));
+            return (Start + (End - Start) * along).ToPoint();
+        }
+
+        private static SolidEntity Build(Vec start, Vec end, double r0, double r1)
+        {
+            if (end.DistanceTo(start) < Vec.Tol)
+                throw new ArgumentException("The cone's start and end points coincide.");
+            if (r0 < 0 || r1 < 0 || r0 + r1 <= 0)
+                throw new ArgumentException("A cone needs radii of zero or more, not both zero.");
+            var axis = (end - start).Normalize();
+            Vec u = axis.AnyPerpendicular(), v = axis.Cross(u);
+            var ring = Enumerable.Range(0, Meshing.Segments).Select(i => 2 * Math.PI * i / Meshing.Segments)
+                .Select(t => u * Math.Cos(t) + v * Math.Sin(t)).ToList();
+            var sections = new[] { ring.Select(d => start + d * r0).ToList(), ring.Select(d => end + d * r1).ToList() };
+            return Meshing.Stack(sections, ring.Select(_ => 0).ToList(), false);
+        }
+
+        public static ConeEntity ByFrame(ICoordinateSystemEntity cs, double height, double r0, double r1)
+        {
+            if (height <= 0)
+                throw new ArgumentException("A cone's height must be more than zero.");
+            var frame = cs.ToXform();
+            return Of(frame.Origin, frame.Origin + frame.ZAxis.Normalize() * height, r0, r1);
+        }
+
+        /// <summary>
+        /// A cone, or a cylinder where the radii are equal.
+        /// </summary>
+        public static ConeEntity Of(Vec start, Vec end, double r0, double r1)
+        {
+            return r0 == r1 ? new CylinderEntity(start, end, r0) : new ConeEntity(start, end, r0, r1);
+        }
+    }
+
+    public class CylinderEntity : ConeEntity, ICylinderEntity
+    {
+        public CylinderEntity(Vec start, Vec end, double radius) : base(start, end, Positive(radius), radius)
+        {
+        }
+
+        private static double Positive(double radius) => radius > 0 ? radius : throw new ArgumentException("A cylinder's radius must be more than zero.");
+
+        public IVectorEntity Axis => (End - Start).ToVector();
+        public double Radius => StartRadius;
+    }
+}
