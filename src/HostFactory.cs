@@ -71,6 +71,8 @@ namespace Autodesk.DesignScript.Geometry
             Solid.InitType();
             Cone.InitType();
             Cylinder.InitType();
+            TSpline.TSplineTopology.InitType();
+            TSpline.TSplineSurface.InitType();
         }
     }
 }

@@ -1,0 +1,343 @@
+using Autodesk.DesignScript.Geometry;
+using Autodesk.DesignScript.Geometry.TSpline;
+
+namespace Geometry.Tests
+{
+    public abstract class TSplineTest : KernelTest
+    {
+        protected static TSplineInitialSymmetry NoSymmetry => TSplineInitialSymmetry.ByAxial(false, false, false);
+
+        protected static TSplineSurface Box(int x = 2, int y = 2, int z = 2, bool smooth = false) =>
+            TSplineSurface.ByBoxCorners(Point.ByCoordinates(0, 0, 0), Point.ByCoordinates(2, 2, 2), x, y, z, NoSymmetry, smooth);
+
+        protected static TSplineSurface Plane(int x = 2, int y = 2, TSplineInitialSymmetry symmetry = null) =>
+            TSplineSurface.ByPlaneOriginNormal(Point.ByCoordinates(0, 0, 0), Vector.ZAxis(), Point.ByCoordinates(0, 0), Point.ByCoordinates(2, 2), x, y, symmetry ?? NoSymmetry, false);
+
+        /// <summary>
+        /// Where a vertex sits: in box mode its frame is at its control point.
+        /// </summary>
+        protected static Point At(TSplineVertex v) => v.UVNFrame.Position;
+
+        protected static double Distance(Point p, double x, double y, double z) => Math.Sqrt(Math.Pow(p.X - x, 2) + Math.Pow(p.Y - y, 2) + Math.Pow(p.Z - z, 2));
+
+        protected static TSplineVertex VertexAt(TSplineSurface s, double x, double y, double z) =>
+            s.Vertices.Single(v => Distance(At(v), x, y, z) < 1e-9);
+    }
+
+    public class TSplineConstructorTests : TSplineTest
+    {
+        [Fact]
+        public void PrimitivesBuildCagesOfTheirSpansWithTheirSymmetry()
+        {
+            var box = TSplineSurface.ByBoxLengths(Point.ByCoordinates(1, 1, 1), 2, 3, 4, 2, 3, 4, NoSymmetry, false);
+            Assert.Equal(52, box.FacesCount);
+            Assert.Equal(54, box.VerticesCount);
+            Assert.True(box.IsClosed && box.IsInBoxMode);
+            Assert.Equal(-1, box.Vertices.Min(v => At(v).Z), 9);
+
+            var plane = TSplineSurface.ByPlaneOriginNormalXAxis(Point.ByCoordinates(0, 0, 1), Vector.ZAxis(), Vector.YAxis(), Point.ByCoordinates(0, 0), Point.ByCoordinates(2, 1), 4, 2, NoSymmetry, true);
+            Assert.Equal((15, 8), (plane.VerticesCount, plane.FacesCount));
+            Assert.False(plane.IsInBoxMode);
+            Assert.Contains(plane.Vertices, v => Distance(At(v), -1, 2, 1) < 1e-9);
+
+            var cylinder = TSplineSurface.ByCylinderPointsRadius(Point.ByCoordinates(0, 0, 0), Point.ByCoordinates(0, 0, 3), 2, 8, 3, NoSymmetry, false);
+            Assert.Equal((32, 24, 16), (cylinder.VerticesCount, cylinder.FacesCount, cylinder.BorderEdges.Length));
+            Assert.All(cylinder.Vertices, v => Assert.Equal(2, Math.Sqrt(Math.Pow(At(v).X, 2) + Math.Pow(At(v).Y, 2)), 9));
+
+            var cone = TSplineSurface.ByConePointsRadii(Point.ByCoordinates(0, 0, 0), Point.ByCoordinates(0, 0, 2), 1, 0, 6, 2, NoSymmetry, false);
+            Assert.Equal((13, 12), (cone.VerticesCount, cone.FacesCount));
+            Assert.Single(cone.StarPointVertices, v => v.Valence == 6);
+
+            var sphere = TSplineSurface.BySphereFourPoints(new[] { Point.ByCoordinates(3, 0, 0), Point.ByCoordinates(-1, 0, 0), Point.ByCoordinates(1, 2, 0), Point.ByCoordinates(1, 0, 2) }, 8, 4, NoSymmetry, false);
+            Assert.Equal((26, 32), (sphere.VerticesCount, sphere.FacesCount));
+            Assert.All(sphere.Vertices, v => Assert.Equal(2, Distance(At(v), 1, 0, 0), 9));
+
+            var torus = TSplineSurface.ByTorusCenterRadii(Point.ByCoordinates(0, 0, 0), 1, 3, 6, 12, NoSymmetry, false);
+            Assert.Equal((72, 72, 144), (torus.VerticesCount, torus.FacesCount, torus.EdgesCount));
+
+            var ball = TSplineSurface.ByQuadballCenterRadius(Point.ByCoordinates(0, 0, 5), 2, 2, NoSymmetry, false);
+            Assert.Equal((26, 24), (ball.VerticesCount, ball.FacesCount));
+            Assert.All(ball.Vertices, v => Assert.Equal(2, Distance(At(v), 0, 0, 5), 9));
+
+            var joined = TSplineSurface.ByCombinedTSplineSurfaces(new[] { box, cone });
+            Assert.Equal(box.FacesCount + cone.FacesCount, joined.FacesCount);
+        }
+
+        [Fact]
+        public void SymmetryAndReflectionsKeepTheirSettings()
+        {
+            var radial = TSplineInitialSymmetry.ByRadial(2);
+            Assert.True(radial.IsRadial);
+            Assert.Equal(2, radial.RadialSymmetryFaces);
+            var axial = TSplineInitialSymmetry.ByAxial(true, false, true);
+            Assert.Equal((false, true, false, true), (axial.IsRadial, axial.XAxis, axial.YAxis, axial.ZAxis));
+
+            var mirror = TSplineReflection.ByAxial(Autodesk.DesignScript.Geometry.Plane.YZ());
+            Assert.False(mirror.IsRadial);
+            AssertVector(1, 0, 0, mirror.Axis);
+            var turns = TSplineReflection.ByRadial(Autodesk.DesignScript.Geometry.Plane.XY(), 6, 0);
+            Assert.Equal((true, 6, 60.0), (turns.IsRadial, turns.SegmentsCount, turns.SegmentAngle));
+
+            // Moving a vertex of a surface with initial symmetry moves its mirror image too.
+            var plane = Plane(4, 2, TSplineInitialSymmetry.ByAxial(true, false, false));
+            var moved = plane.MoveVertices(new[] { VertexAt(plane, 0.5, 1, 0) }, Vector.ByCoordinates(0, 0, 1));
+            VertexAt(moved, 1.5, 1, 1);
+            VertexAt(moved, 0.5, 1, 1);
+
+            // Radial symmetry about a cylinder's axis repeats the move on every segment.
+            var cylinder = TSplineSurface.ByCylinderRadiusHeight(CoordinateSystem.ByOrigin(0, 0, 0), 1, 2, 8, 2, TSplineInitialSymmetry.ByRadial(2), false);
+            var grown = cylinder.MoveVertices(new[] { VertexAt(cylinder, 1, 0, 1) }, Vector.ByCoordinates(1, 0, 0));
+            Assert.Equal(4, grown.Vertices.Count(v => Distance(At(v), 0, 0, 1) > 1.5));
+        }
+
+        [Fact]
+        public void ConstructorsRefuseBadSizesAndSymmetry()
+        {
+            Assert.Throws<ArgumentException>(() => TSplineSurface.BySphereCenterPointRadius(Point.ByCoordinates(0, 0, 0), -1, 8, 4, NoSymmetry, false));
+            Assert.Throws<ArgumentException>(() => Box(0));
+            Assert.Throws<ArgumentException>(() => TSplineSurface.ByBoxLengths(1, 1, 1, 2, 2, 2, TSplineInitialSymmetry.ByRadial(1), false));
+            Assert.Throws<ArgumentException>(() => TSplineInitialSymmetry.ByRadial(0));
+        }
+    }
+
+    public class TSplineTopologyTests : TSplineTest
+    {
+        [Fact]
+        public void TopologySortsTheCageIntoItsKinds()
+        {
+            var box = Box();
+            Assert.Equal((26, 48, 24), (box.VerticesCount, box.EdgesCount, box.FacesCount));
+            Assert.Equal(8, box.StarPointVertices.Length);
+            Assert.All(box.StarPointVertices, v => Assert.Equal(3, v.Valence));
+            Assert.Equal(18, box.RegularVertices.Length);
+            Assert.Empty(box.BorderEdges);
+            Assert.True(box.IsWaterTight && box.IsExtractable && box.IsStandard);
+            Assert.Equal("TSplineSurface(VerticesCount = 26, EdgesCount = 48, FacesCount = 24)", box.ToString());
+
+            var plane = Plane();
+            var vertices = plane.DecomposedVertices();
+            Assert.Equal((9, 8, 1), (vertices["all"].Length, vertices["border"].Length, vertices["inner"].Length));
+            var edges = plane.DecomposedEdges();
+            Assert.Equal((12, 8, 4, 0), (edges["all"].Length, edges["border"].Length, edges["inner"].Length, edges["nonManifold"].Length));
+            var faces = plane.DecomposedFaces();
+            Assert.Equal((4, 4, 0), (faces["regular"].Length, faces["border"].Length, faces["inner"].Length));
+            Assert.False(plane.IsClosed);
+
+            var centre = VertexAt(plane, 1, 1, 0);
+            var info = centre.Info();
+            Assert.Equal((4, 4, false, true), ((int)info["valence"], (int)info["functionalValence"], (bool)info["isStarPoint"], (bool)info["isManifold"]));
+            Assert.Equal(4, centre.AdjacentEdges.Length);
+            AssertVector(0, 0, 1, centre.UVNFrame.Normal);
+            Assert.Equal(centre.Index, plane.VertexByIndex(centre.Index).Index);
+
+            var face = plane.FaceByIndex(0);
+            Assert.Equal((4, 4), (face.Valence, face.Sides));
+            AssertPoint(0.5, 0.5, 0, face.UVNFrame.Position);
+            Assert.Equal("TSplineFace(Index = 0, Valence = 4, Sides = 4)", face.ToString());
+
+            var edge = plane.BorderEdges[0];
+            Assert.Single(edge.AdjacentFaces);
+            Assert.True((bool)edge.Info()["isBorder"]);
+            Assert.Equal(1, Distance(At(edge.StartVertex), At(edge.EndVertex).X, At(edge.EndVertex).Y, At(edge.EndVertex).Z), 9);
+
+            // A face split in four leaves a T-point on each side of its neighbours.
+            var split = plane.SubdivideFaces(new[] { face });
+            Assert.Equal(2, split.TPointVertices.Length);
+            Assert.All(split.TPointVertices, v => Assert.Equal(4, v.FunctionalValence));
+            Assert.Contains(split.Faces, f => f.Valence == 5 && f.Sides == 4);
+            Assert.False(split.IsStandard);
+            Assert.True(split.Standardize().IsStandard);
+
+            Assert.Throws<ArgumentException>(() => plane.VertexByIndex(9));
+            Assert.Throws<ArgumentException>(() => plane.EdgeByIndex(-1));
+            Assert.Throws<ArgumentException>(() => plane.FaceByIndex(4));
+        }
+
+        [Fact]
+        public void SmoothModeFramesSitOnTheLimitSurface()
+        {
+            var box = Box(smooth: true);
+            var corner = box.StarPointVertices.OrderBy(v => Distance(At(v), 0, 0, 0)).First();
+            var p = corner.UVNFrame.Position;
+            Assert.Equal(p.X, p.Y, 9);
+            Assert.Equal(p.X, p.Z, 9);
+            Assert.InRange(p.X, 0.1, 0.9);
+            AssertVector(-1 / Math.Sqrt(3), -1 / Math.Sqrt(3), -1 / Math.Sqrt(3), corner.UVNFrame.Normal, 1e-9);
+        }
+    }
+
+    public class TSplineFileTests : TSplineTest
+    {
+        private static void AssertSameCage(TSplineSurface expected, TSplineSurface actual)
+        {
+            Assert.Equal((expected.VerticesCount, expected.EdgesCount, expected.FacesCount), (actual.VerticesCount, actual.EdgesCount, actual.FacesCount));
+            Assert.All(expected.Vertices, v => VertexAt(actual, At(v).X, At(v).Y, At(v).Z));
+        }
+
+        [Fact]
+        public void WhatIsWrittenReadsBackToTheSameCage()
+        {
+            var folder = Directory.CreateTempSubdirectory().FullName;
+            GeometrySettings.RootModulePath = Path.Combine(folder, "module.dll");
+            try
+            {
+                var box = Box(1, 2, 3);
+                var plane = Plane(3, 1);
+                var creased = plane.CreaseEdges(plane.BorderEdges.Take(2));
+                var written = TSplineSurface.ExportToTSS(new[] { box, creased }, "two");
+                Assert.Equal(Path.Combine(folder, "two.tss"), written);
+                var read = TSplineSurface.ImportFromTSS("two.tss");
+                Assert.Equal(2, read.Length);
+                AssertSameCage(box, read[0]);
+                AssertSameCage(creased, read[1]);
+                Assert.Equal(TSplineSurface.SerializeAsTSM(creased), TSplineSurface.SerializeAsTSM(read[1]));
+                Assert.All(TSplineSurface.ImportFromTSS(new FileInfo(Path.Combine(folder, "two.tss")), true), s => Assert.False(s.IsInBoxMode));
+
+                TSplineSurface.ExportToTSM(box, "box.tsm");
+                AssertSameCage(box, TSplineSurface.ImportFromTSM("box.tsm").Single());
+                AssertSameCage(box, TSplineSurface.ImportFromTSM(new FileInfo(Path.Combine(folder, "box.tsm"))).Single());
+
+                var text = TSplineSurface.SerializeAsTSM(box);
+                Assert.StartsWith("TSM 1", text);
+                AssertSameCage(box, TSplineSurface.DeserializeFromTSM(text).Single());
+                Assert.Throws<ArgumentException>(() => TSplineSurface.DeserializeFromTSM("not a cage"));
+            }
+            finally
+            {
+                GeometrySettings.RootModulePath = null;
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void MissingFilesAndEmptyListsAreRefused()
+        {
+            Assert.Throws<ArgumentException>(() => TSplineSurface.ImportFromTSS(Path.Combine(Path.GetTempPath(), "no-such-file.tss")));
+            Assert.Throws<ArgumentException>(() => TSplineSurface.ImportFromTSM(Path.Combine(Path.GetTempPath(), "no-such-file.tsm")));
+            Assert.ThrowsAny<Exception>(() => TSplineSurface.ExportToTSS(new TSplineSurface[0], Path.GetTempFileName()));
+        }
+    }
+
+    public class TSplineEditTests : TSplineTest
+    {
+        [Fact]
+        public void CreasesHoldTheSmoothSurfaceToTheCage()
+        {
+            var box = Box(smooth: true);
+            var corner = box.StarPointVertices.OrderBy(v => Distance(At(v), 0, 0, 0)).First();
+            var creased = box.CreaseVertices(new[] { corner });
+            AssertPoint(0, 0, 0, creased.VertexByIndex(corner.Index).UVNFrame.Position);
+            var uncreased = creased.UncreaseVertices(new[] { creased.VertexByIndex(corner.Index) });
+            Assert.True(Distance(uncreased.VertexByIndex(corner.Index).UVNFrame.Position, 0, 0, 0) > 0.1);
+
+            // A creased edge keeps its middle on the limit curve between its ends' limit points.
+            var plane = TSplineSurface.ByPlaneOriginNormal(Point.ByCoordinates(0, 0, 0), Vector.ZAxis(), Point.ByCoordinates(0, 0), Point.ByCoordinates(2, 2), 2, 2, NoSymmetry, true);
+            var lifted = plane.MoveVertices(new[] { VertexAt(plane, 1, 1, 0) }, Vector.ByCoordinates(0, 0, 1));
+            var inner = lifted.InnerEdges[0];
+            double before = inner.UVNFrame.Position.Z;
+            var sharp = lifted.CreaseEdges(new[] { inner });
+            double after = sharp.EdgeByIndex(inner.Index).UVNFrame.Position.Z;
+            Assert.True(after > before + 0.05);
+            Assert.Equal(before, sharp.UncreaseEdges(new[] { sharp.EdgeByIndex(inner.Index) }).EdgeByIndex(inner.Index).UVNFrame.Position.Z, 9);
+        }
+
+        [Fact]
+        public void WeldsJoinVerticesAndUnweldsPartThem()
+        {
+            var plane = Plane();
+            var centre = VertexAt(plane, 1, 1, 0);
+            var apart = plane.UnweldVertices(new[] { centre });
+            Assert.Equal(12, apart.VerticesCount);
+            Assert.Equal(4, apart.Vertices.Count(v => Distance(At(v), 1, 1, 0) < 1e-9));
+            Assert.Equal(9, apart.WeldCoincidentVertices().VerticesCount);
+
+            var welded = plane.WeldVertices(new[] { VertexAt(plane, 0, 0, 0), VertexAt(plane, 1, 0, 0) }, Point.ByCoordinates(0, 0, 1), false);
+            Assert.Equal((8, 3), (welded.VerticesCount, welded.FacesCount - welded.RegularFaces.Length + 2));
+            VertexAt(welded, 0, 0, 1);
+            var pairs = plane.WeldVertices(new[] { VertexAt(plane, 0, 0, 0) }, new[] { VertexAt(plane, 0, 1, 0) });
+            VertexAt(pairs, 0, 0.5, 0);
+
+            // Cutting a row of edges from border to border parts the plane in two.
+            var row = plane.InnerEdges.Where(e => At(e.StartVertex).Y == 1 && At(e.EndVertex).Y == 1);
+            var cut = plane.UnweldEdges(row);
+            Assert.Equal((12, 12), (cut.VerticesCount, cut.BorderEdges.Length));
+            var big = Plane(4, 4);
+            Assert.Throws<InvalidOperationException>(() => big.UnweldEdges(new[] { big.InnerEdges.First(e => e.AdjacentFaces.All(f => f.Edges.All(x => !x.IsBorder))) }));
+        }
+
+        [Fact]
+        public void DeletedFacesOpenABorderThatFillHoleCloses()
+        {
+            var box = Box();
+            var open = box.DeleteFaces(new[] { box.FaceByIndex(0) });
+            Assert.Equal(4, open.BorderEdges.Length);
+            Assert.False(open.IsClosed);
+            var closed = open.FillHole(new[] { open.BorderEdges[0] });
+            Assert.True(closed.IsClosed && closed.IsWaterTight);
+            Assert.Equal(24, closed.FacesCount);
+            Assert.Equal(27, open.FillHole(open.BorderEdges, 1, false).FacesCount);
+            Assert.Throws<ArgumentException>(() => box.FillHole(new[] { box.EdgeByIndex(0) }));
+
+            var plane = Plane();
+            var merged = plane.DeleteEdges(new[] { plane.InnerEdges[0] });
+            Assert.Equal(3, merged.FacesCount);
+            Assert.Contains(merged.Faces, f => f.Valence == 6 && f.Sides == 4);
+            var hollow = plane.DeleteVertices(new[] { VertexAt(plane, 1, 1, 0) });
+            Assert.Equal((1, 8), (hollow.FacesCount, hollow.VerticesCount));
+            var corner = plane.DeleteFaces(plane.Faces.Skip(1));
+            Assert.Equal(4, corner.VerticesCount);
+            Assert.Equal(3, corner.CompressIndexes().Vertices.Max(v => v.Index));
+        }
+
+        [Fact]
+        public void ExtrusionsAddWallsOfFaces()
+        {
+            var box = Box();
+            var face = box.FaceByIndex(0);
+            var raised = box.ExtrudeFaces(new[] { face }, Vector.ByCoordinates(0, 0, 0), 1);
+            Assert.Equal(box.FacesCount + 4, raised.FacesCount);
+            Assert.True(raised.IsWaterTight);
+            var twice = box.ExtrudeFaces(new[] { face }, Vector.ByCoordinates(0, 0, -2), 2);
+            Assert.Equal(box.FacesCount + 8, twice.FacesCount);
+            Assert.Contains(twice.Vertices, v => Math.Abs(At(v).Z + 2) < 1e-9);
+
+            var plane = Plane();
+            var edge = plane.BorderEdges.First(e => At(e.StartVertex).Y == 0 && At(e.EndVertex).Y == 0);
+            var wall = plane.ExtrudeEdges(new[] { edge }, Vector.ByCoordinates(0, 0, 0), 2);
+            Assert.Equal((6, 13), (wall.FacesCount, wall.VerticesCount));
+            Assert.Contains(wall.Vertices, v => Math.Abs(At(v).Y + 1) < 1e-9);
+        }
+
+        [Fact]
+        public void BridgesJoinGroupsWithRowsOfFaces()
+        {
+            var box = Box(1, 1, 3);
+            var top = box.Faces.Single(f => f.UVNFrame.Position.Z == 2);
+            var bottom = box.Faces.Single(f => f.UVNFrame.Position.Z == 0);
+            var ring = box.BridgeFacesToFaces(new[] { top }, new[] { bottom }, null, null, null, false, false, null, null, null);
+            Assert.Equal(box.FacesCount - 2 + 4, ring.FacesCount);
+            Assert.True(ring.IsWaterTight);
+
+            var square = Plane(1, 1);
+            var two = TSplineSurface.ByCombinedTSplineSurfaces(new[] { square, square.MoveVertices(square.Vertices, Vector.ByCoordinates(0, 0, 3)) });
+            var lower = two.BorderEdges.Where(e => At(e.StartVertex).Z == 0 && At(e.StartVertex).Y == 0 && At(e.EndVertex).Y == 0);
+            var upper = two.BorderEdges.Where(e => At(e.StartVertex).Z == 3 && At(e.StartVertex).Y == 0 && At(e.EndVertex).Y == 0);
+            var bridged = two.BridgeEdgesToEdges(lower, upper, null, null, new[] { 3 }, false, false, null, null, null);
+            Assert.Equal(5, bridged.FacesCount);
+            Assert.Contains(bridged.Vertices, v => Distance(At(v), 0, 0, 1) < 1e-9);
+            var merged = two.MergeEdges(lower, upper, true);
+            Assert.Equal(6, merged.VerticesCount);
+            Assert.Throws<ArgumentException>(() => two.BridgeEdgesToEdges(lower, two.BorderEdges.Where(e => At(e.StartVertex).Z == 3), null, null, null, false, false, null, null, null));
+        }
+
+        [Fact]
+        public void EditsRefusePartsOfAnotherSurface()
+        {
+            var a = Box();
+            var b = Box();
+            Assert.Throws<ArgumentException>(() => a.MoveVertices(new[] { b.VertexByIndex(0) }, Vector.ByCoordinates(1, 0, 0)));
+            Assert.Throws<ArgumentException>(() => a.DeleteFaces(new[] { b.FaceByIndex(0) }));
+            Assert.Throws<ArgumentException>(() => a.CreaseEdges(new TSplineEdge[0]));
+        }
+    }
+}
