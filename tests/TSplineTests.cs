@@ -340,4 +340,149 @@ namespace Geometry.Tests
             Assert.Throws<ArgumentException>(() => a.CreaseEdges(new TSplineEdge[0]));
         }
     }
+
+    public class TSplineConversionTests : TSplineTest
+    {
+        [Fact]
+        public void MeshesAndBRepsFollowTheMode()
+        {
+            var box = Box();
+            var mesh = box.ToMesh();
+            Assert.Equal(8, mesh.Volume, 6);
+            Assert.Equal(24, mesh.Area, 6);
+            var round = box.EnableSmoothMode(true);
+            Assert.False(round.IsInBoxMode);
+            Assert.InRange(round.ToMesh().Volume, 4 * Math.PI / 3, 7.5);
+
+            var solid = (Solid)box.ToBRep().Single();
+            Assert.Equal(8, solid.Volume, 6);
+            Assert.Equal(24, solid.Faces.Length);
+            Assert.Single(((Solid)box.ToBRep(false).Single()).Faces);
+            Assert.Equal(4, ((Surface)Plane().ToBRep().Single()).Area, 3);
+
+            var shell = Plane().Thicken(0.5, false);
+            Assert.True(shell.IsWaterTight);
+            Assert.Equal(16, shell.FacesCount);
+            Assert.Equal(2, shell.ToMesh().Volume, 6);
+            Assert.Equal(4, Plane().Thicken(Vector.ByCoordinates(0, 0, -1)).ToMesh().Volume, 6);
+
+            var mirrored = Plane().AddReflections(new[] { TSplineReflection.ByAxial(Autodesk.DesignScript.Geometry.Plane.YZ()) });
+            Assert.Single(mirrored.Reflections);
+            Assert.Equal(8, mirrored.ToMesh().Area, 6);
+            Assert.Equal(4, mirrored.RemoveReflections().ToMesh().Area, 6);
+        }
+
+        [Fact]
+        public void FittingEditsMoveTheCage()
+        {
+            var plane = TSplineSurface.ByPlaneOriginNormal(Point.ByCoordinates(0, 0, 0), Vector.ZAxis(), Point.ByCoordinates(0, 0), Point.ByCoordinates(4, 4), 4, 4, NoSymmetry, true);
+            var centre = plane.Vertices.Single(v => Distance(At(v), 2, 2, 0) < 1e-9);
+            var lifted = plane.MoveVertices(new[] { centre }, Vector.ByCoordinates(0, 0, 1), true);
+            Assert.Equal(1, lifted.VertexByIndex(centre.Index).UVNFrame.Position.Z, 6);
+            var raised = plane.MoveVertices(new[] { centre }, Vector.ByCoordinates(0, 0, 1));
+            Assert.Equal(1, raised.Interpolate().VertexByIndex(centre.Index).UVNFrame.Position.Z, 3);
+            double onSurface = raised.VertexByIndex(centre.Index).UVNFrame.Position.Z;
+            Assert.Equal(onSurface, At(raised.Interpolate(true).EnableSmoothMode(false).VertexByIndex(centre.Index)).Z, 9);
+
+            var square = Plane();
+            var pulled = square.PullVertices(new[] { VertexAt(square, 0, 0, 0) }, new[] { Autodesk.DesignScript.Geometry.Plane.ByOriginNormal(Point.ByCoordinates(0, 0, 1), Vector.ZAxis()) }, false);
+            Assert.Single(pulled.Vertices, v => At(v).Z == 1);
+            var flat = raised.EnableSmoothMode(false);
+            var level = flat.FlattenVertices(flat.Vertices, Autodesk.DesignScript.Geometry.Plane.XY());
+            Assert.All(level.Vertices, v => Assert.Equal(1.0 / 25, At(v).Z, 9));
+            bool Star(TSplineVertex v) => Math.Abs(At(v).X - 2) + Math.Abs(At(v).Y - 2) <= 1;
+            Assert.All(flat.FlattenVertices(flat.Vertices.Where(Star)).Vertices.Where(Star), v => Assert.Equal(0.2, At(v).Z, 9));
+
+            var skew = square.MoveVertices(new[] { VertexAt(square, 1, 1, 0) }, Vector.ByCoordinates(0.3, 0, 0));
+            VertexAt(skew.MakeUniform(), 1, 1, 0);
+            var slid = square.SlideEdges(square.InnerEdges.Where(e => At(e.StartVertex).X == 1 && At(e.EndVertex).X == 1), 0.5);
+            Assert.Equal(3, slid.Vertices.Count(v => Math.Abs(At(v).X - 1) == 0.5));
+        }
+
+        [Fact]
+        public void FaceEditsKeepTheCageWhole()
+        {
+            var cube = Box(1, 1, 1);
+            var bevelled = cube.BevelEdges(new[] { cube.EdgeByIndex(0) }, 0.5, 3);
+            Assert.Equal(11, bevelled.FacesCount);
+            Assert.True(bevelled.IsWaterTight);
+            Assert.Throws<ArgumentException>(() => cube.BevelEdges(new[] { cube.EdgeByIndex(0) }, 2));
+
+            var copy = cube.DuplicateFaces(cube.EdgeByIndex(0).AdjacentFaces);
+            Assert.Equal((2, 6, 1), (copy.FacesCount, copy.VerticesCount, copy.InnerEdges.Length));
+            var flipped = cube.FlipNormals();
+            Assert.Equal(-8, flipped.ToMesh().Volume, 6);
+            var repaired = (TSplineSurface)flipped.UnweldVertices(new[] { flipped.VertexByIndex(0) }).Repair();
+            Assert.Equal(8, repaired.VerticesCount);
+            Assert.Equal(8, repaired.ToMesh().Volume, 9);
+        }
+    }
+
+    public class TSplineCurveTests : TSplineTest
+    {
+        private static Curve Segment(double x0, double y0, double z0, double x1, double y1, double z1) =>
+            PolyCurve.ByPoints(new[] { Point.ByCoordinates(x0, y0, z0), Point.ByCoordinates(x1, y1, z1) }).Curves()[0];
+
+        [Fact]
+        public void CurvesAndSurfacesBuildCages()
+        {
+            var arc = Arc.ByCenterPointRadiusAngle(Point.ByCoordinates(0, 0, 0), 2, 0, 180, Vector.ZAxis());
+            var wall = TSplineSurface.ByExtrude(arc, Vector.ZAxis(), 3, 1, 3, 1, 4);
+            Assert.Equal((25, 16), (wall.VerticesCount, wall.FacesCount));
+            Assert.Equal((-1.0, 3.0), (wall.Vertices.Min(v => At(v).Z), wall.Vertices.Max(v => At(v).Z)));
+            Assert.All(wall.Vertices, v => Assert.Equal(2, Math.Sqrt(At(v).X * At(v).X + At(v).Y * At(v).Y), 6));
+            Assert.Equal(4, TSplineSurface.ByExtrude(arc, Vector.ZAxis()).FacesCount);
+
+            var tube = TSplineSurface.BySweep(Circle.ByCenterPointRadius(Point.ByCoordinates(0, 0, 0), 1), Segment(0, 0, 0, 0, 0, 4), false, 4, 8);
+            Assert.Equal((40, 32, 16), (tube.VerticesCount, tube.FacesCount, tube.BorderEdges.Length));
+            var turned = TSplineSurface.ByRevolve(Segment(1, 0, 0, 1, 0, 2), Point.ByCoordinates(0, 0, 0), Vector.ZAxis(), 0, 360, 8, 2, true, TSplineInitialSymmetry.ByRadial(1), false);
+            Assert.Equal((24, 16), (turned.VerticesCount, turned.FacesCount));
+
+            var pts = new[] { (0, 0), (1, 0), (2, 0), (2, 1), (1, 1), (0, 1) }.Select(p => Point.ByCoordinates(p.Item1, p.Item2, 0)).ToList();
+            var lines = Enumerable.Range(0, 6).Select(i => Segment(pts[i].X, pts[i].Y, 0, pts[(i + 1) % 6].X, pts[(i + 1) % 6].Y, 0)).Append(Segment(1, 0, 0, 1, 1, 0));
+            var built = TSplineSurface.BuildFromLines(lines);
+            Assert.Equal((6, 7, 2), (built.VerticesCount, built.EdgesCount, built.FacesCount));
+
+            var pipe = TSplineSurface.BuildPipes(new[] { Segment(0, 0, 0, 0, 0, 5) }, 0.5, 0.001, new[] { 6 }, true, true, null, null, null, null, null, null, false);
+            Assert.True(pipe.IsWaterTight);
+            Assert.Equal((12, 8), (pipe.VerticesCount, pipe.FacesCount));
+            Assert.All(pipe.Vertices, v => Assert.Equal(0.5, Math.Sqrt(At(v).X * At(v).X + At(v).Y * At(v).Y), 9));
+
+            var grid = Enumerable.Range(0, 3).Select(i => Enumerable.Range(0, 3).Select(j => Point.ByCoordinates(i, j, i)).ToArray()).ToArray();
+            var sheet = TSplineSurface.ByNurbsSurfaceUniform(NurbsSurface.ByPoints(grid, 2, 2), 4, 2, true, true, false);
+            Assert.Equal((15, 8), (sheet.VerticesCount, sheet.FacesCount));
+            Assert.All(sheet.Vertices, v => Assert.Equal(At(v).X, At(v).Z, 6));
+            Assert.Equal(4, TSplineSurface.ByNurbsSurfaceCurvature(NurbsSurface.ByPoints(grid, 2, 2)).FacesCount);
+
+            var slanted = TSplineSurface.ByPlaneLineAndPoint((Line)Segment(0, 0, 0, 1, 0, 0), Point.ByCoordinates(0, 1, 1), Point.ByCoordinates(0, 0), Point.ByCoordinates(1, 1), 1, 1, NoSymmetry, false);
+            AssertVector(0, -1 / Math.Sqrt(2), 1 / Math.Sqrt(2), slanted.FaceByIndex(0).UVNFrame.Normal, 1e-9);
+            var fitted = TSplineSurface.ByPlaneBestFitThroughPoints(new[] { Point.ByCoordinates(0, 0, 2), Point.ByCoordinates(1, 0, 2), Point.ByCoordinates(0, 1, 2) }, Point.ByCoordinates(0, 0), Point.ByCoordinates(1, 1), 1, 1, NoSymmetry, false);
+            Assert.All(fitted.Vertices, v => Assert.Equal(2, At(v).Z, 9));
+        }
+
+        [Fact]
+        public void EditsFollowCurves()
+        {
+            var box = Box();
+            var top = box.Faces.Where(f => f.UVNFrame.Position.Z == 2).ToList();
+            var arm = box.ExtrudeFacesAlongCurve(top, Arc.ByThreePoints(Point.ByCoordinates(0, 0, 0), Point.ByCoordinates(1, 0, 1), Point.ByCoordinates(2, 0, 0)), 4);
+            Assert.Equal(box.FacesCount + 32, arm.FacesCount);
+            Assert.True(arm.IsWaterTight);
+
+            var plane = Plane();
+            var front = plane.BorderEdges.Where(e => At(e.StartVertex).Y == 0 && At(e.EndVertex).Y == 0).ToList();
+            var fin = plane.ExtrudeEdgesAlongCurve(front, Segment(0, 0, 0, 0, 0, 2), 2);
+            Assert.Equal((8, 15), (fin.FacesCount, fin.VerticesCount));
+            VertexAt(fin, 1, 0, 2);
+
+            var bent = plane.CreateMatch(front, new[] { Arc.ByThreePoints(Point.ByCoordinates(0, 0, 0), Point.ByCoordinates(1, -0.5, 0), Point.ByCoordinates(2, 0, 0)) }, 1, true, false, 0, 0.001, false, 0, 1, false);
+            VertexAt(bent, 1, -0.5, 0);
+            VertexAt(bent, 1, 0.75, 0);
+
+            var solid = (Solid)TSplineSurface.ByBoxCorners(Point.ByCoordinates(0, -1, -1), Point.ByCoordinates(2, 1, 1), 1, 1, 1, NoSymmetry, false).ToBRep().Single();
+            var edge = solid.Edges.Single(e => e.CurveGeometry.StartPoint.Y == -1 && e.CurveGeometry.EndPoint.Y == -1 && e.CurveGeometry.StartPoint.Z == -1 && e.CurveGeometry.EndPoint.Z == -1);
+            var moved = plane.CreateMatch(front, new[] { edge }, 0, true, false, 0, 0.001, false, 0, 1, false);
+            Assert.Equal(3, moved.Vertices.Count(v => At(v).Y == -1 && At(v).Z == -1));
+        }
+    }
 }

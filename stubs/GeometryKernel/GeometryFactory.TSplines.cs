@@ -53,37 +53,37 @@ namespace GeometryKernel
             return new TSplineSurfaceEntity(cage.Weld(1e-7 * Math.Max(1, max.DistanceTo(min))), smooth, (TSplineInitialSymmetryEntity)symmetry, frame, around);
         }
 
-        private static ITSplineSurfaceEntity Plane(PlaneEntity plane, IPointEntity minCorner, IPointEntity maxCorner, int xSpans, int ySpans, ITSplineInitialSymmetryEntity symmetry, bool smooth)
+        private static ITSplineSurfaceEntity Plane(PlaneEntity plane, IPointEntity min, IPointEntity max, int xs, int ys, ITSplineInitialSymmetryEntity sym, bool smooth)
         {
-            Vec a = minCorner.ToVec(), b = maxCorner.ToVec();
+            Vec a = min.ToVec(), b = max.ToVec();
             if (b.X - a.X <= Vec.Tol || b.Y - a.Y <= Vec.Tol)
                 throw new ArgumentException("The maximum corner must lie beyond the minimum corner in X and in Y.");
-            Spans(xSpans); Spans(ySpans);
+            Spans(xs); Spans(ys);
             var f = plane.Frame;
             var centre = new Xform(f.Apply(new Vec((a.X + b.X) / 2, (a.Y + b.Y) / 2, 0)), f.XAxis, f.YAxis, f.ZAxis);
-            return Make(Grid(xSpans, ySpans, (i, j) => f.Apply(new Vec(a.X + (b.X - a.X) * i / xSpans, a.Y + (b.Y - a.Y) * j / ySpans, 0))), smooth, symmetry, centre);
+            return Make(Grid(xs, ys, (i, j) => f.Apply(new Vec(a.X + (b.X - a.X) * i / xs, a.Y + (b.Y - a.Y) * j / ys, 0))), smooth, sym, centre);
         }
 
-        public ITSplineSurfaceEntity TSplineSurfaceByPlaneOriginNormal(IPointEntity origin, IVectorEntity normal, IPointEntity minCorner, IPointEntity maxCorner, int xSpans, int ySpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode) =>
-            Plane(PlaneEntity.ByOriginNormal(origin.ToVec(), normal.ToVec()), minCorner, maxCorner, xSpans, ySpans, symmetry, inSmoothMode);
+        public ITSplineSurfaceEntity TSplineSurfaceByPlaneOriginNormal(IPointEntity origin, IVectorEntity normal, IPointEntity min, IPointEntity max, int xs, int ys, ITSplineInitialSymmetryEntity sym, bool smooth) =>
+            Plane(PlaneEntity.ByOriginNormal(origin.ToVec(), normal.ToVec()), min, max, xs, ys, sym, smooth);
 
-        public ITSplineSurfaceEntity TSplineSurfaceByPlaneOriginNormalXAxis(IPointEntity origin, IVectorEntity normal, IVectorEntity xAxis, IPointEntity minCorner, IPointEntity maxCorner, int xSpans, int ySpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode) =>
-            Plane(PlaneEntity.ByOriginNormalXAxis(origin.ToVec(), normal.ToVec(), xAxis.ToVec()), minCorner, maxCorner, xSpans, ySpans, symmetry, inSmoothMode);
+        public ITSplineSurfaceEntity TSplineSurfaceByPlaneOriginNormalXAxis(IPointEntity origin, IVectorEntity normal, IVectorEntity xAxis, IPointEntity min, IPointEntity max, int xs, int ys, ITSplineInitialSymmetryEntity sym, bool smooth) =>
+            Plane(PlaneEntity.ByOriginNormalXAxis(origin.ToVec(), normal.ToVec(), xAxis.ToVec()), min, max, xs, ys, sym, smooth);
 
-        public ITSplineSurfaceEntity TSplineSurfaceByPlaneOriginXAxisYAxis(IPointEntity origin, IVectorEntity xAxis, IVectorEntity yAxis, IPointEntity minCorner, IPointEntity maxCorner, int xSpans, int ySpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode) =>
-            Plane(PlaneEntity.ByOriginXAxisYAxis(origin.ToVec(), xAxis.ToVec(), yAxis.ToVec()), minCorner, maxCorner, xSpans, ySpans, symmetry, inSmoothMode);
+        public ITSplineSurfaceEntity TSplineSurfaceByPlaneOriginXAxisYAxis(IPointEntity origin, IVectorEntity xAxis, IVectorEntity yAxis, IPointEntity min, IPointEntity max, int xs, int ys, ITSplineInitialSymmetryEntity sym, bool smooth) =>
+            Plane(PlaneEntity.ByOriginXAxisYAxis(origin.ToVec(), xAxis.ToVec(), yAxis.ToVec()), min, max, xs, ys, sym, smooth);
 
-        public ITSplineSurfaceEntity TSplineSurfaceByPlaneBestFitThroughPoints(IPointEntity[] points, IPointEntity minCorner, IPointEntity maxCorner, int xSpans, int ySpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode) =>
-            Plane(PlaneEntity.ByBestFit(points.Select(p => p.ToVec()).ToList()), minCorner, maxCorner, xSpans, ySpans, symmetry, inSmoothMode);
+        public ITSplineSurfaceEntity TSplineSurfaceByPlaneBestFitThroughPoints(IPointEntity[] points, IPointEntity min, IPointEntity max, int xs, int ys, ITSplineInitialSymmetryEntity sym, bool smooth) =>
+            Plane(PlaneEntity.ByBestFit(points.Select(p => p.ToVec()).ToList()), min, max, xs, ys, sym, smooth);
 
-        public ITSplineSurfaceEntity TSplineSurfaceByPlaneLineAndPoint(ILineEntity line, IPointEntity point, IPointEntity minCorner, IPointEntity maxCorner, int xSpans, int ySpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode)
+        public ITSplineSurfaceEntity TSplineSurfaceByPlaneLineAndPoint(ILineEntity line, IPointEntity point, IPointEntity min, IPointEntity max, int xs, int ys, ITSplineInitialSymmetryEntity sym, bool smooth)
         {
             var c = (CurveEntity)line;
-            return Plane(PlaneEntity.ByThreePoints(c.PointAt(c.T0), point.ToVec(), c.PointAt(c.T1)), minCorner, maxCorner, xSpans, ySpans, symmetry, inSmoothMode);
+            return Plane(PlaneEntity.ByThreePoints(c.PointAt(c.T0), point.ToVec(), c.PointAt(c.T1)), min, max, xs, ys, sym, smooth);
         }
 
-        public ITSplineSurfaceEntity TSplineSurfaceByPlaneThreePoints(IPointEntity p1, IPointEntity p2, IPointEntity p3, IPointEntity minCorner, IPointEntity maxCorner, int xSpans, int ySpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode) =>
-            Plane(PlaneEntity.ByThreePoints(p1.ToVec(), p2.ToVec(), p3.ToVec()), minCorner, maxCorner, xSpans, ySpans, symmetry, inSmoothMode);
+        public ITSplineSurfaceEntity TSplineSurfaceByPlaneThreePoints(IPointEntity p1, IPointEntity p2, IPointEntity p3, IPointEntity min, IPointEntity max, int xs, int ys, ITSplineInitialSymmetryEntity sym, bool smooth) =>
+            Plane(PlaneEntity.ByThreePoints(p1.ToVec(), p2.ToVec(), p3.ToVec()), min, max, xs, ys, sym, smooth);
 
         /// <summary>
         /// A frame at the start whose Z axis runs to the end.
@@ -119,26 +119,26 @@ namespace GeometryKernel
             return Turned(f, around, along, t => (r0 + (r1 - r0) * t, height * t), height / 2, symmetry, smooth);
         }
 
-        public ITSplineSurfaceEntity TSplineSurfaceByCylinderRadiusHeight(ICoordinateSystemEntity cs, double radius, double height, int radiusSpans, int heightSpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode) =>
-            Cone(cs.ToXform(), height, Positive(radius, "radius"), radius, radiusSpans, heightSpans, symmetry, inSmoothMode);
+        public ITSplineSurfaceEntity TSplineSurfaceByCylinderRadiusHeight(ICoordinateSystemEntity cs, double radius, double height, int around, int along, ITSplineInitialSymmetryEntity sym, bool smooth) =>
+            Cone(cs.ToXform(), height, Positive(radius, "radius"), radius, around, along, sym, smooth);
 
-        public ITSplineSurfaceEntity TSplineSurfaceByCylinderPointsRadius(IPointEntity startPoint, IPointEntity endPoint, double radius, int radiusSpans, int heightSpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode) =>
-            TSplineSurfaceByConePointsRadii(startPoint, endPoint, Positive(radius, "radius"), radius, radiusSpans, heightSpans, symmetry, inSmoothMode);
+        public ITSplineSurfaceEntity TSplineSurfaceByCylinderPointsRadius(IPointEntity start, IPointEntity end, double radius, int around, int along, ITSplineInitialSymmetryEntity sym, bool smooth) =>
+            TSplineSurfaceByConePointsRadii(start, end, Positive(radius, "radius"), radius, around, along, sym, smooth);
 
-        public ITSplineSurfaceEntity TSplineSurfaceByConePointsRadius(IPointEntity startPoint, IPointEntity endPoint, double radius, int radiusSpans, int heightSpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode) =>
-            TSplineSurfaceByConePointsRadii(startPoint, endPoint, Positive(radius, "radius"), 0, radiusSpans, heightSpans, symmetry, inSmoothMode);
+        public ITSplineSurfaceEntity TSplineSurfaceByConePointsRadius(IPointEntity start, IPointEntity end, double radius, int around, int along, ITSplineInitialSymmetryEntity sym, bool smooth) =>
+            TSplineSurfaceByConePointsRadii(start, end, Positive(radius, "radius"), 0, around, along, sym, smooth);
 
-        public ITSplineSurfaceEntity TSplineSurfaceByConePointsRadii(IPointEntity startPoint, IPointEntity endPoint, double startRadius, double endRadius, int radiusSpans, int heightSpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode)
+        public ITSplineSurfaceEntity TSplineSurfaceByConePointsRadii(IPointEntity start, IPointEntity end, double r0, double r1, int around, int along, ITSplineInitialSymmetryEntity sym, bool smooth)
         {
-            var axis = endPoint.ToVec() - startPoint.ToVec();
-            return Cone(AxisFrame(startPoint.ToVec(), axis), axis.Length, startRadius, endRadius, radiusSpans, heightSpans, symmetry, inSmoothMode);
+            var axis = end.ToVec() - start.ToVec();
+            return Cone(AxisFrame(start.ToVec(), axis), axis.Length, r0, r1, around, along, sym, smooth);
         }
 
-        public ITSplineSurfaceEntity TSplineSurfaceByConeCoordinateSystemHeightRadius(ICoordinateSystemEntity cs, double height, double radius, int radiusSpans, int heightSpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode) =>
-            Cone(cs.ToXform(), height, Positive(radius, "radius"), 0, radiusSpans, heightSpans, symmetry, inSmoothMode);
+        public ITSplineSurfaceEntity TSplineSurfaceByConeCoordinateSystemHeightRadius(ICoordinateSystemEntity cs, double height, double radius, int around, int along, ITSplineInitialSymmetryEntity sym, bool smooth) =>
+            Cone(cs.ToXform(), height, Positive(radius, "radius"), 0, around, along, sym, smooth);
 
-        public ITSplineSurfaceEntity TSplineSurfaceByConeCoordinateSystemHeightRadii(ICoordinateSystemEntity cs, double height, double startRadius, double endRadius, int radiusSpans, int heightSpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode) =>
-            Cone(cs.ToXform(), height, startRadius, endRadius, radiusSpans, heightSpans, symmetry, inSmoothMode);
+        public ITSplineSurfaceEntity TSplineSurfaceByConeCoordinateSystemHeightRadii(ICoordinateSystemEntity cs, double height, double r0, double r1, int around, int along, ITSplineInitialSymmetryEntity sym, bool smooth) =>
+            Cone(cs.ToXform(), height, r0, r1, around, along, sym, smooth);
 
         private static ITSplineSurfaceEntity Sphere(Vec centre, double radius, int around, int along, ITSplineInitialSymmetryEntity symmetry, bool smooth)
         {
@@ -147,20 +147,20 @@ namespace GeometryKernel
             return Turned(Xform.Translation(centre), around, along, t => (radius * Math.Sin(Math.PI * t), -radius * Math.Cos(Math.PI * t)), 0, symmetry, smooth);
         }
 
-        public ITSplineSurfaceEntity TSplineSurfaceBySphereCenterPointRadius(IPointEntity centerPoint, double radius, int radiusSpans, int heightSpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode) =>
-            Sphere(centerPoint.ToVec(), radius, radiusSpans, heightSpans, symmetry, inSmoothMode);
+        public ITSplineSurfaceEntity TSplineSurfaceBySphereCenterPointRadius(IPointEntity centerPoint, double radius, int around, int along, ITSplineInitialSymmetryEntity sym, bool smooth) =>
+            Sphere(centerPoint.ToVec(), radius, around, along, sym, smooth);
 
-        public ITSplineSurfaceEntity TSplineSurfaceBySphereFourPoints(IPointEntity[] points, int radiusSpans, int heightSpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode)
+        public ITSplineSurfaceEntity TSplineSurfaceBySphereFourPoints(IPointEntity[] points, int around, int along, ITSplineInitialSymmetryEntity sym, bool smooth)
         {
             if (points.Length != 4)
                 throw new ArgumentException("A sphere through four points needs four points; " + points.Length + " were given.");
-            return TSplineSurfaceBySphereBestFit(points, radiusSpans, heightSpans, symmetry, inSmoothMode);
+            return TSplineSurfaceBySphereBestFit(points, around, along, sym, smooth);
         }
 
         /// <summary>
         /// Least squares on |p|^2 = 2 c.p + d, so that the radius is sqrt(d + |c|^2); exact through four points.
         /// </summary>
-        public ITSplineSurfaceEntity TSplineSurfaceBySphereBestFit(IPointEntity[] points, int radiusSpans, int heightSpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode)
+        public ITSplineSurfaceEntity TSplineSurfaceBySphereBestFit(IPointEntity[] points, int around, int along, ITSplineInitialSymmetryEntity sym, bool smooth)
         {
             var p = points.Select(q => q.ToVec()).ToList();
             var a = new double[4, 4];
@@ -177,7 +177,7 @@ namespace GeometryKernel
             }
             var x = Solve(a, b, "The points lie on no single sphere (fewer than four, or coplanar).");
             var centre = new Vec(x[0], x[1], x[2]);
-            return Sphere(centre, Math.Sqrt(x[3] + centre.Dot(centre)), radiusSpans, heightSpans, symmetry, inSmoothMode);
+            return Sphere(centre, Math.Sqrt(x[3] + centre.Dot(centre)), around, along, sym, smooth);
         }
 
         /// <summary>
@@ -220,11 +220,11 @@ namespace GeometryKernel
             return Turned(f, outerSpans, innerSpans, t => (outer + inner * Math.Cos(2 * Math.PI * t), inner * Math.Sin(2 * Math.PI * t)), 0, symmetry, smooth);
         }
 
-        public ITSplineSurfaceEntity TSplineSurfaceByTorusCoordinateSystemRadii(ICoordinateSystemEntity cs, double innerRadius, double outerRadius, int innerRadiusSpans, int outerRadiusSpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode) =>
-            Torus(cs.ToXform(), innerRadius, outerRadius, innerRadiusSpans, outerRadiusSpans, symmetry, inSmoothMode);
+        public ITSplineSurfaceEntity TSplineSurfaceByTorusCoordinateSystemRadii(ICoordinateSystemEntity cs, double inner, double outer, int innerSpans, int outerSpans, ITSplineInitialSymmetryEntity sym, bool smooth) =>
+            Torus(cs.ToXform(), inner, outer, innerSpans, outerSpans, sym, smooth);
 
-        public ITSplineSurfaceEntity TSplineSurfaceByTorusCenterRadii(IPointEntity center, double innerRadius, double outerRadius, int innerRadiusSpans, int outerRadiusSpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode) =>
-            Torus(Xform.Translation(center.ToVec()), innerRadius, outerRadius, innerRadiusSpans, outerRadiusSpans, symmetry, inSmoothMode);
+        public ITSplineSurfaceEntity TSplineSurfaceByTorusCenterRadii(IPointEntity center, double inner, double outer, int innerSpans, int outerSpans, ITSplineInitialSymmetryEntity sym, bool smooth) =>
+            Torus(Xform.Translation(center.ToVec()), inner, outer, innerSpans, outerSpans, sym, smooth);
 
         /// <summary>
         /// The six gridded sides of a box centred on the frame's origin, facing out.
@@ -245,34 +245,34 @@ namespace GeometryKernel
         private static ITSplineSurfaceEntity Box(Xform f, double w, double l, double h, int xs, int ys, int zs, ITSplineInitialSymmetryEntity symmetry, bool smooth) =>
             Make(BoxCage(f, w, l, h, xs, ys, zs), smooth, symmetry, f);
 
-        public ITSplineSurfaceEntity TSplineSurfaceByBoxLengths(double width, double length, double height, int xSpans, int ySpans, int zSpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode) =>
-            Box(Xform.Identity, width, length, height, xSpans, ySpans, zSpans, symmetry, inSmoothMode);
+        public ITSplineSurfaceEntity TSplineSurfaceByBoxLengths(double w, double l, double h, int xs, int ys, int zs, ITSplineInitialSymmetryEntity sym, bool smooth) =>
+            Box(Xform.Identity, w, l, h, xs, ys, zs, sym, smooth);
 
-        public ITSplineSurfaceEntity TSplineSurfaceByBoxLengths(IPointEntity origin, double width, double length, double height, int xSpans, int ySpans, int zSpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode) =>
-            Box(Xform.Translation(origin.ToVec()), width, length, height, xSpans, ySpans, zSpans, symmetry, inSmoothMode);
+        public ITSplineSurfaceEntity TSplineSurfaceByBoxLengths(IPointEntity origin, double w, double l, double h, int xs, int ys, int zs, ITSplineInitialSymmetryEntity sym, bool smooth) =>
+            Box(Xform.Translation(origin.ToVec()), w, l, h, xs, ys, zs, sym, smooth);
 
-        public ITSplineSurfaceEntity TSplineSurfaceByBoxLengths(ICoordinateSystemEntity cs, double width, double length, double height, int xSpans, int ySpans, int zSpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode) =>
-            Box(cs.ToXform(), width, length, height, xSpans, ySpans, zSpans, symmetry, inSmoothMode);
+        public ITSplineSurfaceEntity TSplineSurfaceByBoxLengths(ICoordinateSystemEntity cs, double w, double l, double h, int xs, int ys, int zs, ITSplineInitialSymmetryEntity sym, bool smooth) =>
+            Box(cs.ToXform(), w, l, h, xs, ys, zs, sym, smooth);
 
-        public ITSplineSurfaceEntity TSplineSurfaceByBoxCorners(IPointEntity lowPoint, IPointEntity highPoint, int xSpans, int ySpans, int zSpans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode)
+        public ITSplineSurfaceEntity TSplineSurfaceByBoxCorners(IPointEntity lowPoint, IPointEntity highPoint, int xs, int ys, int zs, ITSplineInitialSymmetryEntity sym, bool smooth)
         {
             Vec a = lowPoint.ToVec(), b = highPoint.ToVec(), d = b - a;
-            return Box(Xform.Translation((a + b) / 2), Math.Abs(d.X), Math.Abs(d.Y), Math.Abs(d.Z), xSpans, ySpans, zSpans, symmetry, inSmoothMode);
+            return Box(Xform.Translation((a + b) / 2), Math.Abs(d.X), Math.Abs(d.Y), Math.Abs(d.Z), xs, ys, zs, sym, smooth);
         }
 
         /// <summary>
         /// A box of spans x spans x spans faces blown out onto the sphere.
         /// </summary>
-        public ITSplineSurfaceEntity TSplineSurfaceByQuadballCoordinateSystemRadius(ICoordinateSystemEntity cs, double radius, int spans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode)
+        public ITSplineSurfaceEntity TSplineSurfaceByQuadballCoordinateSystemRadius(ICoordinateSystemEntity cs, double radius, int spans, ITSplineInitialSymmetryEntity sym, bool smooth)
         {
             Positive(radius, "radius");
             var f = cs.ToXform();
             var cube = BoxCage(Xform.Identity, 2, 2, 2, spans, spans, spans);
-            return Make(new PolyMesh(cube.Vertices.Select(p => f.Apply(p.Normalize() * radius)), cube.Faces), inSmoothMode, symmetry, f);
+            return Make(new PolyMesh(cube.Vertices.Select(p => f.Apply(p.Normalize() * radius)), cube.Faces), smooth, sym, f);
         }
 
-        public ITSplineSurfaceEntity TSplineSurfaceByQuadballCenterRadius(IPointEntity center, double radius, int spans, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode) =>
-            TSplineSurfaceByQuadballCoordinateSystemRadius(new CoordinateSystemEntity(Xform.Translation(center.ToVec())), radius, spans, symmetry, inSmoothMode);
+        public ITSplineSurfaceEntity TSplineSurfaceByQuadballCenterRadius(IPointEntity center, double radius, int spans, ITSplineInitialSymmetryEntity sym, bool smooth) =>
+            TSplineSurfaceByQuadballCoordinateSystemRadius(new CoordinateSystemEntity(Xform.Translation(center.ToVec())), radius, spans, sym, smooth);
 
         public ITSplineSurfaceEntity TSplineSurfaceByCombinedTSplineSurfaces(ITSplineSurfaceEntity[] tSplineSurfaces)
         {
@@ -296,31 +296,31 @@ namespace GeometryKernel
 
         private static int SpansOrAuto(int n, CurveEntity c) => n == 0 ? TSplineSurfaceEntity.AutoSpans(c) : Spans(n);
 
-        public ITSplineSurfaceEntity TSplineSurfaceByNurbsSurfaceUniform(INurbsSurfaceEntity nurbsSurface, int uSpans, int vSpans, bool uUseArcLen, bool vUseArcLen, bool inSmoothMode)
+        public ITSplineSurfaceEntity TSplineSurfaceByNurbsSurfaceUniform(INurbsSurfaceEntity nurbsSurface, int uSpans, int vSpans, bool uUseArcLen, bool vUseArcLen, bool smooth)
         {
             var s = (SurfaceEntity)nurbsSurface;
             double um = (s.U0 + s.U1) / 2, vm = (s.V0 + s.V1) / 2;
             var u = TSplineSurfaceEntity.Params(x => s.PointAt(x, vm), s.U0, s.U1, Spans(uSpans, 2), uUseArcLen);
             var v = TSplineSurfaceEntity.Params(y => s.PointAt(um, y), s.V0, s.V1, Spans(vSpans, 2), vUseArcLen);
-            return Make(Grid(uSpans, vSpans, (i, j) => s.PointAt(u[i], v[j])), inSmoothMode);
+            return Make(Grid(uSpans, vSpans, (i, j) => s.PointAt(u[i], v[j])), smooth);
         }
 
         /// <summary>
         /// Spans in each direction enough that the middle isoline turns by at most a sixteenth of a turn in each.
         /// </summary>
-        public ITSplineSurfaceEntity TSplineSurfaceByNurbsSurfaceCurvature(INurbsSurfaceEntity nurbsSurface, bool inSmoothMode)
+        public ITSplineSurfaceEntity TSplineSurfaceByNurbsSurfaceCurvature(INurbsSurfaceEntity nurbsSurface, bool smooth)
         {
             var s = (SurfaceEntity)nurbsSurface;
             double um = (s.U0 + s.U1) / 2, vm = (s.V0 + s.V1) / 2;
             int Count(double turning) => Math.Clamp((int)Math.Ceiling(turning / (Math.PI / 8) - 1e-9), 2, 64);
             return TSplineSurfaceByNurbsSurfaceUniform(nurbsSurface, Count(TSplineSurfaceEntity.Turning(x => s.PointAt(x, vm), s.U0, s.U1)),
-                Count(TSplineSurfaceEntity.Turning(y => s.PointAt(um, y), s.V0, s.V1)), true, true, inSmoothMode);
+                Count(TSplineSurfaceEntity.Turning(y => s.PointAt(um, y), s.V0, s.V1)), true, true, smooth);
         }
 
         /// <summary>
         /// The profile moved along the direction, backSpans rows behind it and frontSpans ahead.
         /// </summary>
-        public ITSplineSurfaceEntity TSplineSurfaceByExtrude(ICurveEntity curve, IVectorEntity direction, double frontDistance, double backDistance, int frontSpans, int backSpans, int profileSpans, bool uniform, bool inSmoothMode)
+        public ITSplineSurfaceEntity TSplineSurfaceByExtrude(ICurveEntity curve, IVectorEntity direction, double frontDistance, double backDistance, int frontSpans, int backSpans, int profileSpans, bool uniform, bool smooth)
         {
             var c = (CurveEntity)curve;
             var d = direction.ToVec().Normalize();
@@ -329,13 +329,13 @@ namespace GeometryKernel
             var p = TSplineSurfaceEntity.Samples(c, SpansOrAuto(profileSpans, c), uniform);
             var rows = Enumerable.Range(0, backSpans).Select(j => -backDistance * (backSpans - j) / backSpans)
                 .Concat(Enumerable.Range(0, Spans(frontSpans) + 1).Select(j => frontDistance * j / frontSpans)).ToArray();
-            return Make(Grid(p.Length - 1, rows.Length - 1, (i, j) => p[i] + d * rows[j]), inSmoothMode);
+            return Make(Grid(p.Length - 1, rows.Length - 1, (i, j) => p[i] + d * rows[j]), smooth);
         }
 
         /// <summary>
         /// The profile carried along the path: moved parallel, or turned with the path's tangent.
         /// </summary>
-        public ITSplineSurfaceEntity TSplineSurfaceBySweep(ICurveEntity profile, ICurveEntity path, bool parallel, int pathSpans, int profileSpans, bool pathUniform, bool profileUniform, bool inSmoothMode)
+        public ITSplineSurfaceEntity TSplineSurfaceBySweep(ICurveEntity profile, ICurveEntity path, bool parallel, int pathSpans, int profileSpans, bool pathUniform, bool profileUniform, bool smooth)
         {
             CurveEntity pr = (CurveEntity)profile, pa = (CurveEntity)path;
             var p = TSplineSurfaceEntity.Samples(pr, SpansOrAuto(profileSpans, pr), profileUniform);
@@ -344,10 +344,10 @@ namespace GeometryKernel
             for (int j = 1; j < t.Length; j++)
                 turn.Add(turn[j - 1].Then(TSplineSurfaceEntity.MinRotation(pa.DerivativeAt(t[j - 1]).Normalize(), pa.DerivativeAt(t[j]).Normalize())));
             var start = pa.PointAt(t[0]);
-            return Make(Grid(p.Length - 1, t.Length - 1, (i, j) => pa.PointAt(t[j]) + (parallel ? p[i] - start : turn[j].ApplyVector(p[i] - start))), inSmoothMode);
+            return Make(Grid(p.Length - 1, t.Length - 1, (i, j) => pa.PointAt(t[j]) + (parallel ? p[i] - start : turn[j].ApplyVector(p[i] - start))), smooth);
         }
 
-        public ITSplineSurfaceEntity TSplineSurfaceByRevolve(ICurveEntity profile, IPointEntity axisOrigin, IVectorEntity axisDirection, double startAngle, double sweepAngle, int radialSpans, int axialSpans, bool uniform, ITSplineInitialSymmetryEntity symmetry, bool inSmoothMode)
+        public ITSplineSurfaceEntity TSplineSurfaceByRevolve(ICurveEntity profile, IPointEntity axisOrigin, IVectorEntity axisDirection, double startAngle, double sweepAngle, int radialSpans, int axialSpans, bool uniform, ITSplineInitialSymmetryEntity sym, bool smooth)
         {
             var c = (CurveEntity)profile;
             if (sweepAngle == 0)
@@ -355,14 +355,14 @@ namespace GeometryKernel
             Vec o = axisOrigin.ToVec(), axis = axisDirection.ToVec();
             var p = TSplineSurfaceEntity.Samples(c, SpansOrAuto(axialSpans, c), uniform);
             var cage = Grid(p.Length - 1, Spans(radialSpans, 2), (i, j) => Xform.Rotation(o, axis, startAngle + sweepAngle * j / radialSpans).Apply(p[i]));
-            return Make(cage, inSmoothMode, symmetry, AxisFrame(o, axis), Math.Abs(sweepAngle) >= 360 - 1e-9 ? radialSpans : 0);
+            return Make(cage, smooth, sym, AxisFrame(o, axis), Math.Abs(sweepAngle) >= 360 - 1e-9 ? radialSpans : 0);
         }
 
         /// <summary>
         /// The lines' ends, snapped together, make a graph; its shortest cycles without chords, up to
         /// the largest face valence and with no edge in more than two, become the faces.
         /// </summary>
-        public ITSplineSurfaceEntity TSplineSurfaceBuildFromLines(ICurveEntity[] lines, int maxFaceValence, double snappingTolerance, bool creaseOuterVertices, bool inSmoothMode)
+        public ITSplineSurfaceEntity TSplineSurfaceBuildFromLines(ICurveEntity[] lines, int maxFaceValence, double snappingTolerance, bool creaseOuterVertices, bool smooth)
         {
             if (maxFaceValence < 3)
                 throw new ArgumentException("A face has at least three sides.");
@@ -406,7 +406,7 @@ namespace GeometryKernel
             if (faces.Count == 0)
                 throw new ArgumentException("The lines close no face.");
             var cage = TSplineSurfaceEntity.Oriented(new PolyMesh(welder.Points, faces));
-            var s = new TSplineSurfaceEntity(cage.IsClosed && cage.Volume < 0 ? cage.Reversed() : cage, inSmoothMode);
+            var s = new TSplineSurfaceEntity(cage.IsClosed && cage.Volume < 0 ? cage.Reversed() : cage, smooth);
             if (creaseOuterVertices)
                 s.CreasedVertices.UnionWith(s.BorderVertices.Select(v => ((TSplineVertexEntity)v).Index));
             return s;
@@ -417,7 +417,7 @@ namespace GeometryKernel
         /// fractions of its parameter range), its radius and twist going evenly from start to end; the
         /// auto handles close a tube's ends with a face each.
         /// </summary>
-        public ITSplineSurfaceEntity TSplineSurfaceBuildPipes(ICurveEntity[] curves, double defaultRadius, double snappingTolerance, int[] segmentsCount, bool autoHandleStart, bool autoHandleEnd, double[] startRotations, double[] endRotations, double[] startRadii, double[] endRadii, double[] startPositions, double[] endPositions, bool inSmoothMode)
+        public ITSplineSurfaceEntity TSplineSurfaceBuildPipes(ICurveEntity[] curves, double defaultRadius, double snappingTolerance, int[] segmentsCount, bool autoHandleStart, bool autoHandleEnd, double[] startRotations, double[] endRotations, double[] startRadii, double[] endRadii, double[] startPositions, double[] endPositions, bool smooth)
         {
             var pipes = new List<PolyMesh>();
             for (int k = 0; k < curves.Length; k++)
@@ -445,7 +445,7 @@ namespace GeometryKernel
             }
             if (pipes.Count == 0)
                 throw new ArgumentException("There are no curves to build pipes on.");
-            return Make(PolyMesh.Append(pipes).Weld(Math.Max(snappingTolerance, 1e-12)), inSmoothMode);
+            return Make(PolyMesh.Append(pipes).Weld(Math.Max(snappingTolerance, 1e-12)), smooth);
         }
 
         #endregion
