@@ -14,8 +14,6 @@ namespace GeometryKernel
         public ITSplineReflectionEntity TSplineReflectionByAxial(IPlaneEntity plane) => new TSplineReflectionEntity(plane.ToPlane(), false, 1, 0);
         public ITSplineReflectionEntity TSplineReflectionByRadial(IPlaneEntity plane, int segmentsCount, double segmentAngle) => new TSplineReflectionEntity(plane.ToPlane(), true, segmentsCount, segmentAngle);
 
-        #region cages of primitives
-
         private static int Spans(int n, int min = 1) => TSplineSurfaceEntity.Spans(n, min);
 
         private static double Positive(double x, string what)
@@ -158,54 +156,26 @@ namespace GeometryKernel
         }
 
         /// <summary>
-        /// Least squares on |p|^2 = 2 c.p + d, so that the radius is sqrt(d + |c|^2); exact through four points.
+        /// The sphere through the first four points (or about the points' centroid when those are
+        /// coplanar), drawn to all: each round the centre moves to the mean of the points pulled in to
+        /// the mean radius.
         /// </summary>
         public ITSplineSurfaceEntity TSplineSurfaceBySphereBestFit(IPointEntity[] points, int around, int along, ITSplineInitialSymmetryEntity sym, bool smooth)
         {
             var p = points.Select(q => q.ToVec()).ToList();
-            var a = new double[4, 4];
-            var b = new double[4];
-            foreach (var q in p)
+            if (p.Count < 4)
+                throw new ArgumentException("A sphere needs at least four points.");
+            Vec a = p[1] - p[0], b = p[2] - p[0], c = p[3] - p[0];
+            double det = 2 * a.Dot(b.Cross(c));
+            if (Math.Abs(det) < 1e-12 && p.Count == 4)
+                throw new ArgumentException("Four coplanar points lie on no single sphere.");
+            var centre = Math.Abs(det) < 1e-12 ? TSplineSurfaceEntity.Centroid(p) : p[0] + (b.Cross(c) * a.Dot(a) + c.Cross(a) * b.Dot(b) + a.Cross(b) * c.Dot(c)) / det;
+            for (int k = 0; k < 200 && p.Count > 4; k++)
             {
-                var row = new[] { 2 * q.X, 2 * q.Y, 2 * q.Z, 1 };
-                for (int i = 0; i < 4; i++)
-                {
-                    b[i] += row[i] * q.Dot(q);
-                    for (int j = 0; j < 4; j++)
-                        a[i, j] += row[i] * row[j];
-                }
+                double r = p.Average(q => q.DistanceTo(centre));
+                centre = TSplineSurfaceEntity.Centroid(p.Select(q => q - (q - centre).Normalize() * r));
             }
-            var x = Solve(a, b, "The points lie on no single sphere (fewer than four, or coplanar).");
-            var centre = new Vec(x[0], x[1], x[2]);
-            return Sphere(centre, Math.Sqrt(x[3] + centre.Dot(centre)), around, along, sym, smooth);
-        }
-
-        /// <summary>
-        /// Gaussian elimination with partial pivoting.
-        /// </summary>
-        private static double[] Solve(double[,] a, double[] b, string singular)
-        {
-            int n = b.Length;
-            for (int c = 0; c < n; c++)
-            {
-                int p = Enumerable.Range(c, n - c).OrderByDescending(r => Math.Abs(a[r, c])).First();
-                if (Math.Abs(a[p, c]) < 1e-12)
-                    throw new ArgumentException(singular);
-                for (int k = 0; k < n; k++)
-                    (a[c, k], a[p, k]) = (a[p, k], a[c, k]);
-                (b[c], b[p]) = (b[p], b[c]);
-                for (int r = c + 1; r < n; r++)
-                {
-                    double m = a[r, c] / a[c, c];
-                    for (int k = c; k < n; k++)
-                        a[r, k] -= m * a[c, k];
-                    b[r] -= m * b[c];
-                }
-            }
-            var x = new double[n];
-            for (int r = n - 1; r >= 0; r--)
-                x[r] = (b[r] - Enumerable.Range(r + 1, n - r - 1).Sum(k => a[r, k] * x[k])) / a[r, r];
-            return x;
+            return Sphere(centre, p.Average(q => q.DistanceTo(centre)), around, along, sym, smooth);
         }
 
         /// <summary>
@@ -289,10 +259,6 @@ namespace GeometryKernel
             }
             return s;
         }
-
-        #endregion
-
-        #region cages from curves and surfaces
 
         private static int SpansOrAuto(int n, CurveEntity c) => n == 0 ? TSplineSurfaceEntity.AutoSpans(c) : Spans(n);
 
@@ -447,7 +413,5 @@ namespace GeometryKernel
                 throw new ArgumentException("There are no curves to build pipes on.");
             return Make(PolyMesh.Append(pipes).Weld(Math.Max(snappingTolerance, 1e-12)), smooth);
         }
-
-        #endregion
     }
 }

@@ -10,8 +10,6 @@ namespace GeometryKernel
 {
     public partial class TSplineSurfaceEntity
     {
-        #region curves
-
         public static int Spans(int n, int min = 1)
         {
             if (n < min || n > 128)
@@ -74,10 +72,6 @@ namespace GeometryKernel
             var t = Params(c.PointAt, c.T0, c.T1, Spans(spans), true);
             return k => c.PointAt(t[k]) - c.PointAt(c.T0);
         }
-
-        #endregion
-
-        #region extrusions
 
         private double AverageLength(IEnumerable<(int A, int B)> sides) => sides.Average(e => P(e.A).DistanceTo(P(e.B)));
 
@@ -162,10 +156,6 @@ namespace GeometryKernel
         public ITSplineSurfaceEntity ExtrudeEdgesAlongCurve(ITSplineEdgeEntity[] edges, ICurveEntity curve, int spans) =>
             Extruded(Own(edges, "edge").Distinct().Select(e => (Topo.Edges[e].B, Topo.Edges[e].A)).ToList(), spans, Along(curve, spans), new int[0]);
 
-        #endregion
-
-        #region bevels
-
         public ITSplineSurfaceEntity BevelEdges(ITSplineEdgeEntity[] edges, double percentage, int segments, bool keepOnFace, double roundness)
         {
             if (!(percentage > 0 && percentage <= 1))
@@ -230,10 +220,6 @@ namespace GeometryKernel
                 }
         }
 
-        #endregion
-
-        #region bridges, merges, holes
-
         /// <summary>
         /// The second chain matched vertex for vertex to the first: run against it (so that faces
         /// between them agree with both) unless running along it lies nearer; a closed one starts
@@ -276,7 +262,9 @@ namespace GeometryKernel
                 b.Reverse();
             int rows = Spans(spans?.Length > 0 ? spans[0] : 1), n = a.Count;
             var gone = drop.ToHashSet();
-            var s = Copy(new PolyMesh(Cage.Vertices, Cage.Faces.Where((f, i) => !gone.Contains(i))));
+            var s = Copy();
+            s.Cage.Faces.Clear();
+            s.Cage.Faces.AddRange(Cage.Faces.Where((f, i) => !gone.Contains(i)));
             var c = follow?.Length > 0 ? (CurveEntity)follow[0] : null;
             Vec Bow(double x) => c == null ? Vec.Zero : c.PointAt(c.T0 + (c.T1 - c.T0) * x) - (c.PointAt(c.T0) + (c.PointAt(c.T1) - c.PointAt(c.T0)) * x);
             var R = new List<List<int>> { a };
@@ -295,17 +283,17 @@ namespace GeometryKernel
             return s;
         }
 
-        public ITSplineSurfaceEntity BridgeEdgesToEdges(ITSplineEdgeEntity[] firstGroup, ITSplineEdgeEntity[] secondGroup, ICurveEntity[] followCurvesEntities, int[] frameRotations, int[] spansCounts, bool cleanBorderBridges, bool keepSubdCreases, ITSplineVertexEntity[] firstAlignVerticesEntities, ITSplineVertexEntity[] secondAlignVerticesEntities, bool[] flipAlignmentFlags) =>
-            Bridge(Es(firstGroup), Es(secondGroup), new int[0], followCurvesEntities, frameRotations, spansCounts, keepSubdCreases, firstAlignVerticesEntities, secondAlignVerticesEntities, flipAlignmentFlags);
+        public ITSplineSurfaceEntity BridgeEdgesToEdges(ITSplineEdgeEntity[] first, ITSplineEdgeEntity[] second, ICurveEntity[] follow, int[] turns, int[] spans, bool clean, bool keep, ITSplineVertexEntity[] align1, ITSplineVertexEntity[] align2, bool[] flip) =>
+            Bridge(Es(first), Es(second), new int[0], follow, turns, spans, keep, align1, align2, flip);
 
-        public ITSplineSurfaceEntity BridgeEdgesToFaces(ITSplineEdgeEntity[] firstGroup, ITSplineFaceEntity[] secondGroup, ICurveEntity[] followCurvesEntities, int[] frameRotations, int[] spansCounts, bool cleanBorderBridges, bool keepSubdCreases, ITSplineVertexEntity[] firstAlignVerticesEntities, ITSplineVertexEntity[] secondAlignVerticesEntities, bool[] flipAlignmentFlags) =>
-            Bridge(Es(firstGroup), Rim(Fs(secondGroup)), Fs(secondGroup), followCurvesEntities, frameRotations, spansCounts, keepSubdCreases, firstAlignVerticesEntities, secondAlignVerticesEntities, flipAlignmentFlags);
+        public ITSplineSurfaceEntity BridgeEdgesToFaces(ITSplineEdgeEntity[] first, ITSplineFaceEntity[] second, ICurveEntity[] follow, int[] turns, int[] spans, bool clean, bool keep, ITSplineVertexEntity[] align1, ITSplineVertexEntity[] align2, bool[] flip) =>
+            Bridge(Es(first), Rim(Fs(second)), Fs(second), follow, turns, spans, keep, align1, align2, flip);
 
-        public ITSplineSurfaceEntity BridgeFacesToEdges(ITSplineFaceEntity[] firstGroup, ITSplineEdgeEntity[] secondGroup, ICurveEntity[] followCurvesEntities, int[] frameRotations, int[] spansCounts, bool cleanBorderBridges, bool keepSubdCreases, ITSplineVertexEntity[] firstAlignVerticesEntities, ITSplineVertexEntity[] secondAlignVerticesEntities, bool[] flipAlignmentFlags) =>
-            Bridge(Rim(Fs(firstGroup)), Es(secondGroup), Fs(firstGroup), followCurvesEntities, frameRotations, spansCounts, keepSubdCreases, firstAlignVerticesEntities, secondAlignVerticesEntities, flipAlignmentFlags);
+        public ITSplineSurfaceEntity BridgeFacesToEdges(ITSplineFaceEntity[] first, ITSplineEdgeEntity[] second, ICurveEntity[] follow, int[] turns, int[] spans, bool clean, bool keep, ITSplineVertexEntity[] align1, ITSplineVertexEntity[] align2, bool[] flip) =>
+            Bridge(Rim(Fs(first)), Es(second), Fs(first), follow, turns, spans, keep, align1, align2, flip);
 
-        public ITSplineSurfaceEntity BridgeFacesToFaces(ITSplineFaceEntity[] firstGroup, ITSplineFaceEntity[] secondGroup, ICurveEntity[] followCurvesEntities, int[] frameRotations, int[] spansCounts, bool cleanBorderBridges, bool keepSubdCreases, ITSplineVertexEntity[] firstAlignVerticesEntities, ITSplineVertexEntity[] secondAlignVerticesEntities, bool[] flipAlignmentFlags) =>
-            Bridge(Rim(Fs(firstGroup)), Rim(Fs(secondGroup)), Fs(firstGroup).Concat(Fs(secondGroup)), followCurvesEntities, frameRotations, spansCounts, keepSubdCreases, firstAlignVerticesEntities, secondAlignVerticesEntities, flipAlignmentFlags);
+        public ITSplineSurfaceEntity BridgeFacesToFaces(ITSplineFaceEntity[] first, ITSplineFaceEntity[] second, ICurveEntity[] follow, int[] turns, int[] spans, bool clean, bool keep, ITSplineVertexEntity[] align1, ITSplineVertexEntity[] align2, bool[] flip) =>
+            Bridge(Rim(Fs(first)), Rim(Fs(second)), Fs(first).Concat(Fs(second)), follow, turns, spans, keep, align1, align2, flip);
 
         /// <summary>
         /// Two chains of border edges become one: each vertex of the second joins its partner in the
@@ -366,7 +354,8 @@ namespace GeometryKernel
         public ITSplineSurfaceEntity SubdivideFaces(ITSplineFaceEntity[] faces, bool exact)
         {
             var chosen = Fs(faces).ToHashSet();
-            var s = Copy(new PolyMesh(Cage.Vertices, new int[0][]));
+            var s = Copy();
+            s.Cage.Faces.Clear();
             var V = s.Cage.Vertices;
             var centre = Cage.Faces.Select(f => Centroid(f.Select(P))).ToArray();
             var mid = new Dictionary<(int, int), int>();
@@ -399,15 +388,11 @@ namespace GeometryKernel
             return s;
         }
 
-        #endregion
+        public ITSplineSurfaceEntity CreateMatch(ITSplineEdgeEntity[] edges, ICurveEntity[] curves, int continuity, bool arcLength, bool refine, int steps, double tolerance, bool propagate, double width, double scale, bool flip) =>
+            Matched(Chain(Es(edges)), curves.Cast<CurveEntity>().ToList(), continuity, arcLength, refine ? steps : 0, tolerance, propagate ? width : 0, scale, flip);
 
-        #region matches
-
-        public ITSplineSurfaceEntity CreateMatch(ITSplineEdgeEntity[] tsEdges, ICurveEntity[] curves, int continuity, bool useArclength, bool useRefinement, int numRefinementSteps, double refinementTolerance, bool usePropagation, double widthOfPropagation, double scale, bool flipSourceTargetAlignment) =>
-            Matched(Chain(Es(tsEdges)), curves.Cast<CurveEntity>().ToList(), continuity, useArclength, useRefinement ? numRefinementSteps : 0, refinementTolerance, usePropagation ? widthOfPropagation : 0, scale, flipSourceTargetAlignment);
-
-        public ITSplineSurfaceEntity CreateMatch(ITSplineEdgeEntity[] tsEdges, IEdgeEntity[] brepEdges, int continuity, bool useArclength, bool useRefinement, int numRefinementSteps, double refinementTolerance, bool usePropagation, double widthOfPropagation, double scale, bool flipSourceTargetAlignment) =>
-            CreateMatch(tsEdges, brepEdges.Select(e => e.CurveGeometry).ToArray(), continuity, useArclength, useRefinement, numRefinementSteps, refinementTolerance, usePropagation, widthOfPropagation, scale, flipSourceTargetAlignment);
+        public ITSplineSurfaceEntity CreateMatch(ITSplineEdgeEntity[] edges, IEdgeEntity[] brepEdges, int continuity, bool arcLength, bool refine, int steps, double tolerance, bool propagate, double width, double scale, bool flip) =>
+            CreateMatch(edges, brepEdges.Select(e => e.CurveGeometry).ToArray(), continuity, arcLength, refine, steps, tolerance, propagate, width, scale, flip);
 
         /// <summary>
         /// The chain's vertices move onto the curves taken end to end, spread by arc length or by
@@ -465,7 +450,5 @@ namespace GeometryKernel
             var p = Enumerable.Range(0, 257).Select(k => c.PointAt(c.T0 + (c.T1 - c.T0) * k / 256)).ToList();
             return p.Zip(p.Skip(1), (x, y) => x.DistanceTo(y)).Sum();
         }
-
-        #endregion
     }
 }

@@ -10,8 +10,6 @@ namespace GeometryKernel
 {
     public partial class TSplineSurfaceEntity
     {
-        #region parts given
-
         private int[] Own<T>(T[] parts, string what) where T : class
         {
             if (parts == null || parts.Length == 0)
@@ -58,10 +56,6 @@ namespace GeometryKernel
                 throw new ArgumentException("The edges do not make one chain.");
             return (loop, closed);
         }
-
-        #endregion
-
-        #region creases, welds, deletes
 
         public ITSplineSurfaceEntity CreaseEdges(ITSplineEdgeEntity[] edges) => Edit(s => s.CreasedEdges.UnionWith(Es(edges).Select(e => Key(e.A, e.B))));
         public ITSplineSurfaceEntity UncreaseEdges(ITSplineEdgeEntity[] edges) => Edit(s => s.CreasedEdges.ExceptWith(Es(edges).Select(e => Key(e.A, e.B))));
@@ -279,10 +273,6 @@ namespace GeometryKernel
             return new PolyMesh(m.Vertices, faces);
         }
 
-        #endregion
-
-        #region moves
-
         private TSplineSurfaceEntity Moved(Dictionary<int, Vec> to)
         {
             var s = Copy();
@@ -410,12 +400,16 @@ namespace GeometryKernel
         /// </summary>
         public ITSplineSurfaceEntity Standardize()
         {
-            var s = Copy(new PolyMesh(Cage.Vertices, Cage.Faces.Where(f => !f.Where((v, i) => IsStraight(f, i)).Any())));
-            foreach (var f in Cage.Faces.Where(f => f.Where((v, i) => IsStraight(f, i)).Any()))
-            {
-                s.Cage.Vertices.Add(Centroid(f.Select(P)));
-                s.Cage.Faces.AddRange(Sides(f).Select(e => new[] { e.A, e.B, s.Cage.Vertices.Count - 1 }));
-            }
+            var s = Copy();
+            s.Cage.Faces.Clear();
+            foreach (var f in Cage.Faces)
+                if (!f.Where((v, i) => IsStraight(f, i)).Any())
+                    s.Cage.Faces.Add(f);
+                else
+                {
+                    s.Cage.Vertices.Add(Centroid(f.Select(P)));
+                    s.Cage.Faces.AddRange(Sides(f).Select(e => new[] { e.A, e.B, s.Cage.Vertices.Count - 1 }));
+                }
             return s;
         }
 
@@ -438,10 +432,6 @@ namespace GeometryKernel
             return Moved(to);
         }
 
-        #endregion
-
-        #region reflections
-
         public ITSplineSurfaceEntity AddReflections(ITSplineReflectionEntity[] reflections, bool weldSymmetricPortions, double weldTolerance)
         {
             if (weldSymmetricPortions && !(weldTolerance > 0))
@@ -460,7 +450,5 @@ namespace GeometryKernel
             s.WeldReflections = false;
             return s;
         }
-
-        #endregion
     }
 }

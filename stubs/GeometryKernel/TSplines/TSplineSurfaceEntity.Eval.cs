@@ -173,15 +173,13 @@ namespace GeometryKernel
                     break;
             }
             var copies = ReflectionList.SelectMany(r => r.Copies()).ToList();
+            int n = copies.Count + 1;
             var all = PolyMesh.Append(new[] { e.Mesh }.Concat(copies.Select(e.Mesh.Transform)));
-            int n = e.Label.Length, k = copies.Count + 1;
-            return new Evaluation
-            {
-                Mesh = WeldReflections ? all.Weld(WeldTolerance) : all,
-                Label = Enumerable.Range(0, k).SelectMany(c => e.Label.Select(l => l + c * FacesCount)).ToArray(),
-                Patch = Enumerable.Range(0, k).SelectMany(c => e.Patch.Select(p => p + c * patches)).ToArray(),
-                UV = Enumerable.Range(0, k).SelectMany(c => e.UV).ToArray(),
-            };
+            e.Mesh = WeldReflections ? all.Weld(WeldTolerance) : all;
+            e.Label = Enumerable.Range(0, n).SelectMany(c => e.Label.Select(l => l + c * FacesCount)).ToArray();
+            e.Patch = Enumerable.Range(0, n).SelectMany(c => e.Patch.Select(p => p + c * patches)).ToArray();
+            e.UV = Enumerable.Range(0, n).SelectMany(c => e.UV).ToArray();
+            return e;
         }
 
         public PolyMesh Evaluated(int minSegments, double tolerance) => Evaluate(minSegments, tolerance).Mesh;

@@ -13,6 +13,8 @@ namespace GeometryKernel
     {
         public TSplineSurfaceEntity(PolyMesh cage, bool smooth, TSplineInitialSymmetryEntity symmetry = null, Xform frame = null, int spansAround = 0)
         {
+            if (cage.Faces.Count == 0)
+                throw new InvalidOperationException("A T-spline surface needs at least one face.");
             Cage = cage;
             Smooth = smooth;
             Symmetry = symmetry != null && !symmetry.IsNone ? symmetry : null;
@@ -46,8 +48,6 @@ namespace GeometryKernel
         }
 
         public static (int, int) Key(int a, int b) => a < b ? (a, b) : (b, a);
-
-        #region topology
 
         public sealed class Topology
         {
@@ -215,10 +215,6 @@ namespace GeometryKernel
 
         public static bool Runs(int[] loop, int a, int b) => Enumerable.Range(0, loop.Length).Any(i => loop[i] == a && loop[(i + 1) % loop.Length] == b);
 
-        #endregion
-
-        #region frames
-
         private Vec[] limit;
 
         /// <summary>
@@ -247,7 +243,5 @@ namespace GeometryKernel
             var loop = Cage.Faces[f];
             return new TSplineUVNFrameEntity(SurfacePoints[Cage.Vertices.Count + EdgesCount + f], Cage.Vertices[loop[1]] - Cage.Vertices[loop[0]], Cage.FaceNormal(loop));
         }
-
-        #endregion
     }
 }
