@@ -109,10 +109,13 @@ namespace GeometryKernel
         }
 
         /// <summary>
-        /// Normalised parameter of the point of c closest to p, by Newton steps from a start.
+        /// Normalised parameter of the point of c closest to p, by Newton steps from the best of 65 samples
+        /// or from a given start.
         /// </summary>
-        private static double ClosestS(CurveEntity c, Vec p, double s)
+        internal static double ClosestS(CurveEntity c, Vec p, double s = -1)
         {
+            if (s < 0)
+                s = Enumerable.Range(0, 65).Select(i => i / 64.0).MinBy(x => At(c, x).DistanceTo(p));
             double span = c.T1 - c.T0;
             for (int k = 0; k < 20; k++)
             {

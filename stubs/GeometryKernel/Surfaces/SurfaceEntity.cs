@@ -88,12 +88,12 @@ namespace GeometryKernel
         public virtual bool Inside(double u, double v) => true;
 
         /// <summary>
-        /// The integral of the area element |Su x Sv| over [U0, u] at v (Gauss-Legendre on 16 pieces).
+        /// The integral of the area element |Su x Sv| over [U0, u] at v (Gauss-Legendre on 8 pieces).
         /// </summary>
         public virtual double AreaIntegral(double u, double v)
         {
-            double sum = 0, h = (u - U0) / 16;
-            for (int k = 0; k < 16; k++)
+            double sum = 0, h = (u - U0) / 8;
+            for (int k = 0; k < 8 && h != 0; k++)
                 foreach (var (x, w) in Gauss3)
                 {
                     var j = Derivatives(U0 + h * (k + x), v, false);
@@ -114,7 +114,7 @@ namespace GeometryKernel
             {
                 var loops = UVLoops.Select(loop =>
                 {
-                    double sum = 0, du = (U1 - U0) / 32, dv = (V1 - V0) / 32;
+                    double sum = 0, du = (U1 - U0) / 16, dv = (V1 - V0) / 16;
                     for (int i = 0; i < loop.Count; i++)
                     {
                         var (a, b) = (loop[i], loop[(i + 1) % loop.Count]);
@@ -253,25 +253,17 @@ namespace GeometryKernel
         private double GridV(double j) => V0 + (V1 - V0) * j / GridN;
 
         /// <summary>
-        /// The parameters of the point of the surface (within its trims) closest to p:
-        /// the best grid sample, refined by Gauss-Newton steps.
+        /// The parameters of the point of the surface closest to p: the best grid sample, refined by
+        /// Gauss-Newton steps.
         /// </summary>
         public virtual (double U, double V) ClosestUV(Vec p)
         {
             var g = Grid();
             double u = U0, v = V0, best = double.MaxValue;
-            void Try(double cu, double cv, Vec q)
-            {
-                var d = q.DistanceTo(p);
-                if (d < best) (best, u, v) = (d, cu, cv);
-            }
             for (int i = 0; i <= GridN; i++)
                 for (int j = 0; j <= GridN; j++)
-                    if (Inside(GridU(i), GridV(j)))
-                        Try(GridU(i), GridV(j), g[i, j]);
-            foreach (var loop in UVLoops)
-                foreach (var (lu, lv) in loop)
-                    Try(lu, lv, PointAt(lu, lv));
+                    if (g[i, j].DistanceTo(p) < best)
+                        (best, u, v) = (g[i, j].DistanceTo(p), GridU(i), GridV(j));
             for (int k = 0; k < 50; k++)
             {
                 var j = Derivatives(u, v, false);
@@ -283,7 +275,7 @@ namespace GeometryKernel
                 for (int half = 0; half < 12 && !moved; half++, du /= 2, dv /= 2)
                 {
                     double nu = Math.Clamp(u + du, U0, U1), nv = Math.Clamp(v + dv, V0, V1);
-                    if (Inside(nu, nv) && PointAt(nu, nv).DistanceTo(p) < r.Length)
+                    if (PointAt(nu, nv).DistanceTo(p) < r.Length)
                         (u, v, moved) = (nu, nv, true);
                 }
                 if (!moved || Math.Abs(du) + Math.Abs(dv) < 1e-15 * (U1 - U0 + V1 - V0)) break;

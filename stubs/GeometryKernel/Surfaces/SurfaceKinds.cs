@@ -132,10 +132,15 @@ namespace GeometryKernel
         public override List<List<(double U, double V)>> UVLoops => uvLoops;
         public override List<(double U, double V, double S)> LineHits(Vec p, Vec d) => Base.LineHits(p, d).Where(h => Inside(h.U, h.V)).ToList();
 
+        /// <summary>
+        /// Where the base's closest point falls outside the loops, the closest point of the loops.
+        /// </summary>
         public override (double U, double V) ClosestUV(Vec p)
         {
             var uv = Base.ClosestUV(p);
-            return Inside(uv.U, uv.V) ? uv : base.ClosestUV(p);
+            if (Inside(uv.U, uv.V)) return uv;
+            var edge = Loops.SelectMany(l => l).Select(c => At(c, ClosestS(c, p))).MinBy(q => q.DistanceTo(p));
+            return Base.ClosestUV(edge);
         }
         public override ICurveEntity[] PerimeterCurves() => Loops.SelectMany(l => l).ToArray<ICurveEntity>();
         public override INurbsSurfaceEntity ToNurbsSurface(bool limitSurface) => Base.ToNurbsSurface(limitSurface);
