@@ -70,6 +70,21 @@ namespace GeometryKernel
         public override double Area => Parts.Sum(s => s.Area);
         public override double Perimeter => UnconnectedBoundaries().Sum(c => ((CurveEntity)c).Length);
         public override ICurveEntity[] PerimeterCurves() => EdgeTable().Where(e => e.Uses == 1).Select(e => (ICurveEntity)e.Curve).ToArray();
+        /// <summary>
+        /// The surfaces' meshes welded into one, each surface's faces labelled apart.
+        /// </summary>
+        public override (PolyMesh Mesh, int[] Labels) Faceted()
+        {
+            var parts = Parts.Select(s => s.Faceted()).ToList();
+            var labels = new List<int>();
+            foreach (var (_, l) in parts)
+            {
+                int offset = labels.Count == 0 ? 0 : labels.Max() + 1;
+                labels.AddRange(l.Select(x => x + offset));
+            }
+            return (PolyMesh.Append(parts.Select(p => p.Mesh)).Weld(1e-9), labels.ToArray());
+        }
+
         public override PolyMesh Tessellate(int nu, int nv) => PolyMesh.Append(Parts.Select(s => s.Tessellate(nu, nv)));
         public override ISurfaceEntity FlipNormalDirection() => new PolySurfaceEntity(Parts.Select(s => (SurfaceEntity)s.FlipNormalDirection()));
         public override ISurfaceEntity Offset(double distance) => new PolySurfaceEntity(Parts.Select(s => (SurfaceEntity)s.Offset(distance)));
@@ -98,8 +113,8 @@ namespace GeometryKernel
             var welder = new PolyMesh.Welder(EdgeTol);
             foreach (var (c, _) in EdgeTable())
             {
-                welder.Add(TrimmedSurfaceEntity.Start(c));
-                welder.Add(TrimmedSurfaceEntity.End(c));
+                welder.Add(c.Start);
+                welder.Add(c.End);
             }
             return welder.Points.Count;
         }
@@ -122,10 +137,10 @@ namespace GeometryKernel
 
         private static bool Same(CurveEntity a, CurveEntity b)
         {
-            Vec a0 = TrimmedSurfaceEntity.Start(a), a1 = TrimmedSurfaceEntity.End(a), b0 = TrimmedSurfaceEntity.Start(b), b1 = TrimmedSurfaceEntity.End(b);
+            Vec a0 = a.Start, a1 = a.End, b0 = b.Start, b1 = b.End;
             if (!(a0.AlmostEquals(b0, EdgeTol) && a1.AlmostEquals(b1, EdgeTol) || a0.AlmostEquals(b1, EdgeTol) && a1.AlmostEquals(b0, EdgeTol)))
                 return false;
-            return Enumerable.Range(1, 3).All(k => Enumerable.Range(0, 65).Min(i => TrimmedSurfaceEntity.At(b, i / 64.0).DistanceTo(TrimmedSurfaceEntity.At(a, k / 4.0))) < 0.1 * a0.DistanceTo(TrimmedSurfaceEntity.At(a, 0.5)) + EdgeTol);
+            return Enumerable.Range(1, 3).Select(k => TrimmedSurfaceEntity.At(a, k / 4.0)).All(p => b.ClosestPoint(p).DistanceTo(p) < 10 * EdgeTol);
         }
 
         /// <summary>
@@ -141,12 +156,12 @@ namespace GeometryKernel
                 free.RemoveAt(0);
                 while (true)
                 {
-                    var end = TrimmedSurfaceEntity.End(chain[^1]);
-                    int i = free.FindIndex(c => TrimmedSurfaceEntity.Start(c).AlmostEquals(end, EdgeTol) || TrimmedSurfaceEntity.End(c).AlmostEquals(end, EdgeTol));
+                    var end = chain[^1].End;
+                    int i = free.FindIndex(c => c.Start.AlmostEquals(end, EdgeTol) || c.End.AlmostEquals(end, EdgeTol));
                     if (i < 0) break;
                     var next = free[i];
                     free.RemoveAt(i);
-                    chain.Add(TrimmedSurfaceEntity.Start(next).AlmostEquals(end, EdgeTol) ? next : (CurveEntity)next.Reverse());
+                    chain.Add(next.Start.AlmostEquals(end, EdgeTol) ? next : (CurveEntity)next.Reverse());
                 }
                 loops.Add(new PolyCurveEntity(chain));
             }
@@ -165,7 +180,7 @@ namespace GeometryKernel
         public ISurfaceEntity[] LocateSurfacesByLine(ILineEntity line)
         {
             var c = (CurveEntity)line;
-            Vec a = TrimmedSurfaceEntity.Start(c), d = TrimmedSurfaceEntity.End(c) - a;
+            Vec a = c.Start, d = c.End - a;
             return Parts.Where(s => s.LineHits(a, d).Any(h => h.S >= -EdgeTol && h.S <= 1 + EdgeTol)).ToArray<ISurfaceEntity>();
         }
 
@@ -185,7 +200,7 @@ namespace GeometryKernel
             foreach (var edge in edges)
             {
                 var c = (CurveEntity)edge.CurveGeometry;
-                Vec a = TrimmedSurfaceEntity.Start(c), b = TrimmedSurfaceEntity.End(c);
+                Vec a = c.Start, b = c.End;
                 var faces = new List<(int Part, List<Vec> Poly, int At, Vec W)>();
                 for (int k = 0; k < parts.Count; k++)
                 {

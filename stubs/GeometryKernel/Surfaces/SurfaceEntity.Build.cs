@@ -91,39 +91,10 @@ namespace GeometryKernel
         /// </summary>
         private static (double S, double T) Crossing(CurveEntity a, CurveEntity b)
         {
-            double s = 0, t = 0, best = double.MaxValue;
-            for (int i = 0; i <= 64; i++)
-                for (int j = 0; j <= 64; j++)
-                {
-                    var d = At(a, i / 64.0).DistanceTo(At(b, j / 64.0));
-                    if (d < best) (best, s, t) = (d, i / 64.0, j / 64.0);
-                }
-            for (int k = 0; k < 20; k++)
-            {
-                s = ClosestS(a, At(b, t), s);
-                t = ClosestS(b, At(a, s), t);
-            }
-            if (At(a, s).DistanceTo(At(b, t)) > OnSurfaceTol)
+            var (ta, tb, d) = CurveEntity.ClosestPair(a, b);
+            if (d > OnSurfaceTol)
                 throw new ArgumentException("A guide curve does not meet every cross section.");
-            return (s, t);
-        }
-
-        /// <summary>
-        /// Normalised parameter of the point of c closest to p, by Newton steps from the best of 65 samples
-        /// or from a given start.
-        /// </summary>
-        internal static double ClosestS(CurveEntity c, Vec p, double s = -1)
-        {
-            if (s < 0)
-                s = Enumerable.Range(0, 65).Select(i => i / 64.0).MinBy(x => At(c, x).DistanceTo(p));
-            double span = c.T1 - c.T0;
-            for (int k = 0; k < 20; k++)
-            {
-                var d = c.DerivativeAt(c.T0 + s * span) * span;
-                if (d.IsZero(1e-14)) break;
-                s = Math.Clamp(s - (At(c, s) - p).Dot(d) / d.Dot(d), 0, 1);
-            }
-            return s;
+            return ((ta - a.T0) / (a.T1 - a.T0), (tb - b.T0) / (b.T1 - b.T0));
         }
 
         /// <summary>

@@ -85,7 +85,7 @@ namespace GeometryKernel
             EdgeUV = loops.Select(loop =>
             {
                 for (int i = 0; i < loop.Count; i++)
-                    if (!End(loop[i]).AlmostEquals(Start(loop[(i + 1) % loop.Count]), tol))
+                    if (!loop[i].End.AlmostEquals(loop[(i + 1) % loop.Count].Start, tol))
                         throw new ArgumentException("The loop is not closed.");
                 return loop.Select(c => Samples(c).Select(p =>
                 {
@@ -110,13 +110,11 @@ namespace GeometryKernel
         public List<List<CurveEntity>> Loops { get; }
         public List<List<(double U, double V)[]>> EdgeUV { get; }
 
-        internal static Vec Start(CurveEntity c) => c.PointAt(c.T0);
-        internal static Vec End(CurveEntity c) => c.PointAt(c.T1);
         internal static Vec At(CurveEntity c, double s) => c.PointAt(c.T0 + s * (c.T1 - c.T0));
 
         internal static IEnumerable<Vec> Samples(CurveEntity c)
         {
-            int n = c is LineEntity ? 1 : 64;
+            int n = c is LineEntity ? 1 : 512;
             return Enumerable.Range(0, n + 1).Select(i => At(c, (double)i / n));
         }
 
@@ -139,7 +137,7 @@ namespace GeometryKernel
         {
             var uv = Base.ClosestUV(p);
             if (Inside(uv.U, uv.V)) return uv;
-            var edge = Loops.SelectMany(l => l).Select(c => At(c, ClosestS(c, p))).MinBy(q => q.DistanceTo(p));
+            var edge = Loops.SelectMany(l => l).Select(c => c.ClosestPoint(p)).MinBy(q => q.DistanceTo(p));
             return Base.ClosestUV(edge);
         }
         public override ICurveEntity[] PerimeterCurves() => Loops.SelectMany(l => l).ToArray<ICurveEntity>();
@@ -208,6 +206,7 @@ namespace GeometryKernel
         public (double U, double V)[] UV { get; }
         public override double T0 => 0;
         public override double T1 => 1;
+        public override double[] Breaks => Enumerable.Range(0, UV.Length).Select(i => (double)i / (UV.Length - 1)).ToArray();
 
         public (double U, double V) UVAt(double t)
         {
