@@ -135,6 +135,8 @@ namespace GeometryKernel
             else
             {
                 double d0 = At(rail, 0).DistanceTo(At(path, 0));
+                if (d0 < Vec.Tol)
+                    throw new ArgumentException("The guide rail must not start on the path.");
                 frame = s =>
                 {
                     var t = Tangent(s);
