@@ -7,6 +7,8 @@ namespace Geometry.Tests
     {
         protected static Point P(double x, double y, double z = 0) => Point.ByCoordinates(x, y, z);
 
+        protected static double Dist(Point a, Point b) => Vector.ByTwoPoints(a, b).Length;
+
         protected static Line LineOf(Point a, Point b) => (Line)PolyCurve.ByPoints(new[] { a, b }).Curves()[0];
 
         /// <summary>
@@ -106,6 +108,277 @@ namespace Geometry.Tests
             Assert.Throws<ArgumentException>(() => arc.PointAtSegmentLength(4));
             Assert.Throws<ArgumentException>(() => arc.PointAtChordLength(5, 0, true));
             Assert.Throws<InvalidOperationException>(() => NurbsCurve.ByControlPoints(new[] { P(0, 0), P(1, 0), P(1, 1), P(1, 1, 1) }, 3).Normal);
+        }
+    }
+
+    public class CurveEditTests : CurveTest
+    {
+        [Fact]
+        public void TrimsAndSplitsKeepTheCurvesKind()
+        {
+            var arc = QuarterArc();
+            var back = (Arc)arc.Reverse();
+            AssertPoint(0, 2, 0, back.StartPoint);
+            AssertPoint(2, 0, 0, back.EndPoint);
+            Assert.Equal(Math.PI / 2, ((Arc)arc.TrimByStartParameter(0.5)).Length, Tol);
+            AssertPoint(0, 2, 0, arc.TrimByStartParameter(0.5).EndPoint);
+            AssertPoint(2, 0, 0, arc.TrimByEndParameter(0.5).StartPoint);
+            Assert.Equal(Math.PI / 2, arc.TrimByParameter(0.25, 0.75).Length, Tol);
+            var outer = arc.TrimInteriorByParameter(0.25, 0.75);
+            Assert.Equal(2, outer.Length);
+            AssertPoint(0, 2, 0, outer[1].EndPoint);
+            var split = arc.SplitByParameter(new[] { 0.75, 0.25 });
+            Assert.Equal(3, split.Length);
+            Assert.Equal(Math.PI / 4, split[0].Length, Tol);
+            Assert.Equal(Math.PI / 2, split[1].Length, Tol);
+            var byPoints = arc.SplitByPoints(new[] { P(Math.Sqrt(2), Math.Sqrt(2)) });
+            Assert.Equal(Math.PI / 2, byPoints[0].Length, Tol);
+            var line = LineOf(P(0, 0), P(10, 0));
+            var odd = line.TrimSegmentsByParameter(new[] { 0.2, 0.4, 0.6 }, true);
+            AssertPoint(4, 0, 0, odd.Single().StartPoint);
+            AssertPoint(2, 0, 0, line.TrimSegmentsByParameter(new[] { 0.2, 0.4, 0.6 }, false)[0].StartPoint);
+#pragma warning disable CS0618
+            AssertPoint(6, 0, 0, line.TrimSegmentsByParameter(new[] { 0.2, 0.4, 0.6 }).Single().EndPoint);
+            Assert.IsType<Line>(line.Offset(1));
+            AssertPoint(0, -1, 0, line.Offset(1).StartPoint);
+#pragma warning restore CS0618
+            Assert.Throws<ArgumentException>(() => line.TrimByParameter(0.6, 0.2));
+        }
+
+        [Fact]
+        public void OffsetsPullsAndExtensions()
+        {
+            var arc = QuarterArc();
+            var wider = (Arc)arc.OffsetMany(1, null).Single();
+            Assert.Equal(3, wider.Radius, Tol);
+            var narrower = (Arc)arc.OffsetMany(0.5, Vector.ByCoordinates(0, 0, -1)).Single();
+            Assert.Equal(1.5, narrower.Radius, Tol);
+            var nurbsOffset = Parabola().OffsetMany(0.1, null).Single();
+            Assert.Equal(0.1, Dist(nurbsOffset.PointAtParameter(0.5), P(1, 1)), 1e-6);
+
+            var slanted = LineOf(P(0, 0, 1), P(1, 1, 3));
+            var pulled = slanted.PullOntoPlane(Plane.XY());
+            Assert.IsType<Line>(pulled);
+            AssertPoint(1, 1, 0, pulled.EndPoint);
+
+            var line = LineOf(P(0, 0), P(3, 4));
+            Assert.Equal(6, ((Line)line.ExtendEnd(1)).Length, Tol);
+            AssertPoint(-0.6, -0.8, 0, line.ExtendStart(1).StartPoint);
+            AssertPoint(3.6, 4.8, 0, line.Extend(1, P(3, 3)).EndPoint);
+            var longer = (Arc)arc.ExtendEnd(Math.PI);
+            Assert.Equal(180, longer.SweepAngle, 1e-6);
+            Assert.Equal(Parabola().Length + 0.5, Parabola().ExtendStart(0.5).Length, 1e-6);
+            Assert.Throws<InvalidOperationException>(() => Circle.ByCenterPointRadius(Point.Origin(), 1).ExtendEnd(1));
+        }
+
+        [Fact]
+        public void ConversionsApproximateTheCurve()
+        {
+            var c = Parabola();
+            var pieces = c.ApproximateWithArcAndLineSegments();
+            Assert.All(pieces, p => Assert.True(p is Arc || p is Line));
+            AssertPoint(0, 0, 0, pieces[0].StartPoint);
+            AssertPoint(2, 0, 0, pieces.Last().EndPoint);
+            Assert.Equal(c.Length, pieces.Sum(p => p.Length), 1e-3);
+            Assert.IsType<Line>(LineOf(P(0, 0), P(1, 1)).ApproximateWithArcAndLineSegments().Single());
+
+            var nurbs = QuarterArc().ToNurbsCurve();
+            Assert.Equal(Math.PI, nurbs.Length, 1e-5);
+            Assert.Equal(2, Dist(nurbs.PointAtParameter(0.3), Point.Origin()), 1e-5);
+            Assert.Equal(1, LineOf(P(0, 0), P(1, 1)).ToNurbsCurve().Degree);
+
+            Assert.IsType<Line>(NurbsCurve.ByPoints(new[] { P(0, 0), P(1, 1), P(2, 2.0001), P(3, 3) }).Simplify(0.001));
+            Assert.IsType<Arc>(QuarterArc().ToNurbsCurve().Simplify(0.001));
+            Assert.IsType<NurbsCurve>(c.Simplify(1e-12));
+        }
+
+        [Fact]
+        public void JoinAndBlendConnectCurves()
+        {
+            var a = LineOf(P(0, 0), P(1, 0));
+            var joined = a.Join(new Curve[] { LineOf(P(2, 1), P(1, 1)), LineOf(P(1, 0), P(2, 1)) });
+            Assert.Equal(3, joined.NumberOfCurves);
+            AssertPoint(1, 1, 0, joined.EndPoint);
+            Assert.Throws<InvalidOperationException>(() => a.Join(new Curve[] { LineOf(P(5, 5), P(6, 6)) }));
+
+            var b = LineOf(P(3, 1), P(4, 1));
+            var blend = Curve.ByBlendBetweenCurves(a, b);
+            AssertPoint(1, 0, 0, blend.StartPoint);
+            AssertPoint(3, 1, 0, blend.EndPoint);
+            AssertVector(1, 0, 0, blend.TangentAtParameter(0));
+            AssertVector(1, 0, 0, blend.TangentAtParameter(1));
+            var g2 = Curve.ByBlendBetweenCurves(QuarterArc(), b, true, false, true);
+            AssertVector(-1, 0, 0, g2.TangentAtParameter(0));
+            AssertVector(0, -1, 0, g2.NormalAtParameter(0, false), 1e-3);
+        }
+    }
+
+    public class ArcAndCircleTests : CurveTest
+    {
+        [Fact]
+        public void ArcsAreMadeEveryWay()
+        {
+            var three = Arc.ByThreePoints(P(1, 0), P(0, 1), P(-1, 0));
+            AssertPoint(0, 0, 0, three.CenterPoint);
+            Assert.Equal(1, three.Radius, Tol);
+            Assert.Equal(180, three.SweepAngle, 1e-9);
+            Assert.Equal(0, three.StartAngle, 1e-9);
+            Assert.Equal("Arc(Normal = Vector(X = 0.000000, Y = 0.000000, Z = 1.000000, Length = 1.000000), CenterPoint = Point(X = 0.000000, Y = 0.000000, Z = 0.000000), Radius = 1.000000, StartAngle = 0.000000, SweepAngle = 180.000000)", three.ToString());
+            Assert.Throws<ArgumentException>(() => Arc.ByThreePoints(P(0, 0), P(1, 1), P(2, 2)));
+
+            var angles = Arc.ByCenterPointRadiusAngle(P(1, 1), 2, 90, 0, Vector.ZAxis());
+            Assert.Equal(270, angles.SweepAngle, 1e-9);
+            AssertPoint(3, 1, 0, angles.EndPoint);
+            var swept = Arc.ByCenterPointStartPointSweepAngle(Point.Origin(), P(0, 2), -90, Vector.ZAxis());
+            AssertPoint(2, 0, 0, swept.EndPoint);
+            var toEnd = Arc.ByCenterPointStartPointEndPoint(Point.Origin(), P(0, 3), P(3, 0));
+            Assert.Equal(90, toEnd.SweepAngle, 1e-9);
+            AssertPoint(3, 0, 0, toEnd.EndPoint);
+
+            var fillet = Arc.ByFillet(LineOf(P(-5, 0), P(0, 0)), LineOf(P(0, 0), P(0, 5)), 1);
+            AssertPoint(-1, 1, 0, fillet.CenterPoint, 1e-6);
+            Assert.Equal(1, fillet.Radius, 1e-6);
+            Assert.Equal(90, fillet.SweepAngle, 1e-4);
+            var touching = Arc.ByFilletTangentToCurve(LineOf(P(0, -5), P(0, 5)), LineOf(P(-5, 4), P(5, 4)), LineOf(P(4, -5), P(4, 5)));
+            AssertPoint(2, 2, 0, touching.CenterPoint, 1e-6);
+            Assert.Equal(2, touching.Radius, 1e-6);
+
+            var fit = Arc.ByBestFitThroughPoints(new[] { P(3, 0), P(0, 3), P(-3, 0.001), P(0.001, -3) });
+            Assert.Equal(3, fit.Radius, 1e-3);
+            AssertPoint(3, 0, 0, fit.StartPoint, 1e-3);
+            var biarc = Arc.ByStartEndAndTangencies(P(0, 0), Vector.YAxis(), P(4, 0), Vector.ByCoordinates(0, -1, 0));
+            Assert.Equal(2, biarc.Length);
+            AssertPoint(2, 2, 0, biarc[0].EndPoint, 1e-9);
+            AssertPoint(4, 0, 0, biarc[1].EndPoint, 1e-9);
+            var tangent = Arc.ByStartPointEndPointStartTangent(P(0, 0), P(2, 2), Vector.XAxis());
+            AssertPoint(0, 2, 0, tangent.CenterPoint);
+            Assert.Equal(90, tangent.SweepAngle, 1e-9);
+        }
+
+        [Fact]
+        public void CirclesAreMadeEveryWay()
+        {
+            var c = Circle.ByCenterPointRadius(P(1, 2), 3);
+            Assert.True(c.IsClosed);
+            Assert.Equal(6 * Math.PI, c.Length, Tol);
+            AssertPoint(1, 2, 0, c.CenterPoint);
+            Assert.Equal(3, c.Radius);
+            Assert.Equal("Circle(Normal = Vector(X = 0.000000, Y = 0.000000, Z = 1.000000, Length = 1.000000), CenterPoint = Point(X = 1.000000, Y = 2.000000, Z = 0.000000), Radius = 3.000000)", c.ToString());
+            AssertVector(1, 0, 0, Circle.ByCenterPointRadiusNormal(Point.Origin(), 1, Vector.XAxis()).Normal);
+            AssertPoint(0, 0, 2, Circle.ByPlaneRadius(Plane.XZ(), 2).PointAtParameter(0.25), 1e-9);
+            var three = Circle.ByThreePoints(P(2, 0), P(0, 2), P(-2, 0));
+            AssertPoint(0, 0, 0, three.CenterPoint);
+            AssertPoint(2, 0, 0, three.StartPoint);
+            var fit = Circle.ByBestFitThroughPoints(new[] { P(5, 1), P(1, 5), P(-3, 1), P(1, -3) });
+            AssertPoint(1, 1, 0, fit.CenterPoint, 1e-9);
+            Assert.Equal(4, fit.Radius, 1e-9);
+            Assert.IsType<Circle>(c.Reverse());
+            Assert.Throws<ArgumentException>(() => Circle.ByCenterPointRadius(Point.Origin(), 0));
+            Assert.Throws<ArgumentException>(() => Circle.ByThreePoints(P(0, 0), P(1, 0), P(3, 0)));
+        }
+    }
+
+    public class EllipseAndHelixTests : CurveTest
+    {
+        [Fact]
+        public void EllipsesAndEllipticalArcs()
+        {
+            var e = Ellipse.ByOriginRadii(P(1, 1), 2, 1);
+            Assert.Equal(Math.PI * (9 - Math.Sqrt(35)), e.Length, 1e-3);
+            Assert.True(e.IsClosed);
+            AssertPoint(1, 1, 0, e.CenterPoint);
+            AssertVector(2, 0, 0, e.MajorAxis);
+            AssertVector(0, 1, 0, e.MinorAxis);
+            AssertPoint(1, 2, 0, e.PointAtParameter(0.25));
+            Assert.StartsWith("Ellipse(Normal = Vector(X = 0.000000, Y = 0.000000, Z = 1.000000", e.ToString());
+            AssertPoint(0, 3, 0, Ellipse.ByOriginVectors(Point.Origin(), Vector.XAxis(), Vector.ByCoordinates(0, 3, 0)).PointAtParameter(0.25));
+            var cs = CoordinateSystem.ByOrigin(0, 0, 5).Rotate(Point.Origin(), Vector.ZAxis(), 90);
+            AssertVector(0, 4, 0, Ellipse.ByCoordinateSystemRadii(cs, 4, 1).MajorAxis);
+            AssertVector(0, 0, 1, Ellipse.ByPlaneRadii(Plane.XZ(), 2, 1).MinorAxis);
+            Assert.Throws<ArgumentException>(() => Ellipse.ByOriginRadii(Point.Origin(), 1, 0));
+
+            var arc = EllipseArc.ByPlaneRadiiAngles(Plane.XY(), 2, 1, 0, 90);
+            AssertPoint(2, 0, 0, arc.StartPoint);
+            AssertPoint(0, 1, 0, arc.EndPoint);
+            Assert.Equal(e.Length / 4, arc.Length, 1e-3);
+            Assert.Equal(90, arc.SweepAngle, 1e-9);
+            Assert.Equal(0, arc.StartAngle);
+            AssertVector(0, 0, 1, arc.Plane.Normal);
+            AssertVector(2, 0, 0, arc.MajorAxis);
+            AssertVector(0, 1, 0, arc.MinorAxis);
+            AssertPoint(0, 0, 0, arc.CenterPoint);
+            Assert.Contains("SweepAngle = 90.000000", arc.ToString());
+            Assert.IsType<EllipseArc>(e.TrimByParameter(0, 0.5));
+        }
+
+        [Fact]
+        public void HelicesRiseByTheirPitch()
+        {
+            var h = Helix.ByAxis(Point.Origin(), Vector.ZAxis(), P(1, 0), 2, 720);
+            AssertPoint(1, 0, 4, h.EndPoint, 1e-9);
+            AssertPoint(-1, 0, 1, h.PointAtParameter(0.25), 1e-9);
+            Assert.Equal(2 * Math.Sqrt(4 * Math.PI * Math.PI + 4), h.Length, 1e-6);
+            Assert.Equal(4 * Math.PI, h.Angle, 1e-9);
+            Assert.Equal(2, h.Pitch);
+            Assert.Equal(1, h.Radius, Tol);
+            AssertVector(0, 0, 1, h.AxisDirection);
+            AssertPoint(0, 0, 0, h.AxisPoint);
+            Assert.False(h.IsPlanar);
+            Assert.StartsWith("Helix(Angle = 12.566371, Pitch = 2.000000, Radius = 1.000000", h.ToString());
+            Assert.Throws<ArgumentException>(() => Helix.ByAxis(Point.Origin(), Vector.ZAxis(), P(0, 0, 3), 1, 360));
+        }
+    }
+
+    public class NurbsCurveTests : CurveTest
+    {
+        [Fact]
+        public void NurbsCurvesAreMadeFromPointsWeightsAndKnots()
+        {
+            var pts = new[] { P(0, 0), P(1, 2), P(3, 1), P(4, 3), P(6, 0) };
+            var through = NurbsCurve.ByPoints(pts);
+            Assert.Equal(3, through.Degree);
+            Assert.All(pts, p => Assert.Equal(0, Dist(through.PointAtParameter(through.ParameterAtPoint(p)), p), 1e-6));
+            Assert.Equal(2, NurbsCurve.ByPoints(pts, 2).Degree);
+            var closed = NurbsCurve.ByPoints(pts, true);
+            Assert.True(closed.IsClosed);
+            Assert.True(closed.IsPeriodic);
+            Assert.All(pts, p => Assert.Equal(0, Dist(closed.PointAtParameter(closed.ParameterAtPoint(p)), p), 1e-6));
+            var tangents = NurbsCurve.ByPointsTangents(pts, Vector.YAxis(), Vector.XAxis());
+            AssertVector(0, 1, 0, tangents.TangentAtParameter(0), 1e-6);
+            AssertVector(1, 0, 0, tangents.TangentAtParameter(1), 1e-6);
+            AssertPoint(3, 1, 0, tangents.PointAtParameter(tangents.ParameterAtPoint(P(3, 1))), 1e-6);
+
+            var control = NurbsCurve.ByControlPoints(pts);
+            Assert.Equal(3, control.Degree);
+            Assert.False(control.IsRational);
+            Assert.Equal(new[] { 0, 0, 0, 0, 0.5, 1, 1, 1, 1 }, control.Knots());
+            AssertPoint(6, 0, 0, control.EndPoint);
+            Assert.Equal(3 * Math.Sqrt(5) + Math.Sqrt(13), NurbsCurve.ByControlPoints(pts, 1).Length, 1e-9);
+            var loop = NurbsCurve.ByControlPoints(pts, 3, true);
+            Assert.True(loop.IsClosed && loop.IsPeriodic);
+
+            double w = Math.Sqrt(0.5);
+            var quarter = NurbsCurve.ByControlPointsWeightsKnots(new[] { P(1, 0), P(1, 1), P(0, 1) }, new[] { 1, w, 1 }, new double[] { 0, 0, 0, 1, 1, 1 }, 2);
+            Assert.True(quarter.IsRational);
+            Assert.All(new[] { 0.1, 0.37, 0.5, 0.9 }, t => Assert.Equal(1, Dist(quarter.PointAtParameter(t), Point.Origin()), 1e-9));
+            Assert.Equal(Math.PI / 2, quarter.Length, 1e-6);
+            Assert.Equal(new[] { 1, w, 1 }, quarter.Weights());
+            AssertPoint(1, 1, 0, quarter.ControlPoints()[1]);
+            Assert.Equal("NurbsCurve(Degree = 2)", quarter.ToString());
+            Assert.IsType<NurbsCurve>(quarter.TrimByParameter(0.2, 0.7));
+            Assert.Equal(1, Dist(quarter.TrimByParameter(0.2, 0.7).PointAtParameter(0.5), Point.Origin()), 1e-9);
+            AssertPoint(0, 1, 0, quarter.Reverse().StartPoint);
+        }
+
+        [Fact]
+        public void NurbsCurvesNeedEnoughPointsForTheirDegree()
+        {
+            var two = new[] { P(0, 0), P(1, 1) };
+            Assert.Throws<ArgumentException>(() => NurbsCurve.ByControlPoints(two, 3));
+            Assert.Throws<ArgumentException>(() => NurbsCurve.ByPoints(two, 3));
+            Assert.Throws<ArgumentException>(() => NurbsCurve.ByControlPointsWeightsKnots(two, new[] { 1.0, 1 }, new double[] { 0, 0, 1 }, 1));
+            Assert.Throws<ArgumentException>(() => NurbsCurve.ByControlPointsWeightsKnots(two, new[] { 1.0, -1 }, new double[] { 0, 0, 1, 1 }, 1));
+            Assert.IsType<Line>(NurbsCurve.ByPoints(two).Simplify(1e-6));
         }
     }
 

@@ -17,13 +17,14 @@ namespace GeometryKernel
         public abstract Vec PointAt(double t);
 
         /// <summary>
-        /// First derivative; by central differences unless a subclass knows it in closed form.
+        /// First derivative; by central differences (second-order one-sided ones at the ends) unless a subclass knows it in closed form.
         /// </summary>
         public virtual Vec DerivativeAt(double t)
         {
-            var h = 1e-6 * (T1 - T0);
-            double a = Math.Max(T0, t - h), b = Math.Min(T1, t + h);
-            return (PointAt(b) - PointAt(a)) / (b - a);
+            var h = 1e-5 * (T1 - T0);
+            if (t - h < T0) h = -h;
+            else if (t + h <= T1) return (PointAt(t + h) - PointAt(t - h)) / (2 * h);
+            return (PointAt(t) * 3 - PointAt(t - h) * 4 + PointAt(t - 2 * h)) / (2 * h);
         }
 
         /// <summary>
