@@ -382,6 +382,160 @@ namespace Geometry.Tests
         }
     }
 
+    public class PolyCurveTests : CurveTest
+    {
+        private static Point[] Square => new[] { P(0, 0), P(2, 0), P(2, 2), P(0, 2) };
+
+        private static List<string> Heard(Action act)
+        {
+            var heard = new List<string>();
+            Action<string> handler = heard.Add;
+            LogWarningMessageEvents.LogInfoMessage += handler;
+            try { act(); }
+            finally { LogWarningMessageEvents.LogInfoMessage -= handler; }
+            return heard;
+        }
+
+        [Fact]
+        public void PolyCurvesAreJoinedGroupedAndBuiltAndTellTheHost()
+        {
+            var lines = new Curve[] { LineOf(P(2, 2), P(2, 0)), LineOf(P(0, 0), P(2, 0)), LineOf(P(0, 2), P(2, 2.0005)) };
+            PolyCurve joined = null;
+            var heard = Heard(() => joined = PolyCurve.ByJoinedCurves(lines, 0.001, false, 0));
+            Assert.Contains("PolyCurves do not have a direction", heard.Single());
+            Assert.Equal(3, joined.NumberOfCurves);
+            Assert.Equal("PolyCurve(NumberOfCurves = 3)", joined.ToString());
+            Assert.Equal(4, joined.Points.Length);
+            Assert.Throws<InvalidOperationException>(() => PolyCurve.ByJoinedCurves(lines, 0.0001, false, 0));
+            var healed = PolyCurve.ByJoinedCurves(lines, 0.001, true, 0);
+            Assert.Equal(0, Dist(healed.Curves()[1].EndPoint, healed.Curves()[2].StartPoint), 1e-9);
+#pragma warning disable CS0618
+            Assert.Single(Heard(() => Assert.Equal(3, PolyCurve.ByJoinedCurves(lines, 0.001).NumberOfCurves)));
+            Assert.Equal(2, PolyCurve.ByGroupedCurves(lines, 0.0001).Length);
+            var thick = PolyCurve.ByThickeningCurve(LineOf(P(0, 0), P(4, 0)), 1, Vector.ZAxis());
+#pragma warning restore CS0618
+            Assert.Equal(2, PolyCurve.ByGroupedCurves(lines.Append(LineOf(P(5, 5), P(6, 5))), 0.001, false, 0).Length);
+            Assert.True(thick.IsClosed);
+            Assert.Equal(10, thick.Length, Tol);
+            var ribbon = PolyCurve.ByThickeningCurveNormal(QuarterArc(), 0.5, null);
+            Assert.Equal(4, ribbon.NumberOfCurves);
+            AssertPoint(0, 2.5, 0, ribbon.Curves()[1].EndPoint);
+
+            var open = PolyCurve.ByPoints(Square);
+            Assert.False(open.IsClosed);
+            Assert.True(PolyCurve.ByPoints(Square, true).IsClosed);
+            AssertPoint(0, 2, 0, open.CurveAtIndex(0, true).EndPoint);
+            AssertPoint(2, 0, 0, open.CurveAtIndex(1).StartPoint);
+            Assert.Throws<ArgumentException>(() => open.CurveAtIndex(3));
+            var basePlane = open.BasePlane();
+            AssertVector(0, 0, 1, basePlane.Normal);
+            Assert.Equal(0, basePlane.Origin.Z, Tol);
+        }
+
+        [Fact]
+        public void PolyCurvesAreExtendedAndClosed()
+        {
+            var open = PolyCurve.ByPoints(Square);
+            var arcAtEnd = open.ExtendWithArc(Math.PI / 2, 1, false);
+            Assert.Equal(4, arcAtEnd.NumberOfCurves);
+            AssertPoint(-1, 1, 0, arcAtEnd.EndPoint);
+            AssertPoint(-1, -1, 0, open.ExtendWithArc(Math.PI / 2, 1, true).StartPoint);
+            var ellipse = open.ExtendWithEllipse(1, 2, 1, 0.25, true);
+            Assert.Equal(open.Length + 1, ellipse.Length, 1e-6);
+            Assert.IsType<EllipseArc>(ellipse.Curves().Last());
+            AssertVector(-1, 0, 0, ellipse.Curves().Last().TangentAtParameter(0), 1e-6);
+            Assert.Equal(open.Length + 1, open.ExtendWithEllipse(1, 2, 1, 0, false).Length, 1e-6);
+
+            var closed = open.CloseWithLine();
+            Assert.True(closed.IsClosed);
+            Assert.Equal(8, closed.Length, Tol);
+            Assert.Equal(4, closed.CloseWithLine().NumberOfCurves);
+            var rounded = PolyCurve.ByPoints(new[] { P(0, 0), P(4, 0) }).CloseWithLineAndTangentArcs(1, 1);
+            Assert.True(rounded.IsClosed);
+            Assert.Equal(4, rounded.NumberOfCurves);
+            Assert.Equal(8 + 2 * Math.PI, rounded.Length, 1e-6);
+        }
+
+        [Fact]
+        public void PolyCurvesAreOffsetFilletedAndHealed()
+        {
+            var closed = PolyCurve.ByPoints(Square, true);
+            var outset = closed.OffsetMany(1, false, null).Single();
+            Assert.Equal(16, outset.Length, 1e-9);
+            var round = (PolyCurve)closed.OffsetMany(1, true, null).Single();
+            Assert.Equal(8, round.NumberOfCurves);
+            Assert.Equal(8 + 2 * Math.PI, round.Length, 1e-9);
+#pragma warning disable CS0618
+            Assert.Equal(4, closed.Offset(-0.5, false).Length, 1e-9);
+#pragma warning restore CS0618
+
+            var filleted = closed.Fillet(0.5, false);
+            Assert.Equal(8, filleted.NumberOfCurves);
+            Assert.Equal(8 - 4 + Math.PI, filleted.Length, 1e-9);
+            Assert.Equal(4, closed.Fillet(0.5, true).NumberOfCurves);
+            Assert.Throws<ArgumentException>(() => closed.Fillet(1.5, false));
+
+            var gappy = PolyCurve.ByJoinedCurves(new Curve[] { LineOf(P(0, 0), P(1, 0)), LineOf(P(1.0005, 0.0005), P(1, 1)) }, 0.001, false, 0);
+            var healed = gappy.Heal();
+            AssertPoint(1.0005, 0, 0, healed.Curves()[1].StartPoint, 1e-6);
+            Assert.Equal(healed.Curves()[0].EndPoint, healed.Curves()[1].StartPoint);
+            var smooth = gappy.Heal(0.25);
+            Assert.Equal(3, smooth.NumberOfCurves);
+            AssertVector(1, 0, 0, smooth.Curves()[1].TangentAtParameter(0), 1e-6);
+        }
+    }
+
+    public class PolygonTests : CurveTest
+    {
+        [Fact]
+        public void PolygonsAreQueried()
+        {
+            var p = Polygon.ByPoints(new[] { P(0, 0), P(4, 0), P(4, 2), P(2, 1), P(0, 2) });
+            Assert.True(p.IsClosed);
+            Assert.Equal("Polygon", p.ToString());
+            Assert.Equal(5, p.Corners().Length);
+#pragma warning disable CS0618
+            AssertPoint(2, 1, 0, p.Points[3]);
+#pragma warning restore CS0618
+            AssertPoint(2, 1, 0, p.Center());
+            Assert.Equal(0, p.PlaneDeviation, Tol);
+            Assert.True(p.ContainmentTest(P(1, 1)));
+            Assert.True(p.ContainmentTest(P(4, 1)));
+            Assert.False(p.ContainmentTest(P(2, 1.5)));
+            Assert.Empty(p.SelfIntersections());
+            var bowTie = Polygon.ByPoints(new[] { P(0, 0), P(2, 2), P(2, 0), P(0, 2) });
+            AssertPoint(1, 1, 0, bowTie.SelfIntersections().Single());
+            Assert.Equal(0.25, Polygon.ByPoints(new[] { P(0, 0), P(1, 0, 0.5), P(1, 1), P(0, 1, 0.5) }).PlaneDeviation, 1e-9);
+
+            var hexagon = Polygon.RegularPolygon(Circle.ByCenterPointRadius(Point.Origin(), 2), 6);
+            Assert.Equal(6, hexagon.Corners().Length);
+            Assert.Equal(12, hexagon.Length, 1e-9);
+            Assert.Throws<ArgumentException>(() => Polygon.RegularPolygon(Circle.ByCenterPointRadius(Point.Origin(), 2), 2));
+            Assert.Throws<ArgumentException>(() => Polygon.ByPoints(new[] { P(0, 0), P(1, 0) }));
+        }
+
+        [Fact]
+        public void RectanglesAreMadeFromCornersOrSizes()
+        {
+            var r = Rectangle.ByCornerPoints(new[] { P(0, 0), P(3, 0), P(3, 2), P(0, 2) });
+            Assert.Equal(3, r.Width);
+            Assert.Equal(2, r.Height);
+            Assert.Equal("Rectangle(Width = 3.000000, Height = 2.000000)", r.ToString());
+            Assert.Equal(10, Rectangle.ByCornerPoints(P(0, 0), P(0, 4), P(1, 4), P(1, 0)).Length, Tol);
+            Assert.Throws<ArgumentException>(() => Rectangle.ByCornerPoints(P(0, 0), P(3, 0), P(3, 2), P(1, 2)));
+            var centred = Rectangle.ByWidthLength(4, 2);
+            AssertPoint(-2, -1, 0, centred.Corners()[0]);
+            Assert.Equal(2, centred.Height);
+            AssertPoint(1, -2, -1, Rectangle.ByWidthLength(Plane.ByOriginNormal(P(1, 0, 0), Vector.XAxis()), 4, 2).Corners()[0]);
+            var cs = CoordinateSystem.ByOrigin(5, 5, 0);
+            AssertPoint(3, 4, 0, Rectangle.ByWidthLength(cs, 4, 2).Corners()[0]);
+
+            GeometrySettings.UnitScale = 10;
+            try { Assert.Equal(40, Rectangle.ByWidthLength(40, 20).Width, 1e-9); }
+            finally { GeometrySettings.UnitScale = 1; }
+        }
+    }
+
     public class LineTests : CurveTest
     {
         [Fact]
