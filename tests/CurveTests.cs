@@ -160,6 +160,9 @@ namespace Geometry.Tests
             var pulled = slanted.PullOntoPlane(Plane.XY());
             Assert.IsType<Line>(pulled);
             AssertPoint(1, 1, 0, pulled.EndPoint);
+            var tilted = Circle.ByCenterPointRadius(Point.Origin(), 1).PullOntoPlane(Plane.ByOriginNormal(Point.Origin(), Vector.ByCoordinates(1, 0, 1)));
+            Assert.IsType<Ellipse>(tilted);
+            Assert.Equal(Math.Sqrt(0.5), ((Ellipse)tilted).MajorAxis.Length, 1e-9);
 
             var line = LineOf(P(0, 0), P(3, 4));
             Assert.Equal(6, ((Line)line.ExtendEnd(1)).Length, Tol);

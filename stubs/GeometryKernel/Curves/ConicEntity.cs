@@ -72,8 +72,7 @@ namespace GeometryKernel
         {
             var c = map(Center);
             if ((map(Center + XAxis) - c).Cross(map(Center + YAxis) - c).IsZero(1e-12)) return base.Mapped(map);
-            var mapped = new EllipseArcEntity(c, map(Center + XAxis) - c, map(Center + YAxis) - c, Start0, Sweep);
-            return Circular && mapped.Circular ? mapped.Sub(0, 1) : mapped;
+            return new EllipseArcEntity(c, map(Center + XAxis) - c, map(Center + YAxis) - c, Start0, Sweep).Sub(0, 1);
         }
 
         public override double ClosestT(Vec q)
