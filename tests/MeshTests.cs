@@ -61,6 +61,27 @@ namespace Geometry.Tests
         }
 
         [Fact]
+        public void ConstructorsMeshOtherGeometry()
+        {
+            var rectangle = PolyCurve.ByPoints(new[] { Point.ByCoordinates(0, 0), Point.ByCoordinates(2, 0), Point.ByCoordinates(2, 1), Point.ByCoordinates(0, 1) }, true);
+            var block = Mesh.ExtrudePolyCurve(rectangle, 3, Vector.ByCoordinates(0, 0, 2), true);
+            Assert.Equal(6, block.Volume, Tol);
+            Assert.Equal(22, block.Area, Tol);
+            var walls = Mesh.ExtrudePolyCurve(rectangle, 3, Vector.ZAxis());
+            Assert.Equal(18, walls.Area, Tol);
+            Assert.Equal(8, walls.VertexCount);
+
+            var cylinder = Mesh.ByGeometry(Cylinder.ByPointsRadius(Point.Origin(), Point.ByCoordinates(0, 0, 2), 1));
+            Assert.Equal(2 * Math.PI, cylinder.Volume, 2 * Math.PI * 1e-3);
+            var square = Mesh.ByGeometry(Surface.ByPerimeterPoints(new[] { Point.ByCoordinates(0, 0), Point.ByCoordinates(2, 0), Point.ByCoordinates(2, 2), Point.ByCoordinates(0, 2) }));
+            Assert.Equal(4, square.Area, Tol);
+            var tube = Surface.ByLoft(new[] { Circle.ByCenterPointRadius(Point.Origin(), 1), Circle.ByCenterPointRadius(Point.ByCoordinates(0, 0, 2), 1) });
+            Assert.Equal(4 * Math.PI, Mesh.ByGeometry(tube).Area, 4 * Math.PI * 1e-3);
+            Assert.True(Mesh.ByGeometry(tube, 0.1).TriangleCount < Mesh.ByGeometry(tube).TriangleCount);
+            Assert.Throws<ArgumentException>(() => Mesh.ByGeometry(Point.Origin()));
+        }
+
+        [Fact]
         public void ConstructorsRefuseBadIndicesSizesAndCounts()
         {
             var beyond = Assert.Throws<ArgumentException>(() => Mesh.ByPointsIndices(Tetrahedron, new[] { 0, 1, 4 }));
@@ -103,6 +124,8 @@ namespace Geometry.Tests
                 Assert.True(normals[i].Dot(centroids[i].AsVector()) > 0);
             }
             AssertVector(0, 0, -1, normals[0]);
+            Assert.Equal(24, box.Edges().Sum(e => e.Length), Tol);
+            Assert.Equal(22, box.Triangles().Sum(t => t.Area), Tol);
             AssertPoint(-1 / 6.0, 1 / 3.0, -1.5, centroids[0]);
             Assert.All(box.VertexNormals.Zip(box.VertexPositions), p =>
             {
@@ -191,7 +214,7 @@ namespace Geometry.Tests
         }
 
         [Fact]
-        public void PlaneCutsKeepTheSideBehindThePlane()
+        public void PlanesCutAndSectionMeshes()
         {
             var box = Mesh.Cuboid(Point.Origin(), 2, 2, 2);
             var open = box.PlaneCut(Plane.XY());
@@ -201,6 +224,12 @@ namespace Geometry.Tests
             Assert.Equal(16, solid.Area, Tol);
             Assert.Equal("BoundingBox(MinPoint = Point(X = -1.000000, Y = -1.000000, Z = -1.000000), MaxPoint = Point(X = 1.000000, Y = 1.000000, Z = 0.000000))",
                 solid.BoundingBox().ToString());
+
+            var sections = box.Intersect(Plane.ByOriginNormal(Point.ByCoordinates(0, 0, 0.5), Vector.ZAxis()));
+            Assert.Single(sections);
+            Assert.Equal(8, sections[0].Length, Tol);
+            Assert.True(sections[0].IsClosed);
+            Assert.Equal(2, box.BooleanUnion(box.Translate(5, 0, 0)).Intersect(Plane.XZ()).Length);
         }
 
         [Fact]
