@@ -28,5 +28,10 @@ namespace Autodesk.DesignScript.Geometry
         {
             return hosts.Select(x => Wrap(x)).ToArray();
         }
+
+        internal static Vertex[][] Wrap(IVertexEntity[][] hosts)
+        {
+            return hosts.Select(x => Wrap(x)).ToArray();
+        }
     }
 }
