@@ -142,7 +142,7 @@ namespace GeometryKernel
 
         public int[] GetNumPanelVertices(int[] panelIndices) => Panels(panelIndices).Select(p => p.Length).ToArray();
         public IPointEntity GetPoint(int vertexIndex) => PointAt(uvs[CheckVertex(vertexIndex)]).ToPoint();
-        public IVertexEntity GetVertex(int vertexIndex) => new PanelVertexEntity(PointAt(uvs[CheckVertex(vertexIndex)]));
+        public IVertexEntity GetVertex(int vertexIndex) => new VertexEntity(PointAt(uvs[CheckVertex(vertexIndex)]));
 
         public int GetVertexIndex(int panelIndex, int vertexNumber)
         {
@@ -156,9 +156,9 @@ namespace GeometryKernel
             Panels(panelIndices).Select(p => p.Select(i => (IPointEntity)PointAt(uvs[i]).ToPoint()).ToArray()).ToArray();
 
         public IVertexEntity[][] GetPanelVertices(int[] panelIndices) =>
-            Panels(panelIndices).Select(p => p.Select(i => (IVertexEntity)new PanelVertexEntity(PointAt(uvs[i]))).ToArray()).ToArray();
+            Panels(panelIndices).Select(p => p.Select(i => (IVertexEntity)new VertexEntity(PointAt(uvs[i]))).ToArray()).ToArray();
 
         public IPolygonEntity[] GetPanelPolygon(int[] panelIndices) =>
-            Panels(panelIndices).Select(p => (IPolygonEntity)PolygonEntity.Through(p.Select(i => PointAt(uvs[i])).ToList())).ToArray();
+            Panels(panelIndices).Select(p => (IPolygonEntity)new PolygonEntity(p.Select(i => PointAt(uvs[i])).ToList())).ToArray();
     }
 }
