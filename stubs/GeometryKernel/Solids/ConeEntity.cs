@@ -37,6 +37,8 @@ namespace GeometryKernel
             return (Start + (End - Start) * along).ToPoint();
         }
 
+        private const int Ring = 64;
+
         private static SolidEntity Build(Vec start, Vec end, double r0, double r1)
         {
             if (end.DistanceTo(start) < Vec.Tol)
@@ -45,8 +47,10 @@ namespace GeometryKernel
                 throw new ArgumentException("A cone needs radii of zero or more, not both zero.");
             var axis = (end - start).Normalize();
             Vec u = axis.AnyPerpendicular(), v = axis.Cross(u);
-            var ring = Enumerable.Range(0, Meshing.Segments).Select(i => 2 * Math.PI * i / Meshing.Segments)
-                .Select(t => u * Math.Cos(t) + v * Math.Sin(t)).ToList();
+            // A polygon of the circle's area, so that the mesh keeps the volume.
+            var scale = Math.Sqrt(2 * Math.PI / (Ring * Math.Sin(2 * Math.PI / Ring)));
+            var ring = Enumerable.Range(0, Ring).Select(i => 2 * Math.PI * i / Ring)
+                .Select(t => (u * Math.Cos(t) + v * Math.Sin(t)) * scale).ToList();
             var sections = new[] { ring.Select(d => start + d * r0).ToList(), ring.Select(d => end + d * r1).ToList() };
             return Meshing.Stack(sections, ring.Select(_ => 0).ToList(), false);
         }

@@ -287,7 +287,7 @@ namespace GeometryKernel
         /// </summary>
         public static int[] MapLabels(PolyMesh mesh, IEnumerable<SolidEntity> sources)
         {
-            var triangles = new List<(Vec A, Vec B, Vec C, (int, int) Key)>();
+            var triangles = new List<(Vec A, Vec B, Vec C, Vec N, (int, int) Key)>();
             int s = 0;
             foreach (var source in sources)
             {
@@ -295,18 +295,37 @@ namespace GeometryKernel
                 var m = source.Mesh;
                 for (int f = 0; f < m.Faces.Count; f++)
                     for (int i = 1; i + 1 < m.Faces[f].Length; i++)
-                        triangles.Add((m.Vertices[m.Faces[f][0]], m.Vertices[m.Faces[f][i]], m.Vertices[m.Faces[f][i + 1]], (s, labels[f])));
+                    {
+                        Vec a = m.Vertices[m.Faces[f][0]], b = m.Vertices[m.Faces[f][i]], c = m.Vertices[m.Faces[f][i + 1]];
+                        triangles.Add((a, b, c, PolyMesh.NewellNormal(new[] { a, b, c }), (s, labels[f])));
+                    }
                 s++;
             }
             var ids = new Dictionary<(int, int), int>();
-            return mesh.Faces.Select(f =>
+            var mapped = mesh.Faces.Select(f =>
             {
                 var c = f.Aggregate(Vec.Zero, (sum, i) => sum + mesh.Vertices[i]) / f.Length;
-                var best = triangles.MinBy(t => PolyMesh.ClosestPointOnTriangle(c, t.A, t.B, t.C).DistanceTo(c)).Key;
+                var (best, nearest) = ((0, 0), double.MaxValue);
+                foreach (var t in triangles)
+                {
+                    if (Math.Abs(t.N.Dot(c - t.A)) >= nearest)
+                        continue;
+                    var d = PolyMesh.ClosestPointOnTriangle(c, t.A, t.B, t.C).DistanceTo(c);
+                    if (d < nearest)
+                        (best, nearest) = (t.Key, d);
+                }
                 if (!ids.TryGetValue(best, out var id))
                     ids[best] = id = ids.Count;
                 return id;
             }).ToArray();
+            var planar = PlanarLabels(mesh);
+            var parent = Enumerable.Range(0, ids.Count).ToArray();
+            int Find(int i) => parent[i] == i ? i : parent[i] = Find(parent[i]);
+            var first = new Dictionary<int, int>();
+            for (int f = 0; f < mapped.Length; f++)
+                if (!first.TryAdd(planar[f], mapped[f]))
+                    parent[Find(mapped[f])] = Find(first[planar[f]]);
+            return mapped.Select(Find).ToArray();
         }
 
         /// <summary>
