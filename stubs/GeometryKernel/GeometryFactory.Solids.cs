@@ -7,7 +7,24 @@ namespace GeometryKernel
 {
     public partial class GeometryFactory
     {
-        public IPolySurfaceEntity PolySurfaceBySolid(ISolidEntity solid) => throw new NotImplementedException("PolySurfaceBySolid comes with the solids.");
+        /// <summary>
+        /// A surface for each face: a cone's own surfaces, a plane face trimmed by its loops, or a curved face's polygons.
+        /// </summary>
+        public IPolySurfaceEntity PolySurfaceBySolid(ISolidEntity solid)
+        {
+            if (solid is ConeEntity cone)
+                return new PolySurfaceEntity(cone.FaceSurfaces());
+            var s = (SolidEntity)solid;
+            return new PolySurfaceEntity(s.Topology.Faces.SelectMany(face =>
+            {
+                var polygons = face.Polygons.Select(f => s.Mesh.Faces[f].Select(i => s.Mesh.Vertices[i]).ToList()).ToList();
+                if (polygons.Any(p => PolyMesh.NewellNormal(p).Dot(PolyMesh.NewellNormal(polygons[0])) < 1 - 1e-9) || face.Loops.Count == 0)
+                    return polygons.Select(SurfaceEntity.ByPolygon);
+                var plane = SurfaceEntity.ByPolygon(face.Loops.Single(l => l.External).Uses.SelectMany(c => c.Points.Skip(1)).ToList());
+                return new[] { (SurfaceEntity)new TrimmedSurfaceEntity(((TrimmedSurfaceEntity)plane).Base,
+                    face.Loops.Select(l => l.Uses.Select(c => (CurveEntity)EdgeEntity.Polyline(c.Points)).ToList()).ToList(), 0) };
+            }));
+        }
         public IConeEntity ConeByCoordinateSystemHeightRadii(ICoordinateSystemEntity cs, double height, double startRadius, double endRadius) => ConeEntity.ByFrame(cs, height, startRadius, endRadius);
         public IConeEntity ConeByCoordinateSystemHeightRadius(ICoordinateSystemEntity cs, double height, double startRadius) => ConeEntity.ByFrame(cs, height, startRadius, 0);
         public IConeEntity ConeByPointsRadii(IPointEntity startPoint, IPointEntity endPoint, double startRadius, double endRadius) => ConeEntity.Of(startPoint.ToVec(), endPoint.ToVec(), startRadius, endRadius);

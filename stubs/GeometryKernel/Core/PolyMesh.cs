@@ -259,17 +259,19 @@ namespace GeometryKernel
             var pieces = new List<List<Vec>>();
             // Keep A's pieces outside B (union, difference) or inside it (intersection); B's pieces
             // outside A (union) or inside it (difference, turned over; intersection). The sign
-            // nudges a piece that lies on the other's boundary to the side its case needs.
+            // nudges a piece of A that lies on B's boundary to the side its case needs; a piece of B
+            // on A's boundary is kept only where both its sides pass (nudge 0), so that faces the
+            // operands share are kept once and faces where they touch are dropped.
             bool keepAInside = op == BooleanOp.Intersection;
             bool keepBInside = op != BooleanOp.Union;
             pieces.AddRange(Classified(a, b, keepAInside, op == BooleanOp.Union ? 1 : -1, eps, false));
-            pieces.AddRange(Classified(b, a, keepBInside, op == BooleanOp.Union ? -1 : 1, eps, op == BooleanOp.Difference));
+            pieces.AddRange(Classified(b, a, keepBInside, 0, eps, op == BooleanOp.Difference));
             var welder = new Welder(eps * 10);
             var faces = pieces.Select(poly => poly.Select(welder.Add).ToArray()).ToList();
             return new PolyMesh(welder.Points, faces.Where(f => f.Distinct().Count() >= 3)).Weld(eps * 10);
         }
 
-        private static IEnumerable<List<Vec>> Classified(PolyMesh mesh, PolyMesh other, bool keepInside, int nudge, double eps, bool turnOver)
+        public static IEnumerable<List<Vec>> Classified(PolyMesh mesh, PolyMesh other, bool keepInside, int nudge, double eps, bool turnOver)
         {
             var otherFaces = other.Faces.Select(f =>
             {
@@ -299,7 +301,9 @@ namespace GeometryKernel
                 foreach (var piece in current)
                 {
                     var centre = piece.Aggregate(Vec.Zero, (s, p) => s + p) / piece.Count;
-                    if (other.Contains(centre + normal * (nudge * eps * 10)) == keepInside)
+                    var off = normal * (eps * 10);
+                    if (nudge != 0 ? other.Contains(centre + off * nudge) == keepInside
+                        : other.Contains(centre + off) == keepInside && other.Contains(centre - off) == keepInside)
                     {
                         if (turnOver)
                             piece.Reverse();

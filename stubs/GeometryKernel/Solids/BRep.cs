@@ -37,7 +37,8 @@ namespace GeometryKernel
 
         public IFaceEntity[] AdjacentFaces => Uses.Select(c => c.Owner.Owner).Distinct().ToArray();
         public ICoEdgeEntity[] CoEdges => Uses.ToArray();
-        public ICurveEntity CurveGeometry => Polyline(Points);
+        public CurveEntity Curve { get; set; }
+        public ICurveEntity CurveGeometry => Curve ?? Polyline(Points);
         public IVertexEntity StartVertex => Start;
         public IVertexEntity EndVertex => End;
 

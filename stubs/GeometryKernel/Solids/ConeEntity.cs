@@ -2,6 +2,7 @@
 // Cones and cylinders keep their axis and radii; their mesh is built from them, and their
 // area, volume and centroid have closed forms.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Autodesk.DesignScript.Interfaces;
 
@@ -29,6 +30,37 @@ namespace GeometryKernel
         private double Slant => Math.Sqrt(Height * Height + (StartRadius - EndRadius) * (StartRadius - EndRadius));
         public override double Volume => Math.PI * Height / 3 * (StartRadius * StartRadius + StartRadius * EndRadius + EndRadius * EndRadius);
         public override double Area => Math.PI * (StartRadius * StartRadius + EndRadius * EndRadius + (StartRadius + EndRadius) * Slant);
+
+        /// <summary>
+        /// The circles at the ends, running the way of the edge from its start.
+        /// </summary>
+        protected override CurveEntity EdgeCurve(EdgeEntity edge)
+        {
+            var axis = (End - Start).Normalize();
+            foreach (var (centre, radius) in new[] { (Start, StartRadius), (End, EndRadius) })
+                if (radius > 0 && edge.Points.All(p => Math.Abs((p - centre).Dot(axis)) < 1e-9 * Height))
+                {
+                    var n = PolyMesh.NewellNormal(edge.Points).Dot(axis) > 0 ? axis : -axis;
+                    var x = (edge.Points[0] - centre).Normalize() * radius;
+                    return new CircleEntity(centre, x, n.Cross(x));
+                }
+            return null;
+        }
+
+        /// <summary>
+        /// The side as a ruled surface between the end circles, and the ends as discs.
+        /// </summary>
+        public IEnumerable<SurfaceEntity> FaceSurfaces()
+        {
+            var axis = (End - Start).Normalize();
+            var (x, y) = ConicEntity.Axes(axis);
+            Vec Ring(double u) => x * Math.Cos(u) + y * Math.Sin(u);
+            yield return new FuncSurfaceEntity((u, v) => Start + (End - Start) * v + Ring(u) * (StartRadius + (EndRadius - StartRadius) * v), 0, 2 * Math.PI);
+            if (StartRadius > 0)
+                yield return SurfaceEntity.Planar(new List<CurveEntity> { new CircleEntity(Start, y * StartRadius, x * StartRadius) });
+            if (EndRadius > 0)
+                yield return SurfaceEntity.Planar(new List<CurveEntity> { new CircleEntity(End, x * EndRadius, y * EndRadius) });
+        }
 
         public override IPointEntity Centroid()
         {

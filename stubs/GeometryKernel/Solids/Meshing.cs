@@ -26,26 +26,30 @@ namespace GeometryKernel
                 loop.RemoveAt(loop.Count - 1);
             if (loop.Distinct().Count() < 3)
                 return;
+            var corners = loop.Select(i => welder.Points[i]).ToList();
+            var n = PolyMesh.NewellNormal(corners);
+            if (loop.Count > 3 && Enumerable.Range(0, loop.Count).Any(i => (corners[(i + 1) % loop.Count] - corners[i]).Cross(corners[(i + 2) % loop.Count] - corners[(i + 1) % loop.Count]).Dot(n) < -1e-12))
+            {
+                foreach (var t in Meshing.Triangulate(corners))
+                    Add(label, t);
+                return;
+            }
             faces.Add(loop.ToArray());
             labels.Add(label);
         }
 
         /// <summary>
-        /// A planar polygon, perhaps not convex, added as triangles with one label.
+        /// The mesh with its T-junctions closed, its faces turned consistently (and each part outwards where asked).
         /// </summary>
-        public void AddCap(int label, IReadOnlyList<Vec> polygon)
+        public (PolyMesh Mesh, int[] Labels) Result(bool outwards)
         {
-            foreach (var t in Meshing.Triangulate(polygon))
-                Add(label, t);
+            return (Meshing.Orient(Meshing.Conform(new PolyMesh(welder.Points, faces)), outwards), labels.ToArray());
         }
 
-        /// <summary>
-        /// The mesh, each part turned consistently and outwards.
-        /// </summary>
         public SolidEntity Build()
         {
-            var mesh = Meshing.Orient(Meshing.Conform(new PolyMesh(welder.Points, faces)), true);
-            return new SolidEntity(mesh, labels.ToArray());
+            var (mesh, faceLabels) = Result(true);
+            return new SolidEntity(mesh, faceLabels);
         }
     }
 
@@ -126,10 +130,27 @@ namespace GeometryKernel
             }
             if (!closedPath)
             {
-                b.AddCap(caps, sections[0].Reverse().ToList());
-                b.AddCap(caps + 1, sections[^1]);
+                b.Add(caps, sections[0].Reverse());
+                b.Add(caps + 1, sections[^1]);
             }
             return b.Build();
+        }
+
+        /// <summary>
+        /// Surfaces' meshes welded into one, each surface's faces kept apart.
+        /// </summary>
+        public static (PolyMesh Mesh, int[] Labels) Joined(IEnumerable<SurfaceEntity> surfaces, bool outwards)
+        {
+            var b = new MeshBuilder();
+            int k = 0;
+            foreach (var s in surfaces)
+            {
+                var (mesh, labels) = s.Faceted();
+                for (int f = 0; f < mesh.Faces.Count; f++)
+                    b.Add(k + labels[f], mesh.Faces[f].Select(i => mesh.Vertices[i]));
+                k += labels.Max() + 1;
+            }
+            return b.Result(outwards);
         }
 
         /// <summary>
@@ -270,7 +291,7 @@ namespace GeometryKernel
         {
             if (normals.Count == 0)
                 return Vec.Zero;
-            Vec c0 = new Vec(1e-9, 0, 0), c1 = new Vec(0, 1e-9, 0), c2 = new Vec(0, 0, 1e-9), b = Vec.Zero;
+            Vec c0 = new Vec(1e-12, 0, 0), c1 = new Vec(0, 1e-12, 0), c2 = new Vec(0, 0, 1e-12), b = Vec.Zero;
             foreach (var n in normals)
             {
                 c0 += n * n.X;

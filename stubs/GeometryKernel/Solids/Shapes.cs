@@ -194,16 +194,8 @@ namespace GeometryKernel
         /// </summary>
         public static SolidEntity Join(IEnumerable<SurfaceEntity> surfaces)
         {
-            var b = new MeshBuilder();
-            int k = 0;
-            foreach (var s in surfaces)
-            {
-                var (mesh, labels) = s.Faceted();
-                for (int f = 0; f < mesh.Faces.Count; f++)
-                    b.Add(k + labels[f], mesh.Faces[f].Select(i => mesh.Vertices[i]));
-                k += labels.Max() + 1;
-            }
-            var solid = b.Build();
+            var (mesh, labels) = Meshing.Joined(surfaces, true);
+            var solid = new SolidEntity(mesh, labels);
             var open = solid.Mesh.EdgeUse().Count(e => e.Value != 2);
             if (open > 0)
                 throw new ArgumentException("The surfaces do not close a volume: " + open + " mesh edges are not shared by two of them.");

@@ -43,7 +43,23 @@ namespace GeometryKernel
 
         public PolyMesh Mesh { get; }
         public int[] Labels => labels.Value;
-        public BRep Topology => topology ??= new BRep(Mesh, Labels);
+        public BRep Topology
+        {
+            get
+            {
+                if (topology != null)
+                    return topology;
+                topology = new BRep(Mesh, Labels);
+                foreach (var edge in topology.Edges)
+                    edge.Curve = EdgeCurve(edge);
+                return topology;
+            }
+        }
+
+        /// <summary>
+        /// The exact curve of an edge where the solid knows it; else the edge is its polyline.
+        /// </summary>
+        protected virtual CurveEntity EdgeCurve(EdgeEntity edge) => null;
 
         public IVertexEntity[] Vertices => Topology.Vertices.ToArray();
         public IEdgeEntity[] Edges => Topology.Edges.ToArray();
@@ -198,7 +214,7 @@ namespace GeometryKernel
             if (geometryToProject is not CurveEntity curve)
                 throw new ArgumentException("Only points and curves can be projected onto a solid.");
             var runs = new List<List<Vec>> { new List<Vec>() };
-            foreach (var p in Meshing.Sample(curve).Points)
+            foreach (var p in Meshing.Sample(curve, Meshing.Segments, true).Points)
             {
                 var hit = Meshing.Hit(Mesh, p, d);
                 if (hit.HasValue)

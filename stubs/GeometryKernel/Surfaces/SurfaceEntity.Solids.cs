@@ -16,8 +16,11 @@ namespace GeometryKernel
         /// </summary>
         public virtual (PolyMesh Mesh, int[] Labels) Faceted()
         {
-            var mesh = Tessellate(24, 24).Weld(1e-9);
-            return (mesh, new int[mesh.Faces.Count]);
+            var mesh = Tessellate(24, 24);
+            var b = new MeshBuilder();
+            foreach (var f in mesh.Faces)
+                b.Add(0, f.Select(i => mesh.Vertices[i]));
+            return b.Result(false);
         }
 
         public BRep Topology => topology ??= Topology0();
@@ -32,8 +35,48 @@ namespace GeometryKernel
         public virtual IFaceEntity[] Faces => Topology.Faces.ToArray();
         public virtual IVertexEntity[] Vertices => Topology.Vertices.ToArray();
 
-        public virtual ISurfaceEntity Difference(ISurfaceEntity[] others) => throw new NotImplementedException();
-        public virtual IGeometryEntity[] SubtractFrom(ISolidEntity trimmingEntity) => throw new NotImplementedException();
+        /// <summary>
+        /// The parts of this surface outside the solid.
+        /// </summary>
+        public virtual IGeometryEntity[] SubtractFrom(ISolidEntity trimmingEntity) => Outside(((SolidEntity)trimmingEntity).Mesh).ToArray<IGeometryEntity>();
+
+        /// <summary>
+        /// This surface less where the others lie on it or cross it (each taken as a thin slab); several
+        /// parts come back as a polysurface.
+        /// </summary>
+        public virtual ISurfaceEntity Difference(ISurfaceEntity[] others)
+        {
+            var (min, max) = Faceted().Mesh.Bounds;
+            var slab = 1e-4 * Math.Max(max.DistanceTo(min), 1e-9);
+            var parts = new List<SurfaceEntity> { this };
+            foreach (var other in others.Cast<SurfaceEntity>())
+                parts = parts.SelectMany(p => p.Outside(((SolidEntity)other.Thicken(slab, true)).Mesh)).ToList();
+            if (parts.Count == 0)
+                throw new InvalidOperationException("Nothing is left of the surface after the difference.");
+            return parts.Count == 1 ? parts[0] : new PolySurfaceEntity(parts);
+        }
+
+        /// <summary>
+        /// The pieces of the surface's mesh outside the closed mesh, each as this surface trimmed by the
+        /// piece's border pulled onto it.
+        /// </summary>
+        public IEnumerable<SurfaceEntity> Outside(PolyMesh solid)
+        {
+            if (this is PolySurfaceEntity poly)
+                return poly.Parts.SelectMany(p => p.Outside(solid)).ToList();
+            var mesh = Faceted().Mesh;
+            var (min, max) = PolyMesh.BoundsOf(mesh.Vertices.Concat(solid.Vertices));
+            var b = new MeshBuilder();
+            foreach (var piece in PolyMesh.Classified(mesh, solid, false, 1, 1e-7 * Math.Max(max.DistanceTo(min), 1e-9), false))
+                b.Add(0, piece);
+            var (kept, labels) = b.Result(false);
+            if (kept.Faces.Count == 0)
+                return new List<SurfaceEntity>();
+            var basis = this is TrimmedSurfaceEntity t ? t.Base : this;
+            return new SolidEntity(kept, labels).Separate().Select(part => (SurfaceEntity)new TrimmedSurfaceEntity(basis,
+                ((SolidEntity)part).Topology.Faces.SelectMany(f => f.Loops).Select(l => l.Uses.Select(c => (CurveEntity)EdgeEntity.Polyline(
+                    c.Points.Select(p => basis.PointAt(basis.ClosestUV(p).U, basis.ClosestUV(p).V)).ToList())).ToList()).ToList(), 0)).ToList();
+        }
 
         public virtual ISolidEntity Thicken(double thickness) => Thicken(thickness, false);
 
