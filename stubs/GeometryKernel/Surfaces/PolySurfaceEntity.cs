@@ -70,21 +70,6 @@ namespace GeometryKernel
         public override double Area => Parts.Sum(s => s.Area);
         public override double Perimeter => UnconnectedBoundaries().Sum(c => ((CurveEntity)c).Length);
         public override ICurveEntity[] PerimeterCurves() => EdgeTable().Where(e => e.Uses == 1).Select(e => (ICurveEntity)e.Curve).ToArray();
-        /// <summary>
-        /// The surfaces' meshes welded into one, each surface's faces labelled apart.
-        /// </summary>
-        public override (PolyMesh Mesh, int[] Labels) Faceted()
-        {
-            var parts = Parts.Select(s => s.Faceted()).ToList();
-            var labels = new List<int>();
-            foreach (var (_, l) in parts)
-            {
-                int offset = labels.Count == 0 ? 0 : labels.Max() + 1;
-                labels.AddRange(l.Select(x => x + offset));
-            }
-            return (PolyMesh.Append(parts.Select(p => p.Mesh)).Weld(1e-9), labels.ToArray());
-        }
-
         public override PolyMesh Tessellate(int nu, int nv) => PolyMesh.Append(Parts.Select(s => s.Tessellate(nu, nv)));
         public override ISurfaceEntity FlipNormalDirection() => new PolySurfaceEntity(Parts.Select(s => (SurfaceEntity)s.FlipNormalDirection()));
         public override ISurfaceEntity Offset(double distance) => new PolySurfaceEntity(Parts.Select(s => (SurfaceEntity)s.Offset(distance)));
