@@ -16,6 +16,15 @@ Console.WriteLine($"plane normal = {plane.Normal.X}, {plane.Normal.Y}, {plane.No
 var cs = CoordinateSystem.ByOrigin(1, 2, 3).Rotate(Point.Origin(), Vector.ZAxis(), 90);
 Console.WriteLine($"rotated origin = {cs.Origin}");
 
+var arc = Arc.ByThreePoints(Point.ByCoordinates(1, 0, 0), Point.ByCoordinates(0, 1, 0), Point.ByCoordinates(-1, 0, 0));
+Console.WriteLine($"{arc}: length = {arc.Length}");
+var box = Rectangle.ByWidthLength(2, 3).ExtrudeAsSolid(4);
+Console.WriteLine($"box: volume = {box.Volume}, area = {box.Area}, {box.Faces.Length} faces");
+var drum = Cylinder.ByPointsRadius(Point.Origin(), Point.ByCoordinates(0, 0, 2), 1);
+Console.WriteLine($"{drum}: volume = {drum.Volume}");
+var mesh = Mesh.Cuboid(Point.Origin(), 1, 2, 3);
+Console.WriteLine($"mesh: {mesh.TriangleCount} triangles, volume = {mesh.Volume}");
+
 class Configuration : IProtoGeometryConfiguration
 {
     public string GeometryFactoryFileName { get; set; } = Path.Combine(AppContext.BaseDirectory, "GeometryKernel.dll");
