@@ -26,26 +26,30 @@ namespace GeometryKernel
                 loop.RemoveAt(loop.Count - 1);
             if (loop.Distinct().Count() < 3)
                 return;
+            var corners = loop.Select(i => welder.Points[i]).ToList();
+            var n = PolyMesh.NewellNormal(corners);
+            if (loop.Count > 3 && Enumerable.Range(0, loop.Count).Any(i => (corners[(i + 1) % loop.Count] - corners[i]).Cross(corners[(i + 2) % loop.Count] - corners[(i + 1) % loop.Count]).Dot(n) < -1e-12))
+            {
+                foreach (var t in Meshing.Triangulate(corners))
+                    Add(label, t);
+                return;
+            }
             faces.Add(loop.ToArray());
             labels.Add(label);
         }
 
         /// <summary>
-        /// A planar polygon, perhaps not convex, added as triangles with one label.
+        /// The mesh with its T-junctions closed, its faces turned consistently (and each part outwards where asked).
         /// </summary>
-        public void AddCap(int label, IReadOnlyList<Vec> polygon)
+        public (PolyMesh Mesh, int[] Labels) Result(bool outwards)
         {
-            foreach (var t in Meshing.Triangulate(polygon))
-                Add(label, t);
+            return (Meshing.Orient(Meshing.Conform(new PolyMesh(welder.Points, faces)), outwards), labels.ToArray());
         }
 
-        /// <summary>
-        /// The mesh, each part turned consistently and outwards.
-        /// </summary>
         public SolidEntity Build()
         {
-            var mesh = Meshing.Orient(Meshing.Conform(new PolyMesh(welder.Points, faces)), true);
-            return new SolidEntity(mesh, labels.ToArray());
+            var (mesh, faceLabels) = Result(true);
+            return new SolidEntity(mesh, faceLabels);
         }
     }
 
@@ -126,10 +130,27 @@ namespace GeometryKernel
             }
             if (!closedPath)
             {
-                b.AddCap(caps, sections[0].Reverse().ToList());
-                b.AddCap(caps + 1, sections[^1]);
+                b.Add(caps, sections[0].Reverse());
+                b.Add(caps + 1, sections[^1]);
             }
             return b.Build();
+        }
+
+        /// <summary>
+        /// Surfaces' meshes welded into one, each surface's faces kept apart.
+        /// </summary>
+        public static (PolyMesh Mesh, int[] Labels) Joined(IEnumerable<SurfaceEntity> surfaces, bool outwards)
+        {
+            var b = new MeshBuilder();
+            int k = 0;
+            foreach (var s in surfaces)
+            {
+                var (mesh, labels) = s.Faceted();
+                for (int f = 0; f < mesh.Faces.Count; f++)
+                    b.Add(k + labels[f], mesh.Faces[f].Select(i => mesh.Vertices[i]));
+                k += labels.Max() + 1;
+            }
+            return b.Result(outwards);
         }
 
         /// <summary>
@@ -270,7 +291,7 @@ namespace GeometryKernel
         {
             if (normals.Count == 0)
                 return Vec.Zero;
-            Vec c0 = new Vec(1e-9, 0, 0), c1 = new Vec(0, 1e-9, 0), c2 = new Vec(0, 0, 1e-9), b = Vec.Zero;
+            Vec c0 = new Vec(1e-12, 0, 0), c1 = new Vec(0, 1e-12, 0), c2 = new Vec(0, 0, 1e-12), b = Vec.Zero;
             foreach (var n in normals)
             {
                 c0 += n * n.X;
@@ -287,7 +308,7 @@ namespace GeometryKernel
         /// </summary>
         public static int[] MapLabels(PolyMesh mesh, IEnumerable<SolidEntity> sources)
         {
-            var triangles = new List<(Vec A, Vec B, Vec C, (int, int) Key)>();
+            var triangles = new List<(Vec A, Vec B, Vec C, Vec N, (int, int) Key)>();
             int s = 0;
             foreach (var source in sources)
             {
@@ -295,18 +316,37 @@ namespace GeometryKernel
                 var m = source.Mesh;
                 for (int f = 0; f < m.Faces.Count; f++)
                     for (int i = 1; i + 1 < m.Faces[f].Length; i++)
-                        triangles.Add((m.Vertices[m.Faces[f][0]], m.Vertices[m.Faces[f][i]], m.Vertices[m.Faces[f][i + 1]], (s, labels[f])));
+                    {
+                        Vec a = m.Vertices[m.Faces[f][0]], b = m.Vertices[m.Faces[f][i]], c = m.Vertices[m.Faces[f][i + 1]];
+                        triangles.Add((a, b, c, PolyMesh.NewellNormal(new[] { a, b, c }), (s, labels[f])));
+                    }
                 s++;
             }
             var ids = new Dictionary<(int, int), int>();
-            return mesh.Faces.Select(f =>
+            var mapped = mesh.Faces.Select(f =>
             {
                 var c = f.Aggregate(Vec.Zero, (sum, i) => sum + mesh.Vertices[i]) / f.Length;
-                var best = triangles.MinBy(t => PolyMesh.ClosestPointOnTriangle(c, t.A, t.B, t.C).DistanceTo(c)).Key;
+                var (best, nearest) = ((0, 0), double.MaxValue);
+                foreach (var t in triangles)
+                {
+                    if (Math.Abs(t.N.Dot(c - t.A)) >= nearest)
+                        continue;
+                    var d = PolyMesh.ClosestPointOnTriangle(c, t.A, t.B, t.C).DistanceTo(c);
+                    if (d < nearest)
+                        (best, nearest) = (t.Key, d);
+                }
                 if (!ids.TryGetValue(best, out var id))
                     ids[best] = id = ids.Count;
                 return id;
             }).ToArray();
+            var planar = PlanarLabels(mesh);
+            var parent = Enumerable.Range(0, ids.Count).ToArray();
+            int Find(int i) => parent[i] == i ? i : parent[i] = Find(parent[i]);
+            var first = new Dictionary<int, int>();
+            for (int f = 0; f < mapped.Length; f++)
+                if (!first.TryAdd(planar[f], mapped[f]))
+                    parent[Find(mapped[f])] = Find(first[planar[f]]);
+            return mapped.Select(Find).ToArray();
         }
 
         /// <summary>
