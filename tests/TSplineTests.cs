@@ -230,7 +230,7 @@ namespace Geometry.Tests
             var uncreased = creased.UncreaseVertices(new[] { creased.VertexByIndex(corner.Index) });
             Assert.True(Distance(uncreased.VertexByIndex(corner.Index).UVNFrame.Position, 0, 0, 0) > 0.1);
 
-            // A creased edge keeps its middle on the limit curve between its ends' limit points.
+            // A creased inner edge holds the smooth surface up to the lifted cage along it.
             var plane = TSplineSurface.ByPlaneOriginNormal(Point.ByCoordinates(0, 0, 0), Vector.ZAxis(), Point.ByCoordinates(0, 0), Point.ByCoordinates(2, 2), 2, 2, NoSymmetry, true);
             var lifted = plane.MoveVertices(new[] { VertexAt(plane, 1, 1, 0) }, Vector.ByCoordinates(0, 0, 1));
             var inner = lifted.InnerEdges[0];
@@ -252,7 +252,7 @@ namespace Geometry.Tests
             Assert.Equal(9, apart.WeldCoincidentVertices().VerticesCount);
 
             var welded = plane.WeldVertices(new[] { VertexAt(plane, 0, 0, 0), VertexAt(plane, 1, 0, 0) }, Point.ByCoordinates(0, 0, 1), false);
-            Assert.Equal((8, 3), (welded.VerticesCount, welded.FacesCount - welded.RegularFaces.Length + 2));
+            Assert.Equal((8, 4, 1), (welded.VerticesCount, welded.FacesCount, welded.NGonFaces.Length));
             VertexAt(welded, 0, 0, 1);
             var pairs = plane.WeldVertices(new[] { VertexAt(plane, 0, 0, 0) }, new[] { VertexAt(plane, 0, 1, 0) });
             VertexAt(pairs, 0, 0.5, 0);
