@@ -353,6 +353,9 @@ namespace Geometry.Tests
             var round = box.EnableSmoothMode(true);
             Assert.False(round.IsInBoxMode);
             Assert.InRange(round.ToMesh().Volume, 4 * Math.PI / 3, 7.5);
+            // A smooth sphere's cage is fitted so that its surface passes through the sphere's points.
+            var sphere = TSplineSurface.BySphereCenterPointRadius(Point.ByCoordinates(0, 0, 0), 1, 8, 4, NoSymmetry, true);
+            Assert.Equal(4 * Math.PI / 3, sphere.ToMesh().Volume, 0.1);
 
             var solid = (Solid)box.ToBRep().Single();
             Assert.Equal(8, solid.Volume, 6);

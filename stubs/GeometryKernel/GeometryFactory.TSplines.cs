@@ -43,12 +43,15 @@ namespace GeometryKernel
         }
 
         /// <summary>
-        /// A surface of the cage with its coincident points joined (seams close, collapsed rings become poles).
+        /// A surface of the cage with its coincident points joined (seams close, collapsed rings become
+        /// poles); in smooth mode, unless it is to keep inside its cage, the cage is fitted so that the
+        /// surface passes through the points given.
         /// </summary>
-        private static TSplineSurfaceEntity Make(PolyMesh cage, bool smooth, ITSplineInitialSymmetryEntity symmetry = null, Xform frame = null, int around = 0)
+        private static TSplineSurfaceEntity Make(PolyMesh cage, bool smooth, ITSplineInitialSymmetryEntity symmetry = null, Xform frame = null, int around = 0, bool fit = true)
         {
             var (min, max) = cage.Bounds;
-            return new TSplineSurfaceEntity(cage.Weld(1e-7 * Math.Max(1, max.DistanceTo(min))), smooth, (TSplineInitialSymmetryEntity)symmetry, frame, around);
+            var s = new TSplineSurfaceEntity(cage.Weld(1e-7 * Math.Max(1, max.DistanceTo(min))), smooth, (TSplineInitialSymmetryEntity)symmetry, frame, around);
+            return smooth && fit ? (TSplineSurfaceEntity)s.Interpolate(false) : s;
         }
 
         private static ITSplineSurfaceEntity Plane(PlaneEntity plane, IPointEntity min, IPointEntity max, int xs, int ys, ITSplineInitialSymmetryEntity sym, bool smooth)
@@ -213,7 +216,7 @@ namespace GeometryKernel
         }
 
         private static ITSplineSurfaceEntity Box(Xform f, double w, double l, double h, int xs, int ys, int zs, ITSplineInitialSymmetryEntity symmetry, bool smooth) =>
-            Make(BoxCage(f, w, l, h, xs, ys, zs), smooth, symmetry, f);
+            Make(BoxCage(f, w, l, h, xs, ys, zs), smooth, symmetry, f, fit: false);
 
         public ITSplineSurfaceEntity TSplineSurfaceByBoxLengths(double w, double l, double h, int xs, int ys, int zs, ITSplineInitialSymmetryEntity sym, bool smooth) =>
             Box(Xform.Identity, w, l, h, xs, ys, zs, sym, smooth);
