@@ -159,9 +159,8 @@ namespace GeometryKernel
         }
 
         /// <summary>
-        /// The sphere through the first four points (or about the points' centroid when those are
-        /// coplanar), drawn to all: each round the centre moves to the mean of the points pulled in to
-        /// the mean radius.
+        /// The sphere through the first four points (else about their centroid), drawn to all: each round
+        /// the centre moves to the mean of the points pulled in to the mean radius.
         /// </summary>
         public ITSplineSurfaceEntity TSplineSurfaceBySphereBestFit(IPointEntity[] points, int around, int along, ITSplineInitialSymmetryEntity sym, bool smooth)
         {
@@ -382,9 +381,8 @@ namespace GeometryKernel
         }
 
         /// <summary>
-        /// A tube of segments sides about each curve, from its start position to its end position (as
-        /// fractions of its parameter range), its radius and twist going evenly from start to end; the
-        /// auto handles close a tube's ends with a face each.
+        /// A tube about each curve between its start and end positions (fractions of its range), its
+        /// radius and twist going evenly from start to end; auto handles close its ends.
         /// </summary>
         public ITSplineSurfaceEntity TSplineSurfaceBuildPipes(ICurveEntity[] curves, double defaultRadius, double snappingTolerance, int[] segmentsCount, bool autoHandleStart, bool autoHandleEnd, double[] startRotations, double[] endRotations, double[] startRadii, double[] endRadii, double[] startPositions, double[] endPositions, bool smooth)
         {

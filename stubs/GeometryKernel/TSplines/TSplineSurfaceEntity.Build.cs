@@ -165,9 +165,8 @@ namespace GeometryKernel
         }
 
         /// <summary>
-        /// The edge between faces F (a to b) and G gives way to a band of segments quads from points a
-        /// fraction t along F's sides at a and b to those along G's; the faces beyond each end take
-        /// the band's end corners, and a face at each end closes the band against the end vertex.
+        /// The edge between faces F (a to b) and G becomes a band of quads from points a fraction t along
+        /// F's sides to those along G's; a face at each end closes the band against the end vertex.
         /// </summary>
         private TSplineSurfaceEntity Bevel((int, int) key, double t, int segments, double roundness)
         {
@@ -221,9 +220,8 @@ namespace GeometryKernel
         }
 
         /// <summary>
-        /// The second chain matched vertex for vertex to the first: run against it (so that faces
-        /// between them agree with both) unless running along it lies nearer; a closed one starts
-        /// where it lies nearest (or at the given shift), then turns by the extra steps.
+        /// The second chain matched to the first, run against it unless running along it lies nearer;
+        /// a closed one starts where it lies nearest (or at the shift), then turns by the extra steps.
         /// </summary>
         private List<int> Partner(List<int> a, List<int> b, bool closed, int? shift, int extra)
         {
@@ -395,10 +393,9 @@ namespace GeometryKernel
             CreateMatch(edges, brepEdges.Select(e => e.CurveGeometry).ToArray(), continuity, arcLength, refine, steps, tolerance, propagate, width, scale, flip);
 
         /// <summary>
-        /// The chain's vertices move onto the curves taken end to end, spread by arc length or by
-        /// parameter; for continuity above 0 their neighbours off the chain follow (times scale), and
-        /// within the propagation width the rest follow the nearest with a falloff. While a chain edge's
-        /// middle misses the curves by more than the tolerance, the faces along it are subdivided.
+        /// The chain goes onto the curves end to end (by arc length or parameter); its neighbours follow
+        /// for continuity above 0, the rest within the width with a falloff; faces along an edge that
+        /// misses the curves by more than the tolerance are subdivided, steps times at most.
         /// </summary>
         private TSplineSurfaceEntity Matched((List<int> Loop, bool Closed) chain, List<CurveEntity> curves, int continuity, bool arc, int steps, double tolerance,
             double width, double scale, bool flip)

@@ -117,9 +117,8 @@ namespace GeometryKernel
         }
 
         /// <summary>
-        /// A mesh of the surface; each polygon knows the cage face it comes from (Label), the patch it
-        /// lies in (one for each quad of the cage, one for each corner of another face) and the
-        /// patch's parameters (u, v in [0, 1]) at its corners.
+        /// A mesh of the surface; each polygon knows its cage face, its patch (a cage quad, or a corner
+        /// of another face) and the patch's (u, v) at its corners.
         /// </summary>
         public sealed class Evaluation
         {
