@@ -251,6 +251,12 @@ namespace Geometry.Tests
             Assert.All(box.Faces, f => Assert.Equal(4, f.ToString().Split("Vertex(PointGeometry = Point(").Length - 1));
             Assert.StartsWith("Loop(Face = Face(Vertices = [Vertex(", box.Edges[0].CoEdges[0].Loop.ToString());
 
+            var plate = Surface.ByPatch(Rect(0, 0, 0, 2, 3));
+            Assert.Equal((4, 4, 1), (plate.Vertices.Length, plate.Edges.Length, plate.Faces.Length));
+            Assert.All(plate.Edges, e => Assert.Null(e.CoEdges[0].Partner));
+            var shell = PolySurface.BySolid(box);
+            Assert.Equal((8, 12, 6), (shell.Vertices.Length, shell.Edges.Length, shell.Faces.Length));
+
             var cylinder = Pillar(0, 0, 2);
             Assert.Equal((2, 2, 3), (cylinder.Vertices.Length, cylinder.Edges.Length, cylinder.Faces.Length));
             AssertNear(2 * Math.PI, Assert.IsType<Circle>(cylinder.Edges[0].CurveGeometry).Length, 1e-9);

@@ -25,7 +25,7 @@ namespace GeometryKernel
         public static SolidEntity Sweep(CurveEntity profile, CurveEntity path, bool cutEndOff, CurveEntity rail = null)
         {
             var (points, pieces, _) = Meshing.Profile(profile);
-            var (track, spans) = Meshing.Sample(path, 64, rail != null);
+            var (track, spans) = Meshing.Sample(path, Meshing.Segments, rail != null);
             bool closed = track.Count == spans.Count;
             int n = track.Count;
             var dirs = Enumerable.Range(0, closed ? n : n - 1).Select(i => (track[(i + 1) % n] - track[i]).Normalize()).ToList();

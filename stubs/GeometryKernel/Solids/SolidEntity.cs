@@ -118,11 +118,24 @@ namespace GeometryKernel
         /// </summary>
         public ISolidEntity[] Separate()
         {
-            var parts = Mesh.Components();
-            var shells = parts.Where(p => p.Volume > 0).Select(p => new List<PolyMesh> { p }).ToList();
-            foreach (var cavity in parts.Where(p => p.Volume <= 0))
-                shells.Where(s => s[0].Contains(cavity.Vertices[0])).MinBy(s => s[0].Volume)?.Add(cavity);
-            return shells.Select(s => (ISolidEntity)new SolidEntity(PolyMesh.Append(s), new[] { this })).ToArray();
+            var parent = Enumerable.Range(0, Mesh.Vertices.Count).ToArray();
+            int Find(int i) => parent[i] == i ? i : parent[i] = Find(parent[i]);
+            foreach (var f in Mesh.Faces)
+                foreach (var i in f)
+                    parent[Find(i)] = Find(f[0]);
+            var parts = Enumerable.Range(0, Mesh.Faces.Count).GroupBy(f => Find(Mesh.Faces[f][0]))
+                .Select(g => (Mesh: new PolyMesh(Mesh.Vertices, g.Select(f => Mesh.Faces[f])), Faces: g.ToList())).ToList();
+            var shells = parts.Where(p => p.Mesh.Volume > 0).Select(p => new List<(PolyMesh Mesh, List<int> Faces)> { p }).ToList();
+            foreach (var cavity in parts.Where(p => p.Mesh.Volume <= 0))
+                shells.Where(s => s[0].Mesh.Contains(Mesh.Vertices[cavity.Mesh.Faces[0][0]])).MinBy(s => s[0].Mesh.Volume)?.Add(cavity);
+            return shells.Select(s =>
+            {
+                var faces = s.SelectMany(p => p.Faces).ToList();
+                var used = faces.SelectMany(f => Mesh.Faces[f]).Distinct().ToList();
+                var index = used.Select((v, k) => (v, k)).ToDictionary(p => p.v, p => p.k);
+                var mesh = new PolyMesh(used.Select(i => Mesh.Vertices[i]), faces.Select(f => Mesh.Faces[f].Select(i => index[i]).ToArray()));
+                return (ISolidEntity)new SolidEntity(mesh, faces.Select(f => Labels[f]).ToArray());
+            }).ToArray();
         }
 
         /// <summary>

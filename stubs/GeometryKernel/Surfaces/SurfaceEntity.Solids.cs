@@ -16,7 +16,7 @@ namespace GeometryKernel
         /// </summary>
         public virtual (PolyMesh Mesh, int[] Labels) Faceted()
         {
-            var mesh = Tessellate(24, 24);
+            var mesh = Tessellate(64, 64);
             var b = new MeshBuilder();
             foreach (var f in mesh.Faces)
                 b.Add(0, f.Select(i => mesh.Vertices[i]));
@@ -73,9 +73,17 @@ namespace GeometryKernel
             if (kept.Faces.Count == 0)
                 return new List<SurfaceEntity>();
             var basis = this is TrimmedSurfaceEntity t ? t.Base : this;
+            Vec Pulled(Vec p)
+            {
+                var (u, v) = basis.ClosestUV(p);
+                return basis.PointAt(u, v);
+            }
             return new SolidEntity(kept, labels).Separate().Select(part => (SurfaceEntity)new TrimmedSurfaceEntity(basis,
-                ((SolidEntity)part).Topology.Faces.SelectMany(f => f.Loops).Select(l => l.Uses.Select(c => (CurveEntity)EdgeEntity.Polyline(
-                    c.Points.Select(p => basis.PointAt(basis.ClosestUV(p).U, basis.ClosestUV(p).V)).ToList())).ToList()).ToList(), 0)).ToList();
+                ((SolidEntity)part).Topology.Faces.SelectMany(f => f.Loops).Select(l =>
+                {
+                    var points = l.Uses.SelectMany(c => c.Points.Skip(1)).Select(Pulled).ToList();
+                    return points.Select((p, i) => (CurveEntity)new LineEntity(p, points[(i + 1) % points.Count])).ToList();
+                }).ToList(), 0)).ToList();
         }
 
         public virtual ISolidEntity Thicken(double thickness) => Thicken(thickness, false);
