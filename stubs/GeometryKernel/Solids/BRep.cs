@@ -167,8 +167,8 @@ namespace GeometryKernel
                     corner.Add(spans.Min(e => e.Item1));
             }
 
-            var vertices = corner.OrderBy(v => v).ToDictionary(v => v, v => new VertexEntity(mesh.Vertices[v]));
-            Vertices.AddRange(vertices.Values);
+            var vertices = new Dictionary<int, VertexEntity>();
+            VertexEntity VertexAt(int v) => vertices.TryGetValue(v, out var x) ? x : vertices[v] = new VertexEntity(mesh.Vertices[v]);
             var edgeOf = new Dictionary<(int, int), EdgeEntity>();
             foreach (var (face, spans) in cycles)
             {
@@ -186,7 +186,7 @@ namespace GeometryKernel
                     var reversed = edgeOf.TryGetValue(key, out var edge);
                     if (!reversed)
                     {
-                        edge = new EdgeEntity(chain.Select(i => mesh.Vertices[i]).ToList(), vertices[chain[0]], vertices[chain[^1]]);
+                        edge = new EdgeEntity(chain.Select(i => mesh.Vertices[i]).ToList(), VertexAt(chain[0]), VertexAt(chain[^1]));
                         Edges.Add(edge);
                         foreach (var (a, b) in run)
                             edgeOf[(Math.Min(a, b), Math.Max(a, b))] = edge;
@@ -207,6 +207,7 @@ namespace GeometryKernel
                     loop.Uses[(i + 1) % loop.Uses.Count].Before = loop.Uses[i];
                 }
             }
+            Vertices.AddRange(vertices.OrderBy(v => v.Key).Select(v => v.Value));
             foreach (var face in Faces.Where(f => f.Loops.Count > 0))
                 face.Loops.MaxBy(l => Extent(l.Uses.SelectMany(c => c.Points))).External = true;
         }
