@@ -45,38 +45,8 @@ namespace GeometryKernel
         public override double[] Breaks => knots.Where(k => k >= T0 && k <= T1).Distinct().ToArray();
         protected override bool Extrapolates => !IsPeriodic;
 
-        private int Span(double u)
-        {
-            int n = points.Length;
-            if (u >= knots[n]) return n - 1;
-            int i = Degree;
-            while (i < n - 1 && knots[i + 1] <= u) i++;
-            return i;
-        }
-
-        /// <summary>
-        /// The Degree + 1 nonzero basis functions at u on a span (Cox-de Boor).
-        /// </summary>
-        private double[] Basis(int span, double u)
-        {
-            int p = Degree;
-            double[] n = new double[p + 1], left = new double[p + 1], right = new double[p + 1];
-            n[0] = 1;
-            for (int j = 1; j <= p; j++)
-            {
-                left[j] = u - knots[span + 1 - j];
-                right[j] = knots[span + j] - u;
-                double saved = 0;
-                for (int r = 0; r < j; r++)
-                {
-                    var temp = n[r] / (right[r + 1] + left[j - r]);
-                    n[r] = saved + right[r + 1] * temp;
-                    saved = left[j - r] * temp;
-                }
-                n[j] = saved;
-            }
-            return n;
-        }
+        private int Span(double u) => Nurbs.Span(knots, Degree, points.Length, u);
+        private double[] Basis(int span, double u) => Nurbs.Basis(knots, Degree, span, u);
 
         public override Vec PointAt(double t)
         {

@@ -358,24 +358,8 @@ namespace GeometryKernel
         /// </summary>
         public static Vec Project(PolyMesh m, Vec point, Vec direction)
         {
-            var d = direction.Normalize();
-            double best = double.MaxValue;
-            foreach (var (A, B, C) in m.Triangles())
-            {
-                Vec e1 = B - A, e2 = C - A, h = d.Cross(e2);
-                double det = e1.Dot(h);
-                if (Math.Abs(det) < 1e-15)
-                    continue;
-                Vec s = point - A;
-                double u = s.Dot(h) / det;
-                var qv = s.Cross(e1);
-                double v = d.Dot(qv) / det, t = e2.Dot(qv) / det;
-                if (u >= -1e-12 && v >= -1e-12 && u + v <= 1 + 1e-12 && t >= 0 && t < best)
-                    best = t;
-            }
-            if (best == double.MaxValue)
+            return m.RayHit(point, direction.Normalize()) ??
                 throw new InvalidOperationException("The point projected along the direction does not meet the mesh.");
-            return point + d * best;
         }
     }
 }

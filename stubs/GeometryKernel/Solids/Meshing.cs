@@ -378,25 +378,5 @@ namespace GeometryKernel
             }
             return labels;
         }
-
-        /// <summary>
-        /// The nearest point where the ray from the origin along the direction meets the mesh, if any.
-        /// </summary>
-        public static Vec? Hit(PolyMesh mesh, Vec origin, Vec direction)
-        {
-            double best = double.MaxValue;
-            foreach (var (a, b, c) in mesh.Triangles())
-            {
-                Vec e1 = b - a, e2 = c - a, p = direction.Cross(e2);
-                var det = e1.Dot(p);
-                if (Math.Abs(det) < 1e-15)
-                    continue;
-                Vec s = origin - a, q = s.Cross(e1);
-                double u = s.Dot(p) / det, v = direction.Dot(q) / det, t = e2.Dot(q) / det;
-                if (u >= -1e-12 && v >= -1e-12 && u + v <= 1 + 1e-12 && t >= -1e-12 && t < best)
-                    best = t;
-            }
-            return best < double.MaxValue ? origin + direction * best : null;
-        }
     }
 }

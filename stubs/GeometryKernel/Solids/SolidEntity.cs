@@ -221,7 +221,7 @@ namespace GeometryKernel
             var d = projectDirection.ToVec().Normalize();
             if (geometryToProject is IPointEntity point)
             {
-                var hit = Meshing.Hit(Mesh, point.ToVec(), d);
+                var hit = Mesh.RayHit(point.ToVec(), d);
                 return hit.HasValue ? new IGeometryEntity[] { hit.Value.ToPoint() } : new IGeometryEntity[0];
             }
             if (geometryToProject is not CurveEntity curve)
@@ -229,7 +229,7 @@ namespace GeometryKernel
             var runs = new List<List<Vec>> { new List<Vec>() };
             foreach (var p in Meshing.Sample(curve, Meshing.Segments, true).Points)
             {
-                var hit = Meshing.Hit(Mesh, p, d);
+                var hit = Mesh.RayHit(p, d);
                 if (hit.HasValue)
                     runs[^1].Add(hit.Value);
                 else if (runs[^1].Count > 0)
