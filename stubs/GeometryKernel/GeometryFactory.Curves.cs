@@ -42,7 +42,7 @@ namespace GeometryKernel
                         m[i, j] += row[i] * row[j];
                 rhs += new Vec(row[0] * b, row[1] * b, b);
             }
-            var s = NurbsCurveEntity.Solve(m, new[] { new Vec(rhs.X, 0, 0), new Vec(rhs.Y, 0, 0), new Vec(rhs.Z, 0, 0) });
+            var s = Nurbs.Solve(m, new[] { new Vec(rhs.X, 0, 0), new Vec(rhs.Y, 0, 0), new Vec(rhs.Z, 0, 0) });
             double dx = -s[0].X / 2, dy = -s[1].X / 2;
             return (plane.Origin + x * dx + y * dy, n, Math.Sqrt(dx * dx + dy * dy - s[2].X));
         }
@@ -143,7 +143,7 @@ namespace GeometryKernel
                     var fh = F(xh);
                     for (int i = 0; i < 3; i++) jac[i, j] = (fh[i] - f[i]) / h;
                 }
-                var step = NurbsCurveEntity.Solve(jac, f.Select(v => new Vec(v, 0, 0)).ToArray());
+                var step = Nurbs.Solve(jac, f.Select(v => new Vec(v, 0, 0)).ToArray());
                 for (int j = 0; j < 3; j++) x[j] -= step[j].X;
             }
             if (F(x).Any(v => Math.Abs(v) > 1e-6) || x[2] <= 0)
@@ -233,7 +233,7 @@ namespace GeometryKernel
             var pts = Vecs(points);
             if (degree < 1 || pts.Length < degree + 1)
                 throw new ArgumentException($"A NURBS curve of degree {degree} needs at least {Math.Max(degree, 1) + 1} control points; {pts.Length} given.");
-            return closeCurve ? NurbsCurveEntity.Periodic(pts, degree) : new NurbsCurveEntity(pts, null, NurbsCurveEntity.ClampedKnots(pts.Length, degree), degree);
+            return closeCurve ? NurbsCurveEntity.Periodic(pts, degree) : new NurbsCurveEntity(pts, null, Nurbs.ClampedUniform(pts.Length, degree), degree);
         }
 
         public INurbsCurveEntity NurbsCurveByControlPointsWeightsKnots(IPointEntity[] points, double[] weights, double[] knots, int degree) =>

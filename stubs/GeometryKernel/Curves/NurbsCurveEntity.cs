@@ -119,14 +119,6 @@ namespace GeometryKernel
         #region Construction
 
         /// <summary>
-        /// Clamped uniform knots for n control points.
-        /// </summary>
-        public static double[] ClampedKnots(int n, int degree)
-        {
-            return Enumerable.Range(0, n + degree + 1).Select(i => (double)Math.Clamp(i - degree, 0, n - degree) / (n - degree)).ToArray();
-        }
-
-        /// <summary>
         /// A periodic curve: the control points repeated round, with uniform knots.
         /// </summary>
         public static NurbsCurveEntity Periodic(Vec[] pts, int degree)
@@ -161,80 +153,11 @@ namespace GeometryKernel
                     for (int r = 0; r <= degree; r++)
                         a[k, (span - degree + r) % m] += basis[r];
                 }
-                return Periodic(Solve(a, q), degree);
+                return Periodic(Nurbs.Solve(a, q), degree);
             }
-            int last = q.Length - 1;
-            var chords = q.Zip(q.Skip(1), (x, y) => x.DistanceTo(y)).ToArray();
-            var total = chords.Sum();
-            var u = new double[q.Length];
-            for (int k = 1; k <= last; k++) u[k] = u[k - 1] + chords[k - 1] / total;
-            u[last] = 1;
-            int count = q.Length + (tangents ? 2 : 0), p = degree;
-            var kn = new double[count + p + 1];
-            for (int j = 0; j <= p; j++) kn[count + j] = 1;
-            for (int j = 1; j < count - p; j++)
-            {
-                int from = tangents ? j - 1 : j;
-                kn[j + p] = Enumerable.Range(from, p).Average(i => u[Math.Min(i, last)]);
-            }
-            var shape2 = new NurbsCurveEntity(new Vec[count], null, kn, p);
-            var m2 = new double[count, count];
-            var rhs = new Vec[count];
-            int row = 0;
-            void Row(double at, Vec value)
-            {
-                int span = shape2.Span(at);
-                var basis = shape2.Basis(span, at);
-                for (int r = 0; r <= p; r++) m2[row, span - p + r] = basis[r];
-                rhs[row++] = value;
-            }
-            Row(0, q[0]);
-            if (tangents)
-            {
-                m2[row, 0] = -1; m2[row, 1] = 1;
-                rhs[row++] = startTangent.Value.Normalize() * (total * kn[p + 1] / p);
-            }
-            for (int k = 1; k < last; k++) Row(u[k], q[k]);
-            if (tangents)
-            {
-                m2[row, count - 2] = -1; m2[row, count - 1] = 1;
-                rhs[row++] = endTangent.Value.Normalize() * (total * (1 - kn[count - 1]) / p);
-            }
-            Row(1, q[last]);
-            return new NurbsCurveEntity(Solve(m2, rhs), null, kn, p);
-        }
-
-        /// <summary>
-        /// Gaussian elimination with partial pivoting, for vector right-hand sides.
-        /// </summary>
-        public static Vec[] Solve(double[,] a, Vec[] b)
-        {
-            int n = b.Length;
-            a = (double[,])a.Clone();
-            b = (Vec[])b.Clone();
-            for (int c = 0; c < n; c++)
-            {
-                int piv = Enumerable.Range(c, n - c).OrderByDescending(r => Math.Abs(a[r, c])).First();
-                if (Math.Abs(a[piv, c]) < 1e-14)
-                    throw new ArgumentException("The points give a singular system: no curve interpolates them.");
-                for (int k = 0; k < n; k++) (a[c, k], a[piv, k]) = (a[piv, k], a[c, k]);
-                (b[c], b[piv]) = (b[piv], b[c]);
-                for (int r = c + 1; r < n; r++)
-                {
-                    var f = a[r, c] / a[c, c];
-                    if (f == 0) continue;
-                    for (int k = c; k < n; k++) a[r, k] -= f * a[c, k];
-                    b[r] -= b[c] * f;
-                }
-            }
-            var x = new Vec[n];
-            for (int r = n - 1; r >= 0; r--)
-            {
-                var s = b[r];
-                for (int k = r + 1; k < n; k++) s -= x[k] * a[r, k];
-                x[r] = s / a[r, r];
-            }
-            return x;
+            var total = q.Zip(q.Skip(1), (x, y) => x.DistanceTo(y)).Sum();
+            var (kn, ctrl) = Nurbs.Interpolate(q, Nurbs.ChordParams(new[] { q }), degree, startTangent?.Normalize() * total, endTangent?.Normalize() * total);
+            return new NurbsCurveEntity(ctrl, null, kn, degree);
         }
 
         /// <summary>
@@ -248,7 +171,7 @@ namespace GeometryKernel
             if (pieces.All(pts => pts.All(p => new LineEntity(pts[0], pts[^1]).ClosestPoint(p).DistanceTo(p) < 1e-9)))
             {
                 var corners = pieces.Select(pts => pts[0]).Append(pieces[^1][^1]).ToArray();
-                return new NurbsCurveEntity(corners, null, ClampedKnots(corners.Length, 1), 1);
+                return new NurbsCurveEntity(corners, null, Nurbs.ClampedUniform(corners.Length, 1), 1);
             }
             return Concatenate(pieces.Select(pts => Interpolate(pts, 3, false)).ToList());
         }
@@ -287,7 +210,7 @@ namespace GeometryKernel
             if (l < Vec.Tol)
                 throw new ArgumentException("The curves' ends meet: there is no gap to blend.");
             if (!g2)
-                return new NurbsCurveEntity(new[] { p0, p0 + d0 * (l / 3), p3 - d3 * (l / 3), p3 }, null, ClampedKnots(4, 3), 3);
+                return new NurbsCurveEntity(new[] { p0, p0 + d0 * (l / 3), p3 - d3 * (l / 3), p3 }, null, Nurbs.ClampedUniform(4, 3), 3);
             Vec Curvature(CurveEntity c, double t)
             {
                 Vec d = c.DerivativeAt(t), a = c.SecondDerivativeAt(t), u = d.Normalize();
@@ -295,7 +218,7 @@ namespace GeometryKernel
             }
             Vec q1 = p0 + d0 * (l / 5), q4 = p3 - d3 * (l / 5);
             Vec q2 = q1 * 2 - p0 + Curvature(c1, t1) * (l * l / 20), q3 = q4 * 2 - p3 + Curvature(c2, t2) * (l * l / 20);
-            return new NurbsCurveEntity(new[] { p0, q1, q2, q3, q4, p3 }, null, ClampedKnots(6, 5), 5);
+            return new NurbsCurveEntity(new[] { p0, q1, q2, q3, q4, p3 }, null, Nurbs.ClampedUniform(6, 5), 5);
         }
 
         #endregion
