@@ -78,16 +78,12 @@ namespace GeometryKernel
         {
             if (grid != null)
                 return;
-            var b = Breaks;
-            var g = new List<double> { b[0] };
-            for (int i = 0; i + 1 < b.Length; i++)
-                for (int k = 1; k <= PanelsPerPiece; k++)
-                    g.Add(b[i] + (b[i + 1] - b[i]) * k / PanelsPerPiece);
-            var c = new double[g.Count];
-            for (int i = 1; i < g.Count; i++)
+            var g = SampleParameters(PanelsPerPiece);
+            var c = new double[g.Length];
+            for (int i = 1; i < g.Length; i++)
                 c[i] = c[i - 1] + Integrate(g[i - 1], g[i]);
             cumulative = c;
-            grid = g.ToArray();
+            grid = g;
         }
 
         private int Panel(double t)
@@ -134,7 +130,7 @@ namespace GeometryKernel
         }
 
         /// <summary>
-        /// Parameters spread over every piece, n steps a piece.
+        /// Parameters spread over every piece, perPiece steps a piece.
         /// </summary>
         public double[] SampleParameters(int perPiece)
         {

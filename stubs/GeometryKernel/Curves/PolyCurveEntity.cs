@@ -73,33 +73,32 @@ namespace GeometryKernel
         /// Each curve offset; where two offsets part or cross, lines meet at their intersection (unless round)
         /// and other curves are joined by an arc about the original corner.
         /// </summary>
-        private PolyCurveEntity OffsetIn(double distance, bool round, Vec n)
+        private PolyCurveEntity OffsetIn(double distance, bool round, Vec n) =>
+            Bridged(Segments.Select(c => c.OffsetBy(distance, n)).ToList(), IsClosed ? Segments.Count : Segments.Count - 1, !round, (i, p, q) =>
+            {
+                Vec a = p.End, b = q.Start, corner = Segments[i].End, turn = (a - corner).Cross(b - corner);
+                return turn.IsZero(1e-12) ? new LineEntity(a, b) : ArcEntity.FromTo(corner, turn, a, b);
+            });
+
+        /// <summary>
+        /// The pieces with the gaps at their first joints closed: two lines meet at their intersection where meetLines,
+        /// other gaps get the bridge curve made from the joint's index and its two pieces.
+        /// </summary>
+        private static PolyCurveEntity Bridged(List<CurveEntity> pieces, int joints, bool meetLines, Func<int, CurveEntity, CurveEntity, CurveEntity> bridge)
         {
-            var pieces = Segments.Select(c => c.OffsetBy(distance, n)).ToList();
-            var result = new List<CurveEntity>();
-            int joints = IsClosed ? pieces.Count : pieces.Count - 1;
-            var arcs = new CurveEntity[pieces.Count];
+            var bridges = new CurveEntity[pieces.Count];
             for (int i = 0; i < joints; i++)
             {
                 int j = (i + 1) % pieces.Count;
-                Vec a = pieces[i].End, b = pieces[j].Start, corner = Segments[i].End;
-                if (a.AlmostEquals(b)) continue;
-                if (!round && pieces[i] is LineEntity la && pieces[j] is LineEntity lb && LineMeet(la, lb) is Vec x)
+                if (pieces[i].End.AlmostEquals(pieces[j].Start)) continue;
+                if (meetLines && pieces[i] is LineEntity a && pieces[j] is LineEntity b && LineMeet(a, b) is Vec x)
                 {
-                    pieces[i] = new LineEntity(la.Start, x);
+                    pieces[i] = new LineEntity(a.Start, x);
                     pieces[j] = new LineEntity(x, pieces[j].End);
                 }
-                else if (!(a - corner).Cross(b - corner).IsZero(1e-12))
-                    arcs[i] = ArcEntity.FromTo(corner, (a - corner).Cross(b - corner), a, b);
-                else
-                    arcs[i] = new LineEntity(a, b);
+                else bridges[i] = bridge(i, pieces[i], pieces[j]);
             }
-            for (int i = 0; i < pieces.Count; i++)
-            {
-                result.Add(pieces[i]);
-                if (arcs[i] != null) result.Add(arcs[i]);
-            }
-            return new PolyCurveEntity(result);
+            return new PolyCurveEntity(pieces.SelectMany((p, i) => bridges[i] == null ? new[] { p } : new[] { p, bridges[i] }).ToList());
         }
 
         /// <summary>
@@ -319,25 +318,7 @@ namespace GeometryKernel
                 throw new ArgumentException("The trim length must not be negative.");
             var pieces = Segments.Select(c => trimLength > 0 && c.Length > 2 * trimLength ? c.Sub(c.TAtLength(trimLength), c.TAtLength(c.Length - trimLength)) : c).ToList();
             int joints = pieces.Count == 1 ? 0 : Start.DistanceTo(End) < 1e-3 * Length ? pieces.Count : pieces.Count - 1;
-            var blends = new CurveEntity[pieces.Count];
-            for (int i = 0; i < joints; i++)
-            {
-                int j = (i + 1) % pieces.Count;
-                if (pieces[i].End.AlmostEquals(pieces[j].Start)) continue;
-                if (trimLength == 0 && pieces[i] is LineEntity a && pieces[j] is LineEntity b && LineMeet(a, b) is Vec x)
-                {
-                    pieces[i] = new LineEntity(a.Start, x);
-                    pieces[j] = new LineEntity(x, pieces[j].End);
-                }
-                else blends[i] = NurbsCurveEntity.Blend(pieces[i], true, pieces[j], false, false);
-            }
-            var result = new List<CurveEntity>();
-            for (int i = 0; i < pieces.Count; i++)
-            {
-                result.Add(pieces[i]);
-                if (blends[i] != null) result.Add(blends[i]);
-            }
-            return new PolyCurveEntity(result);
+            return Bridged(pieces, joints, trimLength == 0, (i, a, b) => NurbsCurveEntity.Blend(a, true, b, false, false));
         }
 
         public virtual ICurveEntity Offset(double signedDistance, bool extendCircular) => OffsetIn(signedDistance, extendCircular, PlaneNormal);
