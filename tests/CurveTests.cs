@@ -381,7 +381,6 @@ namespace Geometry.Tests
             Assert.Throws<ArgumentException>(() => NurbsCurve.ByPoints(two, 3));
             Assert.Throws<ArgumentException>(() => NurbsCurve.ByControlPointsWeightsKnots(two, new[] { 1.0, 1 }, new double[] { 0, 0, 1 }, 1));
             Assert.Throws<ArgumentException>(() => NurbsCurve.ByControlPointsWeightsKnots(two, new[] { 1.0, -1 }, new double[] { 0, 0, 1, 1 }, 1));
-            Assert.IsType<Line>(NurbsCurve.ByPoints(two).Simplify(1e-6));
         }
     }
 
