@@ -31,22 +31,16 @@ namespace GeometryKernel
         public IConeEntity ConeByPointsRadius(IPointEntity startPoint, IPointEntity endPoint, double startRadius) => new ConeEntity(startPoint.ToVec(), endPoint.ToVec(), startRadius, 0);
         public ICylinderEntity CylinderByPointsRadius(IPointEntity startPoint, IPointEntity endPoint, double radius) => new CylinderEntity(startPoint.ToVec(), endPoint.ToVec(), radius);
 
-        public ICylinderEntity CylinderByRadiusHeight(ICoordinateSystemEntity coordinateSystem, double radius, double height)
-        {
-            if (height <= 0)
-                throw new ArgumentException("A cylinder's height must be more than zero.");
-            var frame = coordinateSystem.ToXform();
-            return new CylinderEntity(frame.Origin, frame.Origin + frame.ZAxis.Normalize() * height, radius);
-        }
+        public ICylinderEntity CylinderByRadiusHeight(ICoordinateSystemEntity coordinateSystem, double radius, double height) => (ICylinderEntity)ConeEntity.ByFrame(coordinateSystem, height, radius, radius);
 
         public ISolidEntity SolidByJoinedSurfaces(ISurfaceEntity[] facesOfSolid) => Shapes.Join(facesOfSolid.Cast<SurfaceEntity>());
-        public ISolidEntity SolidByLoft(ICurveEntity[] crossSections) => Shapes.Loft(crossSections.Cast<CurveEntity>().ToList(), false);
-        public ISolidEntity SolidByLoft(ICurveEntity[] crossSections, ICurveEntity[] guideCurves) => Shapes.Loft(crossSections.Cast<CurveEntity>().ToList(), false, guideCurves.Cast<CurveEntity>().ToList());
+        public ISolidEntity SolidByLoft(ICurveEntity[] crossSections) => Shapes.Loft(Curves(crossSections), false);
+        public ISolidEntity SolidByLoft(ICurveEntity[] crossSections, ICurveEntity[] guideCurves) => Shapes.Loft(Curves(crossSections), false, Curves(guideCurves));
         public ISolidEntity SolidByRevolve(ICurveEntity profile, IPointEntity axisOrigin, IVectorEntity axisDirection, double startAngle, double sweepAngle) => Shapes.Revolve((CurveEntity)profile, axisOrigin.ToVec(), axisDirection.ToVec(), startAngle, sweepAngle);
 
         public ISolidEntity SolidByRuledLoft(IPolyCurveEntity[] crossSections, bool checkAndRepair)
         {
-            var curves = crossSections.Cast<CurveEntity>().ToList();
+            var curves = Curves(crossSections);
             if (!checkAndRepair && curves.Any(c => Meshing.Parts(c).Count != Meshing.Parts(curves[0]).Count))
                 throw new ArgumentException("The cross sections have different numbers of curves.");
             return Shapes.Loft(curves, true);

@@ -39,7 +39,7 @@ namespace GeometryKernel
         public IPolySurfaceEntity PolySurfaceByLoft(ICurveEntity[] crossSections)
         {
             var sections = Curves(crossSections);
-            var chains = sections.Select(SurfaceEntity.EdgesOf).ToList();
+            var chains = sections.Select(Meshing.Parts).ToList();
             if (chains.Any(c => c.Count != chains[0].Count))
                 return new PolySurfaceEntity(new[] { SurfaceEntity.Loft(sections) });
             return new PolySurfaceEntity(Enumerable.Range(0, chains[0].Count).Select(k => SurfaceEntity.Loft(chains.Select(c => c[k]).ToList())));

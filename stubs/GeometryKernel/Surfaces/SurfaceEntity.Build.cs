@@ -31,7 +31,7 @@ namespace GeometryKernel
             return new TrimmedSurfaceEntity(new PlaneSurfaceEntity(corner, x * (u1 - u0), y * (v1 - v0)), new List<List<CurveEntity>> { loop }, 0);
         }
 
-        public static SurfaceEntity Patch(CurveEntity closedCurve) => Planar(EdgesOf(closedCurve));
+        public static SurfaceEntity Patch(CurveEntity closedCurve) => Planar(Meshing.Parts(closedCurve));
 
         /// <summary>
         /// Through the sections in turn (v = i / (n - 1) at section i): straight between two sections or

@@ -414,10 +414,7 @@ namespace GeometryKernel
             if (loops.Length == 0)
                 throw new ArgumentException("Trimming needs at least one loop.");
             var b = this is TrimmedSurfaceEntity t ? t.Base : this;
-            return new TrimmedSurfaceEntity(b, loops.Select(l => EdgesOf((CurveEntity)l)).ToList(), tolerance);
+            return new TrimmedSurfaceEntity(b, loops.Select(l => Meshing.Parts((CurveEntity)l)).ToList(), tolerance);
         }
-
-        internal static List<CurveEntity> EdgesOf(CurveEntity c) =>
-            c is PolyCurveEntity pc ? pc.Segments.ToList() : new List<CurveEntity> { c };
     }
 }
