@@ -34,16 +34,22 @@ namespace GeometryKernel
         {
             var s = baseGeometry as SurfaceEntity ?? throw new ArgumentException("A curve is projected onto a surface.");
             var d = projectionDirection.ToVec().Normalize();
-            var pieces = new List<List<(double U, double V)>> { new List<(double U, double V)>() };
-            foreach (var p in SurfaceSamples())
-            {
-                var hits = s.LineHits(p, d);
-                if (hits.Count > 0)
-                    pieces[^1].Add(hits.OrderBy(h => Math.Abs(h.S)).Select(h => (h.U, h.V)).First());
-                else if (pieces[^1].Count > 0)
-                    pieces.Add(new List<(double U, double V)>());
-            }
-            return pieces.Where(uv => uv.Count > 1).Select(uv => (IGeometryEntity)new SurfaceCurveEntity(s, uv)).ToArray();
+            return Runs(SurfaceSamples(), p => s.LineHits(p, d).OrderBy(h => Math.Abs(h.S)).Select(h => ((double U, double V)?)(h.U, h.V)).FirstOrDefault())
+                .Select(uv => (IGeometryEntity)new SurfaceCurveEntity(s, uv)).ToArray();
+        }
+
+        /// <summary>
+        /// The runs of samples in a row whose hits are found, each of two or more hits.
+        /// </summary>
+        internal static IEnumerable<List<T>> Runs<T>(IEnumerable<Vec> samples, Func<Vec, T?> hit) where T : struct
+        {
+            var runs = new List<List<T>> { new List<T>() };
+            foreach (var h in samples.Select(hit))
+                if (h.HasValue)
+                    runs[^1].Add(h.Value);
+                else if (runs[^1].Count > 0)
+                    runs.Add(new List<T>());
+            return runs.Where(r => r.Count > 1);
         }
     }
 }

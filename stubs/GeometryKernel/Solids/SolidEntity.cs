@@ -226,16 +226,8 @@ namespace GeometryKernel
             }
             if (geometryToProject is not CurveEntity curve)
                 throw new ArgumentException("Only points and curves can be projected onto a solid.");
-            var runs = new List<List<Vec>> { new List<Vec>() };
-            foreach (var p in Meshing.Sample(curve, Meshing.Segments, true).Points)
-            {
-                var hit = Mesh.RayHit(p, d);
-                if (hit.HasValue)
-                    runs[^1].Add(hit.Value);
-                else if (runs[^1].Count > 0)
-                    runs.Add(new List<Vec>());
-            }
-            return runs.Where(r => r.Count > 1).Select(r => (IGeometryEntity)EdgeEntity.Polyline(r)).ToArray();
+            return CurveEntity.Runs(Meshing.Sample(curve, Meshing.Segments, true).Points, p => Mesh.RayHit(p, d))
+                .Select(r => (IGeometryEntity)EdgeEntity.Polyline(r)).ToArray();
         }
 
         /// <summary>
