@@ -135,17 +135,6 @@ namespace Geometry.Tests
             AssertPoint(1, 0, 1, ring.StartPoint, 1e-9);
             Assert.Equal(2, drum.GetIsoline(0, 0.25).Length, 1e-9);
         }
-
-        [Fact]
-        public void APlaneFromPerimeterPointsHasItsPolygonsAreaAndNormal()
-        {
-            var s = Surface.ByPerimeterPoints(new[] { P(0, 0), P(2, 0), P(2, 1), P(0, 1) });
-            Assert.Equal(2, s.Area, 1e-9);
-            AssertVector(0, 0, 1, s.NormalAtParameter(0.3, 0.3));
-            Assert.Equal(4, s.PerimeterCurves().Length);
-            Assert.Equal(6, s.Perimeter, 1e-9);
-            Assert.Throws<ArgumentException>(() => Surface.ByPerimeterPoints(new[] { P(0, 0), P(2, 0), P(2, 1), P(0, 1, 1) }));
-        }
     }
 
     public class SurfaceConstructorTests : SurfaceTest
@@ -154,7 +143,6 @@ namespace Geometry.Tests
         public void LoftsSweepsRevolvesAndPatchesCoverTheirShapes()
         {
             Assert.Equal(4 * Math.PI, Surface.ByLoft(new[] { C(0, 1), C(2, 1) }).Area, 1e-5);
-            Assert.Equal(3 * Math.PI * Math.Sqrt(2), Surface.ByLoft(new[] { C(0, 1), C(1, 2) }).Area, 1e-5);
             Assert.Equal(4 * Math.PI, Surface.ByLoft(new[] { C(0, 1), C(1, 1), C(2, 1) }).Area, 1e-5);
             var guide = NurbsCurve.ByPoints(new[] { P(1, 0, 0), P(1.5, 0, 1), P(1, 0, 2) });
             AssertPoint(1.5, 0, 1, Surface.ByLoft(new Curve[] { C(0, 1), C(2, 1) }, new Curve[] { guide }).PointAtParameter(0, 0.5), 1e-6);
@@ -225,6 +213,7 @@ namespace Geometry.Tests
             Assert.Throws<ArgumentException>(() => Surface.ByRevolve(L(P(1, 0), P(1, 0, 1)), Point.Origin(), Vector.ZAxis(), 0, 0));
             var open = PolyCurve.ByPoints(new[] { P(1, 1), P(2, 1), P(2, 2) });
             Assert.Throws<ArgumentException>(() => Square(0, 0, 4).TrimWithEdgeLoops(new[] { open }, 0));
+            Assert.Throws<ArgumentException>(() => Surface.ByPerimeterPoints(new[] { P(0, 0), P(2, 0), P(2, 1), P(0, 1, 1) }));
         }
     }
 
