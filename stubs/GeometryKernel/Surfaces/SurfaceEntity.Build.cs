@@ -16,12 +16,11 @@ namespace GeometryKernel
         public static SurfaceEntity Planar(List<CurveEntity> loop)
         {
             var points = loop.SelectMany(TrimmedSurfaceEntity.Samples).ToList();
-            var newell = PolyMesh.NewellNormal(points);
+            var n = PolyMesh.NewellNormal(points);
             var (min, max) = PolyMesh.BoundsOf(points);
             var size = Math.Max(1, min.DistanceTo(max));
-            if (newell.Length < 1e-9 * size * size)
+            if (n.IsZero(0.5))
                 throw new ArgumentException("The boundary encloses no area.");
-            var n = newell.Normalize();
             if (points.Any(p => Math.Abs((p - points[0]).Dot(n)) > 1e-6 * size))
                 throw new ArgumentException("The boundary is not planar.");
             var x = n.AnyPerpendicular();
