@@ -24,25 +24,6 @@ namespace GeometryKernel
         }
 
         /// <summary>
-        /// Quads over an (nu + 1) x (nv + 1) grid of points; their normal is d/du x d/dv.
-        /// </summary>
-        private static PolyMesh Grid(int nu, int nv, Func<int, int, Vec> at)
-        {
-            var points = new List<Vec>();
-            for (int j = 0; j <= nv; j++)
-                for (int i = 0; i <= nu; i++)
-                    points.Add(at(i, j));
-            var faces = new List<int[]>();
-            for (int j = 0; j < nv; j++)
-                for (int i = 0; i < nu; i++)
-                {
-                    int k = j * (nu + 1) + i;
-                    faces.Add(new[] { k, k + 1, k + nu + 2, k + nu + 1 });
-                }
-            return new PolyMesh(points, faces);
-        }
-
-        /// <summary>
         /// A surface of the cage with its coincident points joined (seams close, collapsed rings become
         /// poles); in smooth mode, unless it is to keep inside its cage, the cage is fitted so that the
         /// surface passes through the points given.
@@ -62,7 +43,7 @@ namespace GeometryKernel
             Spans(xs); Spans(ys);
             var f = plane.Frame;
             var centre = new Xform(f.Apply(new Vec((a.X + b.X) / 2, (a.Y + b.Y) / 2, 0)), f.XAxis, f.YAxis, f.ZAxis);
-            return Make(Grid(xs, ys, (i, j) => f.Apply(new Vec(a.X + (b.X - a.X) * i / xs, a.Y + (b.Y - a.Y) * j / ys, 0))), smooth, sym, centre);
+            return Make(MeshShapes.Grid(xs, ys, (i, j) => f.Apply(new Vec(a.X + (b.X - a.X) * i / xs, a.Y + (b.Y - a.Y) * j / ys, 0))), smooth, sym, centre);
         }
 
         public ITSplineSurfaceEntity TSplineSurfaceByPlaneOriginNormal(IPointEntity origin, IVectorEntity normal, IPointEntity min, IPointEntity max, int xs, int ys, ITSplineInitialSymmetryEntity sym, bool smooth) =>
@@ -103,7 +84,7 @@ namespace GeometryKernel
         private static ITSplineSurfaceEntity Turned(Xform f, int around, int along, Func<double, (double R, double Z)> profile, double midHeight, ITSplineInitialSymmetryEntity symmetry, bool smooth)
         {
             Spans(around, 3); Spans(along);
-            var cage = Grid(around, along, (i, j) =>
+            var cage = MeshShapes.Grid(around, along, (i, j) =>
             {
                 var (r, z) = profile((double)j / along);
                 double a = 2 * Math.PI * i / around;
@@ -204,14 +185,7 @@ namespace GeometryKernel
         private static PolyMesh BoxCage(Xform f, double w, double l, double h, int xs, int ys, int zs)
         {
             Positive(w, "width"); Positive(l, "length"); Positive(h, "height");
-            Spans(xs); Spans(ys); Spans(zs);
-            Vec x = f.XAxis * w, y = f.YAxis * l, z = f.ZAxis * h, o = f.Origin - (x + y + z) / 2;
-            PolyMesh Side(Vec corner, Vec u, int nu, Vec v, int nv) => Grid(nu, nv, (i, j) => corner + u * i / nu + v * j / nv);
-            return PolyMesh.Append(new[]
-            {
-                Side(o, y, ys, x, xs), Side(o + z, x, xs, y, ys), Side(o, x, xs, z, zs),
-                Side(o + y, z, zs, x, xs), Side(o, z, zs, y, ys), Side(o + x, y, ys, z, zs),
-            });
+            return MeshShapes.Cuboid(Vec.Zero, w, l, h, Spans(xs), Spans(ys), Spans(zs)).Transform(f);
         }
 
         private static ITSplineSurfaceEntity Box(Xform f, double w, double l, double h, int xs, int ys, int zs, ITSplineInitialSymmetryEntity symmetry, bool smooth) =>
@@ -270,7 +244,7 @@ namespace GeometryKernel
             double um = (s.U0 + s.U1) / 2, vm = (s.V0 + s.V1) / 2;
             var u = TSplineSurfaceEntity.Params(x => s.PointAt(x, vm), s.U0, s.U1, Spans(uSpans, 2), uUseArcLen);
             var v = TSplineSurfaceEntity.Params(y => s.PointAt(um, y), s.V0, s.V1, Spans(vSpans, 2), vUseArcLen);
-            return Make(Grid(uSpans, vSpans, (i, j) => s.PointAt(u[i], v[j])), smooth);
+            return Make(MeshShapes.Grid(uSpans, vSpans, (i, j) => s.PointAt(u[i], v[j])), smooth);
         }
 
         /// <summary>
@@ -297,7 +271,7 @@ namespace GeometryKernel
             var p = TSplineSurfaceEntity.Samples(c, SpansOrAuto(profileSpans, c), uniform);
             var rows = Enumerable.Range(0, backSpans).Select(j => -backDistance * (backSpans - j) / backSpans)
                 .Concat(Enumerable.Range(0, Spans(frontSpans) + 1).Select(j => frontDistance * j / frontSpans)).ToArray();
-            return Make(Grid(p.Length - 1, rows.Length - 1, (i, j) => p[i] + d * rows[j]), smooth);
+            return Make(MeshShapes.Grid(p.Length - 1, rows.Length - 1, (i, j) => p[i] + d * rows[j]), smooth);
         }
 
         /// <summary>
@@ -312,7 +286,7 @@ namespace GeometryKernel
             for (int j = 1; j < t.Length; j++)
                 turn.Add(turn[j - 1].Then(TSplineSurfaceEntity.MinRotation(pa.DerivativeAt(t[j - 1]).Normalize(), pa.DerivativeAt(t[j]).Normalize())));
             var start = pa.PointAt(t[0]);
-            return Make(Grid(p.Length - 1, t.Length - 1, (i, j) => pa.PointAt(t[j]) + (parallel ? p[i] - start : turn[j].ApplyVector(p[i] - start))), smooth);
+            return Make(MeshShapes.Grid(p.Length - 1, t.Length - 1, (i, j) => pa.PointAt(t[j]) + (parallel ? p[i] - start : turn[j].ApplyVector(p[i] - start))), smooth);
         }
 
         public ITSplineSurfaceEntity TSplineSurfaceByRevolve(ICurveEntity profile, IPointEntity axisOrigin, IVectorEntity axisDirection, double startAngle, double sweepAngle, int radialSpans, int axialSpans, bool uniform, ITSplineInitialSymmetryEntity sym, bool smooth)
@@ -322,7 +296,7 @@ namespace GeometryKernel
                 throw new ArgumentException("A revolution needs a sweep angle.");
             Vec o = axisOrigin.ToVec(), axis = axisDirection.ToVec();
             var p = TSplineSurfaceEntity.Samples(c, SpansOrAuto(axialSpans, c), uniform);
-            var cage = Grid(p.Length - 1, Spans(radialSpans, 2), (i, j) => Xform.Rotation(o, axis, startAngle + sweepAngle * j / radialSpans).Apply(p[i]));
+            var cage = MeshShapes.Grid(p.Length - 1, Spans(radialSpans, 2), (i, j) => Xform.Rotation(o, axis, startAngle + sweepAngle * j / radialSpans).Apply(p[i]));
             return Make(cage, smooth, sym, AxisFrame(o, axis), Math.Abs(sweepAngle) >= 360 - 1e-9 ? radialSpans : 0);
         }
 
@@ -403,7 +377,7 @@ namespace GeometryKernel
                 normal[0] = tangent[0].AnyPerpendicular();
                 for (int j = 1; j <= n; j++)
                     normal[j] = TSplineSurfaceEntity.MinRotation(tangent[j - 1], tangent[j]).ApplyVector(normal[j - 1]);
-                var tube = Grid(sides, n, (i, j) => c.PointAt(t[j]) + normal[j].RotateAbout(tangent[j], Vec.Radians(a0 + (a1 - a0) * j / n + 360.0 * i / sides)) * (r0 + (r1 - r0) * j / n));
+                var tube = MeshShapes.Grid(sides, n, (i, j) => c.PointAt(t[j]) + normal[j].RotateAbout(tangent[j], Vec.Radians(a0 + (a1 - a0) * j / n + 360.0 * i / sides)) * (r0 + (r1 - r0) * j / n));
                 if (autoHandleStart)
                     tube.Faces.Add(Enumerable.Range(0, sides).Reverse().ToArray());
                 if (autoHandleEnd)

@@ -49,12 +49,17 @@ namespace GeometryKernel
         /// <summary>
         /// A grid of nu x nv quads from the corner along u and v; its faces look along u x v.
         /// </summary>
-        public static PolyMesh Grid(Vec corner, Vec u, Vec v, int nu, int nv)
+        public static PolyMesh Grid(Vec corner, Vec u, Vec v, int nu, int nv) => Grid(nu, nv, (i, j) => corner + u * ((double)i / nu) + v * ((double)j / nv));
+
+        /// <summary>
+        /// Quads over an (nu + 1) x (nv + 1) grid of points; their normal is d/du x d/dv.
+        /// </summary>
+        public static PolyMesh Grid(int nu, int nv, Func<int, int, Vec> at)
         {
             var vertices = new List<Vec>();
             for (int j = 0; j <= nv; j++)
                 for (int i = 0; i <= nu; i++)
-                    vertices.Add(corner + u * ((double)i / nu) + v * ((double)j / nv));
+                    vertices.Add(at(i, j));
             var faces = new List<int[]>();
             for (int j = 0; j < nv; j++)
                 for (int i = 0; i < nu; i++)
