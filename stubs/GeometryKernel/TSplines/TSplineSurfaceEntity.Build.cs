@@ -248,10 +248,10 @@ namespace GeometryKernel
 
         /// <summary>
         /// Rows of quads between two chains (each run as its faces run it); a follow curve bows the rows
-        /// as it bows from its chord.
+        /// as it bows from its chord; cleaning welds the vertices that the bridge makes coincide.
         /// </summary>
         private ITSplineSurfaceEntity Bridge(List<(int A, int B)> first, List<(int A, int B)> second, IEnumerable<int> drop, ICurveEntity[] follow, int[] rotations,
-            int[] spans, bool keepCreases, ITSplineVertexEntity[] align1, ITSplineVertexEntity[] align2, bool[] flip)
+            int[] spans, bool clean, bool keepCreases, ITSplineVertexEntity[] align1, ITSplineVertexEntity[] align2, bool[] flip)
         {
             var (a, b, closed) = Pair(first, second);
             int? shift = align1?.Length > 0 && align2?.Length > 0 ? b.Count - 1 - b.IndexOf(Vs(align2)[0]) - a.IndexOf(Vs(align1)[0]) : null;
@@ -278,20 +278,20 @@ namespace GeometryKernel
                     s.Cage.Faces.Add(new[] { R[r][(i + 1) % n], R[r][i], R[r + 1][i], R[r + 1][(i + 1) % n] });
             if (!keepCreases)
                 s.CreasedEdges.ExceptWith(first.Concat(second).Select(e => Key(e.A, e.B)));
-            return s;
+            return clean ? s.WeldCoincidentVertices(1e-9 * Math.Max(1, Size)) : s;
         }
 
         public ITSplineSurfaceEntity BridgeEdgesToEdges(ITSplineEdgeEntity[] first, ITSplineEdgeEntity[] second, ICurveEntity[] follow, int[] turns, int[] spans, bool clean, bool keep, ITSplineVertexEntity[] align1, ITSplineVertexEntity[] align2, bool[] flip) =>
-            Bridge(Es(first), Es(second), new int[0], follow, turns, spans, keep, align1, align2, flip);
+            Bridge(Es(first), Es(second), new int[0], follow, turns, spans, clean, keep, align1, align2, flip);
 
         public ITSplineSurfaceEntity BridgeEdgesToFaces(ITSplineEdgeEntity[] first, ITSplineFaceEntity[] second, ICurveEntity[] follow, int[] turns, int[] spans, bool clean, bool keep, ITSplineVertexEntity[] align1, ITSplineVertexEntity[] align2, bool[] flip) =>
-            Bridge(Es(first), Rim(Fs(second)), Fs(second), follow, turns, spans, keep, align1, align2, flip);
+            Bridge(Es(first), Rim(Fs(second)), Fs(second), follow, turns, spans, clean, keep, align1, align2, flip);
 
         public ITSplineSurfaceEntity BridgeFacesToEdges(ITSplineFaceEntity[] first, ITSplineEdgeEntity[] second, ICurveEntity[] follow, int[] turns, int[] spans, bool clean, bool keep, ITSplineVertexEntity[] align1, ITSplineVertexEntity[] align2, bool[] flip) =>
-            Bridge(Rim(Fs(first)), Es(second), Fs(first), follow, turns, spans, keep, align1, align2, flip);
+            Bridge(Rim(Fs(first)), Es(second), Fs(first), follow, turns, spans, clean, keep, align1, align2, flip);
 
         public ITSplineSurfaceEntity BridgeFacesToFaces(ITSplineFaceEntity[] first, ITSplineFaceEntity[] second, ICurveEntity[] follow, int[] turns, int[] spans, bool clean, bool keep, ITSplineVertexEntity[] align1, ITSplineVertexEntity[] align2, bool[] flip) =>
-            Bridge(Rim(Fs(first)), Rim(Fs(second)), Fs(first).Concat(Fs(second)), follow, turns, spans, keep, align1, align2, flip);
+            Bridge(Rim(Fs(first)), Rim(Fs(second)), Fs(first).Concat(Fs(second)), follow, turns, spans, clean, keep, align1, align2, flip);
 
         /// <summary>
         /// Two chains of border edges become one: each vertex of the second joins its partner in the
