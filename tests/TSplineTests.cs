@@ -59,6 +59,26 @@ namespace Geometry.Tests
             Assert.Equal((26, 24), (ball.VerticesCount, ball.FacesCount));
             Assert.All(ball.Vertices, v => Assert.Equal(2, Distance(At(v), 0, 0, 5), 9));
 
+            var cs = CoordinateSystem.ByOrigin(0, 0, 1);
+            Assert.Equal(52, TSplineSurface.ByBoxLengths(2, 3, 4, 2, 3, 4, NoSymmetry, false).FacesCount);
+            Assert.Equal(-1, TSplineSurface.ByBoxLengths(cs, 2, 3, 4, 2, 3, 4, NoSymmetry, false).Vertices.Min(v => At(v).Z), 9);
+            var upright = TSplineSurface.ByPlaneOriginXAxisYAxis(Point.ByCoordinates(0, 0, 1), Vector.YAxis(), Vector.ZAxis(), Point.ByCoordinates(0, 0), Point.ByCoordinates(2, 1), 2, 1, NoSymmetry, false);
+            VertexAt(upright, 0, 2, 2);
+            var level = TSplineSurface.ByPlaneThreePoints(Point.ByCoordinates(0, 0, 3), Point.ByCoordinates(1, 0, 3), Point.ByCoordinates(0, 1, 3), Point.ByCoordinates(0, 0), Point.ByCoordinates(1, 1), 2, 3, NoSymmetry, false);
+            Assert.Equal(12, level.VerticesCount);
+            Assert.All(level.Vertices, v => Assert.Equal(3, At(v).Z, 9));
+            var apex = TSplineSurface.ByConePointsRadius(Point.ByCoordinates(0, 0, 0), Point.ByCoordinates(0, 0, 2), 1, 6, 2, NoSymmetry, false);
+            Assert.Equal((13, 12), (apex.VerticesCount, apex.FacesCount));
+            Assert.Equal(3, TSplineSurface.ByConeCoordinateSystemHeightRadius(cs, 2, 1, 6, 2, NoSymmetry, false).Vertices.Max(v => At(v).Z), 9);
+            var frustum = TSplineSurface.ByConeCoordinateSystemHeightRadii(cs, 2, 1, 0.5, 6, 2, NoSymmetry, false);
+            Assert.Equal(18, frustum.VerticesCount);
+            VertexAt(frustum, 0.5, 0, 3);
+            var fitted = TSplineSurface.BySphereBestFit(new[] { Point.ByCoordinates(3, 0, 0), Point.ByCoordinates(-1, 0, 0), Point.ByCoordinates(1, 2, 0), Point.ByCoordinates(1, 0, 2), Point.ByCoordinates(1, -2, 0), Point.ByCoordinates(1, 0, -2) }, 8, 4, NoSymmetry, false);
+            Assert.All(fitted.Vertices, v => Assert.Equal(2, Distance(At(v), 1, 0, 0), 9));
+            var ring = TSplineSurface.ByTorusCoordinateSystemRadii(cs, 1, 3, 6, 12, NoSymmetry, false);
+            Assert.Equal(2, ring.Vertices.Max(v => At(v).Z) + ring.Vertices.Min(v => At(v).Z), 9);
+            Assert.All(TSplineSurface.ByQuadballCoordinateSystemRadius(cs, 2, 2, NoSymmetry, false).Vertices, v => Assert.Equal(2, Distance(At(v), 0, 0, 1), 9));
+
             var joined = TSplineSurface.ByCombinedTSplineSurfaces(new[] { box, cone });
             Assert.Equal(box.FacesCount + cone.FacesCount, joined.FacesCount);
         }
@@ -325,6 +345,12 @@ namespace Geometry.Tests
             var bridged = two.BridgeEdgesToEdges(lower, upper, null, null, new[] { 3 }, false, false, null, null, null);
             Assert.Equal(5, bridged.FacesCount);
             Assert.Contains(bridged.Vertices, v => Distance(At(v), 0, 0, 1) < 1e-9);
+            var lowerFace = two.Faces.Single(f => f.UVNFrame.Position.Z == 0);
+            var upperFace = two.Faces.Single(f => f.UVNFrame.Position.Z == 3);
+            var up = two.BridgeFacesToEdges(new[] { lowerFace }, two.BorderEdges.Where(e => At(e.StartVertex).Z == 3), null, null, null, false, false, null, null, null);
+            var down = two.BridgeEdgesToFaces(two.BorderEdges.Where(e => At(e.StartVertex).Z == 0), new[] { upperFace }, null, null, null, false, false, null, null, null);
+            Assert.Equal((5, 4, 0.0), (up.FacesCount, up.BorderEdges.Length, up.BorderVertices.Min(v => At(v).Z)));
+            Assert.Equal((5, 4, 3.0), (down.FacesCount, down.BorderEdges.Length, down.BorderVertices.Min(v => At(v).Z)));
             var merged = two.MergeEdges(lower, upper, true);
             Assert.Equal(6, merged.VerticesCount);
             Assert.Throws<ArgumentException>(() => two.BridgeEdgesToEdges(lower, two.BorderEdges.Where(e => At(e.StartVertex).Z == 3), null, null, null, false, false, null, null, null));
