@@ -347,8 +347,7 @@ namespace GeometryKernel
             }
             if (faces.Count == 0)
                 throw new ArgumentException("The lines close no face.");
-            var cage = TSplineSurfaceEntity.Oriented(new PolyMesh(welder.Points, faces));
-            var s = new TSplineSurfaceEntity(cage.IsClosed && cage.Volume < 0 ? cage.Reversed() : cage, smooth);
+            var s = new TSplineSurfaceEntity(MeshEdits.Oriented(new PolyMesh(welder.Points, faces)), smooth);
             if (creaseOuterVertices)
                 s.CreasedVertices.UnionWith(s.BorderVertices.Select(v => ((TSplineVertexEntity)v).Index));
             return s;

@@ -25,7 +25,10 @@ namespace GeometryKernel
             return Oriented(new PolyMesh(m.Vertices, faces));
         }
 
-        private static PolyMesh Oriented(PolyMesh m)
+        /// <summary>
+        /// Faces turned so that neighbours agree, each closed piece facing outward.
+        /// </summary>
+        public static PolyMesh Oriented(PolyMesh m)
         {
             var faces = m.Faces.Select(f => f.ToArray()).ToList();
             var byEdge = new Dictionary<(int, int), List<int>>();

@@ -231,7 +231,7 @@ namespace GeometryKernel
             return s;
         }
 
-        public ITSplineSurfaceEntity FlipNormals() => Copy(new PolyMesh(Cage.Vertices, Cage.Faces.Select(f => f.Reverse().ToArray())));
+        public ITSplineSurfaceEntity FlipNormals() => Copy(Cage.Reversed());
 
         /// <summary>
         /// Coincident vertices welded, faces turned to agree with their neighbours (outward when
@@ -239,38 +239,8 @@ namespace GeometryKernel
         /// </summary>
         public IGeometryEntity Repair()
         {
-            var s = ((TSplineSurfaceEntity)WeldCoincidentVertices(1e-9 * Math.Max(1, Size))).Copy();
-            s = s.Copy(Oriented(s.Cage));
-            if (s.IsClosed && s.Cage.Volume < 0)
-                s = (TSplineSurfaceEntity)s.FlipNormals();
-            return s.CompressIndexes();
-        }
-
-        /// <summary>
-        /// Faces turned so that each edge between two faces runs one way in one and the other way in the other.
-        /// </summary>
-        public static PolyMesh Oriented(PolyMesh m)
-        {
-            var t = new Topology(m);
-            var faces = m.Faces.ToList();
-            var done = new bool[faces.Count];
-            for (int start = 0; start < faces.Count; start++)
-            {
-                if (done[start])
-                    continue;
-                done[start] = true;
-                var queue = new Queue<int>(new[] { start });
-                while (queue.Count > 0)
-                    foreach (var (a, b) in Sides(faces[queue.Dequeue()]))
-                        foreach (var g in t.EdgeFaces[t.EdgeIndex[Key(a, b)]].Where(g => !done[g]))
-                        {
-                            if (Runs(faces[g], a, b))
-                                faces[g] = faces[g].Reverse().ToArray();
-                            done[g] = true;
-                            queue.Enqueue(g);
-                        }
-            }
-            return new PolyMesh(m.Vertices, faces);
+            var s = (TSplineSurfaceEntity)WeldCoincidentVertices(1e-9 * Math.Max(1, Size));
+            return s.Copy(MeshEdits.Oriented(s.Cage)).CompressIndexes();
         }
 
         private TSplineSurfaceEntity Moved(Dictionary<int, Vec> to)
