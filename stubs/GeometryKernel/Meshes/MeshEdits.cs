@@ -147,22 +147,22 @@ namespace GeometryKernel
 
         /// <summary>
         /// The wall between the closed mesh and its inward offset, with spherical holes through the
-        /// wall at the centres of the lowest faces.
+        /// wall at the centres of the lowest faces, their spheres finer as the mesh resolution grows (level 2 at 128).
         /// </summary>
-        public static PolyMesh Hollow(PolyMesh m, int holeCount, double holeRadius, double wallThickness)
+        public static PolyMesh Hollow(PolyMesh m, int holeCount, double holeRadius, double wallThickness, double meshResolution)
         {
             if (!m.IsClosed)
                 throw new InvalidOperationException("Only a closed mesh can be hollowed.");
             if (holeCount < 0)
                 throw new ArgumentException("A number of holes cannot be negative.");
-            MeshShapes.Positive(wallThickness);
+            MeshShapes.Positive(wallThickness, meshResolution);
             var inner = Offset(m, -wallThickness);
             if (inner.Volume <= 0 || inner.Volume >= m.Volume)
                 throw new ArgumentException("The wall is too thick for the mesh.");
             var shell = PolyMesh.Append(new[] { m, inner.Reversed() });
             foreach (var f in m.Faces.OrderBy(f => Centre(m, f).Z).ThenBy(f => Centre(m, f).X).ThenBy(f => Centre(m, f).Y).Take(holeCount))
             {
-                var sphere = MeshShapes.Icosphere(Centre(m, f) - m.FaceNormal(f) * (wallThickness / 2), holeRadius, 2);
+                var sphere = MeshShapes.Icosphere(Centre(m, f) - m.FaceNormal(f) * (wallThickness / 2), holeRadius, Math.Clamp((int)Math.Log2(meshResolution / 32), 0, 3));
                 shell = MeshShapes.Fanned(PolyMesh.Boolean(shell, sphere, BooleanOp.Difference));
             }
             return shell;

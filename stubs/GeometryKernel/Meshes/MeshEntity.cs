@@ -76,7 +76,7 @@ namespace GeometryKernel
 
         public IMeshEntity MakeHollow(int holeCount, double holeRadius, double wallThickness, double solidResolution, double meshResolution)
         {
-            return new MeshEntity(MeshEdits.Hollow(Mesh, holeCount, holeRadius, wallThickness));
+            return new MeshEntity(MeshEdits.Hollow(Mesh, holeCount, holeRadius, wallThickness, meshResolution));
         }
 
         public IMeshEntity GenerateSupport(double baseHeight, double baseDiameter, double postDiameter, double tipHeight, double tipDiameter)
