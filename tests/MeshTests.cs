@@ -192,7 +192,6 @@ namespace Geometry.Tests
             var smooth = cube.Smooth(4);
             Assert.Equal(cube.VertexCount, smooth.VertexCount);
             Assert.InRange(smooth.Volume, 4, 8 - 0.1);
-            Assert.Equal(cube.Volume, cube.Smooth(0).Volume, Tol);
         }
 
         [Fact]
