@@ -212,7 +212,7 @@ namespace GeometryKernel
                 v[a] = (v[a] + v[b]) / 2;
                 tris = tris.Select(t => t.Select(i => i == b ? a : i).ToArray()).Where(t => t.Distinct().Count() == 3).ToList();
             }
-            return Compact(v, tris);
+            return Compact(new PolyMesh(v, tris), out _);
         }
 
         /// <summary>
@@ -250,11 +250,17 @@ namespace GeometryKernel
 
         private static List<(int, int)> TriangleEdges(List<int[]> tris) => tris.SelectMany(t => Sides(t).Select(s => Key(s.A, s.B))).Distinct().ToList();
 
-        private static PolyMesh Compact(List<Vec> v, List<int[]> faces)
+        /// <summary>
+        /// The mesh without the vertices that no face uses.
+        /// </summary>
+        public static PolyMesh Compact(PolyMesh m, out int[] map)
         {
-            var used = faces.SelectMany(f => f).Distinct().OrderBy(i => i).ToList();
-            var index = used.Select((i, k) => (i, k)).ToDictionary(p => p.i, p => p.k);
-            return new PolyMesh(used.Select(i => v[i]), faces.Select(f => f.Select(i => index[i]).ToArray()));
+            var used = m.Faces.SelectMany(f => f).Distinct().OrderBy(i => i).ToList();
+            var index = new int[m.Vertices.Count];
+            for (int k = 0; k < used.Count; k++)
+                index[used[k]] = k;
+            map = index;
+            return new PolyMesh(used.Select(i => m.Vertices[i]), m.Faces.Select(f => f.Select(i => index[i]).ToArray()));
         }
 
         /// <summary>

@@ -215,7 +215,7 @@ namespace GeometryKernel
 
         public ITSplineSurfaceEntity CompressIndexes()
         {
-            var s = Copy(Compact(Cage, out var map));
+            var s = Copy(MeshEdits.Compact(Cage, out var map));
             s.CreasedVertices = CreasedVertices.Where(v => Topo.VertexFaces[v].Count > 0).Select(v => map[v]).ToHashSet();
             s.CreasedEdges = CreasedEdges.Where(Topo.EdgeIndex.ContainsKey).Select(e => Key(map[e.Item1], map[e.Item2])).ToHashSet();
             return s;
@@ -225,7 +225,7 @@ namespace GeometryKernel
         {
             var kept = new PolyMesh(Cage.Vertices, Fs(faces).Distinct().Select(f => Cage.Faces[f]));
             var used = kept.Faces.SelectMany(f => f).ToHashSet();
-            var s = new TSplineSurfaceEntity(Compact(kept, out var map), Smooth);
+            var s = new TSplineSurfaceEntity(MeshEdits.Compact(kept, out var map), Smooth);
             s.CreasedVertices.UnionWith(CreasedVertices.Where(used.Contains).Select(v => map[v]));
             s.CreasedEdges.UnionWith(CreasedEdges.Where(e => used.Contains(e.Item1) && used.Contains(e.Item2)).Select(e => Key(map[e.Item1], map[e.Item2])));
             return s;

@@ -104,19 +104,6 @@ namespace GeometryKernel
         }
 
         /// <summary>
-        /// The cage without the vertices that no face uses.
-        /// </summary>
-        public static PolyMesh Compact(PolyMesh m, out int[] map)
-        {
-            var used = m.Faces.SelectMany(f => f).Distinct().OrderBy(i => i).ToList();
-            var index = new int[m.Vertices.Count];
-            for (int k = 0; k < used.Count; k++)
-                index[used[k]] = k;
-            map = index;
-            return new PolyMesh(used.Select(i => m.Vertices[i]), m.Faces.Select(f => f.Select(i => index[i]).ToArray()));
-        }
-
-        /// <summary>
         /// A mesh of the surface; each polygon knows its cage face, its patch (a cage quad, or a corner
         /// of another face) and the patch's (u, v) at its corners.
         /// </summary>
@@ -137,7 +124,7 @@ namespace GeometryKernel
         {
             if (minSegments < 1 || tolerance <= 0)
                 throw new ArgumentException("A mesh of a T-spline needs at least one segment and a tolerance above zero.");
-            var m = Compact(Cage, out var map);
+            var m = MeshEdits.Compact(Cage, out var map);
             var corners = new HashSet<int>(CreasedVertices.Select(v => map[v]));
             var creases = new HashSet<(int, int)>(CreasedEdges.Where(Topo.EdgeIndex.ContainsKey).Select(e => Key(map[e.Item1], map[e.Item2])));
             var e = new Evaluation { Mesh = m, Label = Enumerable.Range(0, m.Faces.Count).ToArray(), UV = new (double, double)[m.Faces.Count][] };

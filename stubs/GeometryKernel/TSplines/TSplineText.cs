@@ -20,7 +20,7 @@ namespace GeometryKernel
 
         public string ToTsm(double scale)
         {
-            var m = Compact(Cage, out var map);
+            var m = MeshEdits.Compact(Cage, out var map);
             var text = new StringBuilder("TSM 1\n");
             foreach (var v in m.Vertices)
                 text.Append("v ").Append(P(v * scale)).Append('\n');
