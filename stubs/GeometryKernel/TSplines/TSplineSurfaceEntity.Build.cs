@@ -403,7 +403,7 @@ namespace GeometryKernel
             if (curves.Count == 0)
                 throw new ArgumentException("No curves were given to match.");
             var (a, closed) = chain;
-            var shares = curves.Select(c => arc ? Length(c) : 1.0).ToList();
+            var shares = curves.Select(c => arc ? c.Length : 1.0).ToList();
             Vec At(double x)
             {
                 x *= shares.Sum();
@@ -440,12 +440,6 @@ namespace GeometryKernel
                 ? new[] { a[k], finer.Topo.Live.First(m => new[] { a[k], a[(k + 1) % a.Count] }.All(x => finer.Topo.EdgeIndex.ContainsKey(Key(x, m)))) }
                 : new[] { a[k] }).ToList();
             return finer.Matched((loop, closed), curves, continuity, arc, steps - 1, tolerance, width, scale, flip);
-        }
-
-        private static double Length(CurveEntity c)
-        {
-            var p = Enumerable.Range(0, 257).Select(k => c.PointAt(c.T0 + (c.T1 - c.T0) * k / 256)).ToList();
-            return p.Zip(p.Skip(1), (x, y) => x.DistanceTo(y)).Sum();
         }
     }
 }
