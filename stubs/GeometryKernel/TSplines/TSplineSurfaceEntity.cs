@@ -227,8 +227,7 @@ namespace GeometryKernel
 
         public TSplineUVNFrameEntity VertexFrame(int v)
         {
-            var e = Topo.Edges[Topo.VertexEdges[v][0]];
-            var other = e.A == v ? e.B : e.A;
+            var other = Other(Topo, Topo.VertexEdges[v][0], v);
             return new TSplineUVNFrameEntity(SurfacePoints[v], Cage.Vertices[other] - Cage.Vertices[v], NormalAround(Topo.VertexFaces[v]));
         }
 
