@@ -335,10 +335,7 @@ namespace GeometryKernel
                 if (fillMethod == 0)
                     s.Cage.Faces.Add(loop.ToArray());
                 else
-                {
-                    s.Cage.Vertices.Add(Centroid(loop.Select(P)));
-                    s.Cage.Faces.AddRange(sides.Select(x => new[] { x.A, x.B, s.Cage.Vertices.Count - 1 }));
-                }
+                    Fan(s.Cage, loop.ToArray());
                 if (!keepSubdCreases)
                     s.CreasedEdges.ExceptWith(sides.Select(x => Key(x.A, x.B)));
             }

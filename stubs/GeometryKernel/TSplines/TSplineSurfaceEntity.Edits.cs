@@ -376,11 +376,17 @@ namespace GeometryKernel
                 if (!f.Where((v, i) => IsStraight(f, i)).Any())
                     s.Cage.Faces.Add(f);
                 else
-                {
-                    s.Cage.Vertices.Add(Centroid(f.Select(P)));
-                    s.Cage.Faces.AddRange(Sides(f).Select(e => new[] { e.A, e.B, s.Cage.Vertices.Count - 1 }));
-                }
+                    Fan(s.Cage, f);
             return s;
+        }
+
+        /// <summary>
+        /// Closes the loop with a fan of triangles about its centroid.
+        /// </summary>
+        private static void Fan(PolyMesh m, int[] loop)
+        {
+            m.Vertices.Add(Centroid(loop.Select(i => m.Vertices[i])));
+            m.Faces.AddRange(Sides(loop).Select(e => new[] { e.A, e.B, m.Vertices.Count - 1 }));
         }
 
         public ITSplineSurfaceEntity SlideEdges(ITSplineEdgeEntity[] edges, double amount, double roundness)
