@@ -25,7 +25,10 @@ namespace GeometryKernel
             return Oriented(new PolyMesh(m.Vertices, faces));
         }
 
-        private static PolyMesh Oriented(PolyMesh m)
+        /// <summary>
+        /// Faces turned so that neighbours agree, each closed piece facing outward.
+        /// </summary>
+        public static PolyMesh Oriented(PolyMesh m)
         {
             var faces = m.Faces.Select(f => f.ToArray()).ToList();
             var byEdge = new Dictionary<(int, int), List<int>>();
@@ -144,22 +147,22 @@ namespace GeometryKernel
 
         /// <summary>
         /// The wall between the closed mesh and its inward offset, with spherical holes through the
-        /// wall at the centres of the lowest faces.
+        /// wall at the centres of the lowest faces, their spheres finer as the mesh resolution grows (level 2 at 128).
         /// </summary>
-        public static PolyMesh Hollow(PolyMesh m, int holeCount, double holeRadius, double wallThickness)
+        public static PolyMesh Hollow(PolyMesh m, int holeCount, double holeRadius, double wallThickness, double meshResolution)
         {
             if (!m.IsClosed)
                 throw new InvalidOperationException("Only a closed mesh can be hollowed.");
             if (holeCount < 0)
                 throw new ArgumentException("A number of holes cannot be negative.");
-            MeshShapes.Positive(wallThickness);
+            MeshShapes.Positive(wallThickness, meshResolution);
             var inner = Offset(m, -wallThickness);
             if (inner.Volume <= 0 || inner.Volume >= m.Volume)
                 throw new ArgumentException("The wall is too thick for the mesh.");
             var shell = PolyMesh.Append(new[] { m, inner.Reversed() });
             foreach (var f in m.Faces.OrderBy(f => Centre(m, f).Z).ThenBy(f => Centre(m, f).X).ThenBy(f => Centre(m, f).Y).Take(holeCount))
             {
-                var sphere = MeshShapes.Icosphere(Centre(m, f) - m.FaceNormal(f) * (wallThickness / 2), holeRadius, 2);
+                var sphere = MeshShapes.Icosphere(Centre(m, f) - m.FaceNormal(f) * (wallThickness / 2), holeRadius, Math.Clamp((int)Math.Log2(meshResolution / 32), 0, 3));
                 shell = MeshShapes.Fanned(PolyMesh.Boolean(shell, sphere, BooleanOp.Difference));
             }
             return shell;
@@ -209,7 +212,7 @@ namespace GeometryKernel
                 v[a] = (v[a] + v[b]) / 2;
                 tris = tris.Select(t => t.Select(i => i == b ? a : i).ToArray()).Where(t => t.Distinct().Count() == 3).ToList();
             }
-            return Compact(v, tris);
+            return Compact(new PolyMesh(v, tris), out _);
         }
 
         /// <summary>
@@ -247,11 +250,17 @@ namespace GeometryKernel
 
         private static List<(int, int)> TriangleEdges(List<int[]> tris) => tris.SelectMany(t => Sides(t).Select(s => Key(s.A, s.B))).Distinct().ToList();
 
-        private static PolyMesh Compact(List<Vec> v, List<int[]> faces)
+        /// <summary>
+        /// The mesh without the vertices that no face uses.
+        /// </summary>
+        public static PolyMesh Compact(PolyMesh m, out int[] map)
         {
-            var used = faces.SelectMany(f => f).Distinct().OrderBy(i => i).ToList();
-            var index = used.Select((i, k) => (i, k)).ToDictionary(p => p.i, p => p.k);
-            return new PolyMesh(used.Select(i => v[i]), faces.Select(f => f.Select(i => index[i]).ToArray()));
+            var used = m.Faces.SelectMany(f => f).Distinct().OrderBy(i => i).ToList();
+            var index = new int[m.Vertices.Count];
+            for (int k = 0; k < used.Count; k++)
+                index[used[k]] = k;
+            map = index;
+            return new PolyMesh(used.Select(i => m.Vertices[i]), m.Faces.Select(f => f.Select(i => index[i]).ToArray()));
         }
 
         /// <summary>

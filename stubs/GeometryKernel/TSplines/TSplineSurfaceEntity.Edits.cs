@@ -215,7 +215,7 @@ namespace GeometryKernel
 
         public ITSplineSurfaceEntity CompressIndexes()
         {
-            var s = Copy(Compact(Cage, out var map));
+            var s = Copy(MeshEdits.Compact(Cage, out var map));
             s.CreasedVertices = CreasedVertices.Where(v => Topo.VertexFaces[v].Count > 0).Select(v => map[v]).ToHashSet();
             s.CreasedEdges = CreasedEdges.Where(Topo.EdgeIndex.ContainsKey).Select(e => Key(map[e.Item1], map[e.Item2])).ToHashSet();
             return s;
@@ -225,13 +225,13 @@ namespace GeometryKernel
         {
             var kept = new PolyMesh(Cage.Vertices, Fs(faces).Distinct().Select(f => Cage.Faces[f]));
             var used = kept.Faces.SelectMany(f => f).ToHashSet();
-            var s = new TSplineSurfaceEntity(Compact(kept, out var map), Smooth);
+            var s = new TSplineSurfaceEntity(MeshEdits.Compact(kept, out var map), Smooth);
             s.CreasedVertices.UnionWith(CreasedVertices.Where(used.Contains).Select(v => map[v]));
             s.CreasedEdges.UnionWith(CreasedEdges.Where(e => used.Contains(e.Item1) && used.Contains(e.Item2)).Select(e => Key(map[e.Item1], map[e.Item2])));
             return s;
         }
 
-        public ITSplineSurfaceEntity FlipNormals() => Copy(new PolyMesh(Cage.Vertices, Cage.Faces.Select(f => f.Reverse().ToArray())));
+        public ITSplineSurfaceEntity FlipNormals() => Copy(Cage.Reversed());
 
         /// <summary>
         /// Coincident vertices welded, faces turned to agree with their neighbours (outward when
@@ -239,38 +239,8 @@ namespace GeometryKernel
         /// </summary>
         public IGeometryEntity Repair()
         {
-            var s = ((TSplineSurfaceEntity)WeldCoincidentVertices(1e-9 * Math.Max(1, Size))).Copy();
-            s = s.Copy(Oriented(s.Cage));
-            if (s.IsClosed && s.Cage.Volume < 0)
-                s = (TSplineSurfaceEntity)s.FlipNormals();
-            return s.CompressIndexes();
-        }
-
-        /// <summary>
-        /// Faces turned so that each edge between two faces runs one way in one and the other way in the other.
-        /// </summary>
-        public static PolyMesh Oriented(PolyMesh m)
-        {
-            var t = new Topology(m);
-            var faces = m.Faces.ToList();
-            var done = new bool[faces.Count];
-            for (int start = 0; start < faces.Count; start++)
-            {
-                if (done[start])
-                    continue;
-                done[start] = true;
-                var queue = new Queue<int>(new[] { start });
-                while (queue.Count > 0)
-                    foreach (var (a, b) in Sides(faces[queue.Dequeue()]))
-                        foreach (var g in t.EdgeFaces[t.EdgeIndex[Key(a, b)]].Where(g => !done[g]))
-                        {
-                            if (Runs(faces[g], a, b))
-                                faces[g] = faces[g].Reverse().ToArray();
-                            done[g] = true;
-                            queue.Enqueue(g);
-                        }
-            }
-            return new PolyMesh(m.Vertices, faces);
+            var s = (TSplineSurfaceEntity)WeldCoincidentVertices(1e-9 * Math.Max(1, Size));
+            return s.Copy(MeshEdits.Oriented(s.Cage)).CompressIndexes();
         }
 
         private TSplineSurfaceEntity Moved(Dictionary<int, Vec> to)
@@ -406,11 +376,17 @@ namespace GeometryKernel
                 if (!f.Where((v, i) => IsStraight(f, i)).Any())
                     s.Cage.Faces.Add(f);
                 else
-                {
-                    s.Cage.Vertices.Add(Centroid(f.Select(P)));
-                    s.Cage.Faces.AddRange(Sides(f).Select(e => new[] { e.A, e.B, s.Cage.Vertices.Count - 1 }));
-                }
+                    Fan(s.Cage, f);
             return s;
+        }
+
+        /// <summary>
+        /// Closes the loop with a fan of triangles about its centroid.
+        /// </summary>
+        private static void Fan(PolyMesh m, int[] loop)
+        {
+            m.Vertices.Add(Centroid(loop.Select(i => m.Vertices[i])));
+            m.Faces.AddRange(Sides(loop).Select(e => new[] { e.A, e.B, m.Vertices.Count - 1 }));
         }
 
         public ITSplineSurfaceEntity SlideEdges(ITSplineEdgeEntity[] edges, double amount, double roundness)
