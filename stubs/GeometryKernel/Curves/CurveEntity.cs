@@ -362,8 +362,8 @@ namespace GeometryKernel
         public virtual IPointEntity StartPoint => Start.ToPoint();
         public virtual IPointEntity EndPoint => End.ToPoint();
         public virtual IVectorEntity Normal => PlaneNormal.ToVector();
-        public virtual double StartParameter() => 0;
-        public virtual double EndParameter() => 1;
+        public virtual double StartParameter() => ToParam(T0);
+        public virtual double EndParameter() => ToParam(T1);
 
         public virtual IPointEntity PointAtParameter(double param) => PointAt(ToT(param)).ToPoint();
         public virtual IVectorEntity TangentAtParameter(double param) => UnitTangent(ToT(param)).ToVector();
