@@ -80,6 +80,7 @@ namespace Geometry.Tests
             var byLength = arc.PointsAtSegmentLengthFromPoint(P(r, r), Math.PI / 2);
             Assert.Equal(3, byLength.Length);
             AssertPoint(0, 2, 0, byLength[2]);
+            Assert.Equal(5, Circle.ByCenterPointRadius(Point.Origin(), 1).PointsAtSegmentLengthFromPoint(P(1, 0), 2 * Math.PI / 5).Length);
             var byChord = arc.PointsAtChordLengthFromPoint(P(2, 0), 2);
             Assert.Equal(2, byChord.Length);
             AssertPoint(1, Math.Sqrt(3), 0, byChord[1]);
@@ -184,6 +185,7 @@ namespace Geometry.Tests
             AssertPoint(2, 0, 0, pieces.Last().EndPoint);
             Assert.Equal(c.Length, pieces.Sum(p => p.Length), 1e-3);
             Assert.IsType<Line>(LineOf(P(0, 0), P(1, 1)).ApproximateWithArcAndLineSegments().Single());
+            Assert.Equal(2 * Math.PI, Circle.ByCenterPointRadius(Point.Origin(), 1).ApproximateWithArcAndLineSegments().Sum(p => p.Length), 1e-3);
 
             var nurbs = QuarterArc().ToNurbsCurve();
             Assert.Equal(Math.PI, nurbs.Length, 1e-5);
@@ -471,11 +473,11 @@ namespace Geometry.Tests
             Assert.Equal(4, closed.Offset(-0.5, false).Length, 1e-9);
 #pragma warning restore CS0618
 
-            var filleted = closed.Fillet(0.5, false);
+            var filleted = closed.Fillet(0.5);
             Assert.Equal(8, filleted.NumberOfCurves);
             Assert.Equal(8 - 4 + Math.PI, filleted.Length, 1e-9);
-            Assert.Equal(4, closed.Fillet(0.5, true).NumberOfCurves);
-            Assert.Throws<ArgumentException>(() => closed.Fillet(1.5, false));
+            Assert.Equal(4, closed.Fillet(0.5, false).NumberOfCurves);
+            Assert.Throws<ArgumentException>(() => closed.Fillet(1.5));
 
             var gappy = PolyCurve.ByJoinedCurves(new Curve[] { LineOf(P(0, 0), P(1, 0)), LineOf(P(1.0005, 0.0005), P(1, 1)) }, 0.001, false, 0);
             var healed = gappy.Heal();

@@ -182,6 +182,7 @@ namespace Geometry.Tests
             Assert.Equal(2 * Math.PI, circle.Extrude(Vector.ByCoordinates(0, 0, 5), 1).Area, 1e-5);
             Assert.Equal(Math.PI, circle.Patch().Area, 1e-3);
             var ring = Circle.ByCenterPointRadiusNormal(P(3, 0), 0.5, Vector.YAxis());
+            Assert.Equal(2, ring.Extrude(1).Area, 1e-5);
             Assert.Equal(1.5 * Math.PI * Math.PI, ring.SweepAsSurface(Arc.ByCenterPointRadiusAngle(Point.Origin(), 3, 0, 90, Vector.ZAxis())).Area, 1e-5);
 
             var floor = Square(0, 0, 4);

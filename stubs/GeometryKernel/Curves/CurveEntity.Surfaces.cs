@@ -9,7 +9,7 @@ namespace GeometryKernel
 {
     public abstract partial class CurveEntity
     {
-        public virtual ISurfaceEntity Extrude(double distance) => SurfaceEntity.Extrude(this, Normal.ToVec().Normalize() * distance);
+        public virtual ISurfaceEntity Extrude(double distance) => SurfaceEntity.Extrude(this, Vec.UnitZ * distance);
         public virtual ISurfaceEntity Extrude(IVectorEntity direction) => SurfaceEntity.Extrude(this, direction.ToVec());
         public virtual ISurfaceEntity Extrude(IVectorEntity direction, double distance) => SurfaceEntity.Extrude(this, direction.ToVec().Normalize() * distance);
         public virtual ISurfaceEntity Patch() => SurfaceEntity.Patch(this);

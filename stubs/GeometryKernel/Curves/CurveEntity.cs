@@ -484,7 +484,7 @@ namespace GeometryKernel
             var s0 = LengthTo(ClosestT(point.ToVec()));
             var first = s0 - Math.Floor(s0 / segmentLength + 1e-9) * segmentLength;
             var result = new List<IPointEntity>();
-            for (var s = first; s <= Length + 1e-9; s += segmentLength)
+            for (var s = first; IsClosed ? s < Length - 1e-9 : s <= Length + 1e-9; s += segmentLength)
                 result.Add(PointAt(TAtLength(Math.Min(s, Length))).ToPoint());
             return result.ToArray();
         }
@@ -581,7 +581,7 @@ namespace GeometryKernel
         }
 
         /// <summary>
-        /// Lines and arcs through the curve's points, halved until the quarter points lie within tolerance.
+        /// Lines and arcs through the curve's points, halved until the quarter points lie within tolerance (a piece whose ends meet always).
         /// </summary>
         public virtual ICurveEntity[] ApproximateWithArcAndLineSegments()
         {
@@ -590,8 +590,8 @@ namespace GeometryKernel
             void Approximate(double a, double b, int depth)
             {
                 double m = (a + b) / 2;
-                var piece = LineOrArc(PointAt(a), PointAt(m), PointAt(b), tol);
-                if (depth < 12 && new[] { (a + m) / 2, (m + b) / 2 }.Any(q => piece.ClosestPoint(PointAt(q)).DistanceTo(PointAt(q)) > tol))
+                var piece = PointAt(a).AlmostEquals(PointAt(b)) ? null : LineOrArc(PointAt(a), PointAt(m), PointAt(b), tol);
+                if (depth < 12 && (piece == null || new[] { (a + m) / 2, (m + b) / 2 }.Any(q => piece.ClosestPoint(PointAt(q)).DistanceTo(PointAt(q)) > tol)))
                 {
                     Approximate(a, m, depth + 1);
                     Approximate(m, b, depth + 1);

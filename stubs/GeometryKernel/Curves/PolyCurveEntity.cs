@@ -253,8 +253,8 @@ namespace GeometryKernel
         }
 
         /// <summary>
-        /// Rounds each corner that turns clockwise (clockwise_corners) or counterclockwise about the plane normal
-        /// with an arc of the radius, cutting back both curves by radius * tan(turn / 2).
+        /// Rounds each corner that turns clockwise (clockwise_corners) or counterclockwise, seen from the side where the
+        /// curve runs clockwise (against the plane normal), with an arc of the radius, cutting back both curves by radius * tan(turn / 2).
         /// </summary>
         public virtual IPolyCurveEntity Fillet(double radius, bool clockwise_corners)
         {
@@ -269,7 +269,7 @@ namespace GeometryKernel
                 int j = (i + 1) % count;
                 Vec d1 = Segments[i].UnitTangent(Segments[i].T1), d2 = Segments[j].UnitTangent(Segments[j].T0);
                 var turn = d1.AngleTo(d2);
-                if (turn < 1e-6 || (n.Dot(d1.Cross(d2)) < 0) != clockwise_corners) continue;
+                if (turn < 1e-6 || (n.Dot(d1.Cross(d2)) > 0) != clockwise_corners) continue;
                 cutEnd[i] = cutStart[j] = radius * Math.Tan(turn / 2);
             }
             var pieces = new List<CurveEntity>();
