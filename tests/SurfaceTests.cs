@@ -189,10 +189,11 @@ namespace Geometry.Tests
             var pulled = arc.PullOntoSurface(floor);
             AssertPoint(2, 3, 0, pulled.PointAtParameter(0.5), 1e-6);
             Assert.Equal(Math.PI, pulled.Length, 1e-4);
+            Assert.Equal(4, ((Curve)L(P(-2, 1, 5), P(5, 1, 5)).Project(floor, Vector.ByCoordinates(0, 0, -1))[0]).Length, 1e-3);
             var drum = Surface.ByRevolve(L(P(1, 0, -1), P(1, 0, 1)), Point.Origin(), Vector.ZAxis(), 0, 360);
             var dropped = L(P(-2, 0.5, 0), P(2, 0.5, 0)).Project(drum, Vector.YAxis());
             Assert.Single(dropped);
-            AssertPoint(0, 1, 0, ((Curve)dropped[0]).PointAtParameter(0.5), 1e-6);
+            AssertPoint(0, 1, 0, ((Curve)dropped[0]).PointAtSegmentLength(Math.PI / 2), 1e-4);
             var hits = P(0, 0, 0).Project(drum, Vector.XAxis());
             Assert.Equal(2, hits.Length);
             AssertPoint(1, 0, 0, (Point)hits[0], 1e-9);

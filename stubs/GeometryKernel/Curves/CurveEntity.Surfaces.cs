@@ -39,17 +39,40 @@ namespace GeometryKernel
         }
 
         /// <summary>
-        /// The runs of samples in a row whose hits are found, each of two or more hits.
+        /// The runs of samples in a row whose hits are found, each of two or more hits; a run that ends
+        /// between samples ends at the last hit found by halving the step between its last hit and the first miss.
         /// </summary>
         internal static IEnumerable<List<T>> Runs<T>(IEnumerable<Vec> samples, Func<Vec, T?> hit) where T : struct
         {
             var runs = new List<List<T>> { new List<T>() };
-            foreach (var h in samples.Select(hit))
+            (Vec P, T? H)? last = null;
+            foreach (var p in samples)
+            {
+                var h = hit(p);
+                if (last is var (q, g) && g.HasValue != h.HasValue && (g.HasValue ? End(q, p) : End(p, q)) is T end)
+                    runs[^1].Add(end);
                 if (h.HasValue)
                     runs[^1].Add(h.Value);
                 else if (runs[^1].Count > 0)
                     runs.Add(new List<T>());
+                last = (p, h);
+            }
             return runs.Where(r => r.Count > 1);
+
+            T? End(Vec inside, Vec outside)
+            {
+                T? end = null;
+                for (int k = 0; k < 20; k++)
+                {
+                    var m = (inside + outside) * 0.5;
+                    var hm = hit(m);
+                    if (hm.HasValue)
+                        (inside, end) = (m, hm);
+                    else
+                        outside = m;
+                }
+                return end;
+            }
         }
     }
 }
