@@ -40,7 +40,8 @@ namespace Geometry.Tests
             var sections = new Curve[] { rect, Rect(0, 0, 2, 2, 3), Rect(0, 0, 4, 2, 3) };
             AssertNear(24, Solid.ByLoft(sections).Volume, 1e-9);
             var guide = Arc.ByThreePoints(Point.ByCoordinates(0, 0, 0), Point.ByCoordinates(-1, 0, 2), Point.ByCoordinates(0, 0, 4));
-            Assert.True(Solid.ByLoft(sections, new[] { guide }).Volume > 24);
+            foreach (var guided in new[] { sections, new Curve[] { rect, sections[2] } })
+                AssertNear(1 - 0.6989, Solid.ByLoft(guided, new[] { guide }).Centroid().X, 0.05); // the arc's mean offset
             AssertNear(6 * 4 / 3.0 * 7 / 4, Solid.ByRuledLoft(new PolyCurve[] { rect, Rect(0.5, 0.75, 4, 1, 1.5) }).Volume, 1e-9);
 
             var circle = Circle.ByCenterPointRadius(Point.Origin(), 1);

@@ -111,7 +111,7 @@ namespace GeometryKernel
                 sections.Add(points);
                 pieces ??= alike ? spans : spans.Select(_ => 0).ToList();
             }
-            if (!ruled && sections.Count > 2)
+            if (!ruled && (sections.Count > 2 || guides?.Count > 0))
                 sections = Smooth(sections, 8);
             if (guides != null && guides.Count > 0)
                 Pull(sections, guides);
