@@ -85,6 +85,7 @@ namespace Geometry.Tests
         {
             var open = PolySurface.BySolid(Box(0, 0, 0, 2, 3, 4)).Surfaces().Skip(1);
             Assert.Throws<ArgumentException>(() => Solid.ByJoinedSurfaces(open));
+            Assert.Throws<ArgumentException>(() => Solid.ByJoinedSurfaces(new Surface[0]));
             Assert.Throws<ArgumentException>(() => Segment(Point.Origin(), Point.ByCoordinates(1, 0, 0)).ExtrudeAsSolid(1));
         }
     }

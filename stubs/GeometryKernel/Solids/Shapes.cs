@@ -197,7 +197,7 @@ namespace GeometryKernel
             var (mesh, labels) = Meshing.Joined(surfaces, true);
             var solid = new SolidEntity(mesh, labels);
             var open = solid.Mesh.EdgeUse().Count(e => e.Value != 2);
-            if (open > 0)
+            if (!solid.Mesh.IsClosed)
                 throw new ArgumentException("The surfaces do not close a volume: " + open + " mesh edges are not shared by two of them.");
             return solid;
         }
