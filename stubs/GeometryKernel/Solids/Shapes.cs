@@ -111,7 +111,7 @@ namespace GeometryKernel
                 sections.Add(points);
                 pieces ??= alike ? spans : spans.Select(_ => 0).ToList();
             }
-            if (!ruled && sections.Count > 2)
+            if (!ruled && (sections.Count > 2 || guides?.Count > 0))
                 sections = Smooth(sections, 8);
             if (guides != null && guides.Count > 0)
                 Pull(sections, guides);
@@ -197,7 +197,7 @@ namespace GeometryKernel
             var (mesh, labels) = Meshing.Joined(surfaces, true);
             var solid = new SolidEntity(mesh, labels);
             var open = solid.Mesh.EdgeUse().Count(e => e.Value != 2);
-            if (open > 0)
+            if (!solid.Mesh.IsClosed)
                 throw new ArgumentException("The surfaces do not close a volume: " + open + " mesh edges are not shared by two of them.");
             return solid;
         }
