@@ -64,6 +64,7 @@ namespace Geometry.Tests
             var vertexless = PanelSurface.ByDiamonds(s, 2, 2, PanelSurfaceBoundaryCondition.RemoveVertices);
             var trimmed = PanelSurface.ByDiamonds(s, 2, 2, PanelSurfaceBoundaryCondition.Trim);
             Assert.Equal("13/24 5/12 9/12 13/16", string.Join(" ", new[] { kept, removed, vertexless, trimmed }.Select(Counts)));
+            Assert.All(kept.GetPanelPoints(null), p => Assert.Equal(0.125, Area(p), Tol));
             Assert.Equal(1, trimmed.GetPanelPoints(null).Sum(Area), Tol);
             Assert.Equal(3, trimmed.GetNumPanelVertices(null).Min());
             foreach (var tiling in new[] { PanelSurface.ByHexagons(s, 2, 3, PanelSurfaceBoundaryCondition.Trim), PanelSurface.ByRhombiTriHexagonals(s, 2, 2, PanelSurfaceBoundaryCondition.Trim),
@@ -75,6 +76,7 @@ namespace Geometry.Tests
         public void BadCountsAndIndicesAreRefused()
         {
             Assert.Throws<ArgumentException>(() => PanelSurface.ByQuads(UnitSquare(), 0, 3));
+            Assert.Throws<ArgumentException>(() => PanelSurface.ByDiagonallySplitSquares(UnitSquare(), 2, 3, false, PanelSurfaceBoundaryCondition.Remove));
             var quads = PanelSurface.ByQuads(UnitSquare(), 2, 3);
             Assert.ThrowsAny<ArgumentException>(() => quads.GetVertex(12));
             Assert.ThrowsAny<ArgumentException>(() => quads.GetPanelPoints(new[] { 6 }));

@@ -1,4 +1,5 @@
 // Stand-in for the geometry kernel, for this library's tests and example.
+using System;
 using System.Linq;
 using Autodesk.DesignScript.Geometry;
 using Autodesk.DesignScript.Interfaces;
@@ -12,7 +13,9 @@ namespace GeometryKernel
         public IPanelSurfaceEntity PanelSurfaceByCrossSplitSquares(ISurfaceEntity surface, int numU, int numV, PanelSurfaceBoundaryCondition boundaryCondition) =>
             new PanelSurfaceEntity(surface, numU, numV, PanelPatterns.CrossSplitSquares, boundaryCondition);
         public IPanelSurfaceEntity PanelSurfaceByDiagonallySplitSquares(ISurfaceEntity surface, int numU, int numV, bool alternativeDiagonal, PanelSurfaceBoundaryCondition boundaryCondition) =>
-            new PanelSurfaceEntity(surface, numU, numV, PanelPatterns.DiagonallySplitSquares(alternativeDiagonal), boundaryCondition);
+            boundaryCondition == PanelSurfaceBoundaryCondition.Remove
+                ? throw new ArgumentException("Diagonally split squares do not take the Remove boundary condition.")
+                : new PanelSurfaceEntity(surface, numU, numV, PanelPatterns.DiagonallySplitSquares(alternativeDiagonal), boundaryCondition);
         public IPanelSurfaceEntity PanelSurfaceByDiamonds(ISurfaceEntity surface, int numU, int numV, PanelSurfaceBoundaryCondition boundaryCondition) =>
             new PanelSurfaceEntity(surface, numU, numV, PanelPatterns.Diamonds, boundaryCondition);
         public IPanelSurfaceEntity PanelSurfaceBySplitDiamonds(ISurfaceEntity surface, int numU, int numV, bool splitHorizontally, PanelSurfaceBoundaryCondition boundaryCondition) =>

@@ -100,10 +100,15 @@ namespace GeometryKernel
             return polygon;
         }
 
+        /// <summary>
+        /// The surface's point at a (u, v) of the unit range; past the range's edge (a kept panel's corner)
+        /// the surface is extended along its edge tangent.
+        /// </summary>
         private Vec PointAt(Vec uv)
         {
-            double u = Math.Clamp(uv.X, 0, 1), v = Math.Clamp(uv.Y, 0, 1);
-            return surface.PointAt(surface.U0 + (surface.U1 - surface.U0) * u, surface.V0 + (surface.V1 - surface.V0) * v);
+            double u = Math.Clamp(uv.X, 0, 1), v = Math.Clamp(uv.Y, 0, 1), du = surface.U1 - surface.U0, dv = surface.V1 - surface.V0;
+            var j = surface.Derivatives(surface.U0 + du * u, surface.V0 + dv * v, false);
+            return j.P + j.Su * (du * (uv.X - u)) + j.Sv * (dv * (uv.Y - v));
         }
 
         public int NumVertices => uvs.Count;
