@@ -512,6 +512,7 @@ namespace Geometry.Tests
             var edge = solid.Edges.Single(e => e.CurveGeometry.StartPoint.Y == -1 && e.CurveGeometry.EndPoint.Y == -1 && e.CurveGeometry.StartPoint.Z == -1 && e.CurveGeometry.EndPoint.Z == -1);
             var moved = plane.CreateMatch(front, new[] { edge }, 0, true, false, 0, 0.001, false, 0, 1, false);
             Assert.Equal(3, moved.Vertices.Count(v => At(v).Y == -1 && At(v).Z == -1));
+            Assert.Equal(VertexAt(plane, 0, 0, 0).Index, VertexAt(moved, 0, -1, -1).Index);
         }
     }
 }

@@ -414,7 +414,13 @@ namespace GeometryKernel
                 return c.PointAt(t[j] + (t[j + 1] - t[j]) * (k - j));
             }
             double span = closed ? a.Count : a.Count - 1;
-            double Fraction(int k) => flip ? (span - k) / span : k / span;
+            double Fraction(int k) => k / span;
+            // The chain runs the way round that lies nearer the curves, unless flipped (a closed one keeps its start);
+            // the refined chain passed on below already runs so.
+            var back = closed ? a.Take(1).Concat(Enumerable.Reverse(a.Skip(1))).ToList() : Enumerable.Reverse(a).ToList();
+            double Off(List<int> c) => c.Select((v, k) => P(v).DistanceTo(At(Fraction(k)))).Sum();
+            if (Off(back) < Off(a) != flip)
+                a = back;
             var delta = a.Select((v, k) => At(Fraction(k)) - P(v)).ToList();
             var to = a.Select((v, k) => (v, P(v) + delta[k])).ToDictionary(p => p.v, p => p.Item2);
             for (int k = 0; k < a.Count && continuity > 0; k++)
@@ -436,7 +442,7 @@ namespace GeometryKernel
             var loop = Enumerable.Range(0, a.Count).SelectMany(k => k < span
                 ? new[] { a[k], finer.Topo.Live.First(m => new[] { a[k], a[(k + 1) % a.Count] }.All(x => finer.Topo.EdgeIndex.ContainsKey(Key(x, m)))) }
                 : new[] { a[k] }).ToList();
-            return finer.Matched((loop, closed), curves, continuity, arc, steps - 1, tolerance, width, scale, flip);
+            return finer.Matched((loop, closed), curves, continuity, arc, steps - 1, tolerance, width, scale, false);
         }
     }
 }
