@@ -435,6 +435,7 @@ namespace Geometry.Tests
             var bevelled = cube.BevelEdges(new[] { cube.EdgeByIndex(0) }, 0.5, 3);
             Assert.Equal(11, bevelled.FacesCount);
             Assert.True(bevelled.IsWaterTight);
+            Assert.InRange(cube.BevelEdges(new[] { cube.EdgeByIndex(0) }, 0.5, 3, false, 1).ToMesh().Volume, bevelled.ToMesh().Volume, 8);
             Assert.Throws<ArgumentException>(() => cube.BevelEdges(new[] { cube.EdgeByIndex(0) }, 2));
 
             var copy = cube.DuplicateFaces(cube.EdgeByIndex(0).AdjacentFaces);

@@ -184,7 +184,9 @@ namespace GeometryKernel
                 Vec f = P(end) + (P(inF) - P(end)) * t, g = P(end) + (P(inG) - P(end)) * t;
                 return Enumerable.Range(0, segments + 1).Select(r =>
                 {
-                    V.Add(f + (g - f) * r / segments + (P(end) - (f + g) / 2) * (roundness * Math.Sin(Math.PI * r / segments)));
+                    // Roundness blends the chord from f to g with the arc tangent to both faces there.
+                    Vec chord = f + (g - f) * r / segments, arc = f + g - P(end) - (f - P(end)) * Math.Sin(Math.PI / 2 * r / segments) - (g - P(end)) * Math.Cos(Math.PI / 2 * r / segments);
+                    V.Add(chord + (arc - chord) * roundness);
                     return V.Count - 1;
                 }).ToArray();
             }
