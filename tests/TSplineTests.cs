@@ -420,7 +420,7 @@ namespace Geometry.Tests
             var level = flat.FlattenVertices(flat.Vertices, Autodesk.DesignScript.Geometry.Plane.XY());
             Assert.All(level.Vertices, v => Assert.Equal(1.0 / 25, At(v).Z, 9));
             bool Star(TSplineVertex v) => Math.Abs(At(v).X - 2) + Math.Abs(At(v).Y - 2) <= 1;
-            Assert.All(flat.FlattenVertices(flat.Vertices.Where(Star)).Vertices.Where(Star), v => Assert.Equal(0.2, At(v).Z, 9));
+            Assert.All(flat.FlattenVertices(flat.Vertices.Where(Star)).Vertices.Where(Star), v => Assert.Equal(0, At(v).Z, 9));
 
             var skew = square.MoveVertices(new[] { VertexAt(square, 1, 1, 0) }, Vector.ByCoordinates(0.3, 0, 0));
             VertexAt(skew.MakeUniform(), 1, 1, 0);

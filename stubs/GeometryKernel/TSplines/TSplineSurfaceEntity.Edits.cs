@@ -341,7 +341,9 @@ namespace GeometryKernel
         public ITSplineSurfaceEntity FlattenVertices(ITSplineVertexEntity[] vertices)
         {
             var idx = Vs(vertices);
-            return Flattened(idx, PlaneEntity.ByBestFit(idx.Distinct().Select(P).ToList()));
+            // The plane is fitted through the vertices round the given ones, with the given ones where those are too few.
+            var round = idx.SelectMany(v => Topo.VertexEdges[v].Select(e => Other(Topo, e, v))).Except(idx).ToList();
+            return Flattened(idx, PlaneEntity.ByBestFit((round.Count < 3 ? round.Concat(idx.Distinct()) : round).Select(P).ToList()));
         }
 
         public ITSplineSurfaceEntity FlattenVertices(ITSplineVertexEntity[] vertices, IPlaneEntity parallelPlane)
