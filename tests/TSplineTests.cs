@@ -420,7 +420,7 @@ namespace Geometry.Tests
             var level = flat.FlattenVertices(flat.Vertices, Autodesk.DesignScript.Geometry.Plane.XY());
             Assert.All(level.Vertices, v => Assert.Equal(1.0 / 25, At(v).Z, 9));
             bool Star(TSplineVertex v) => Math.Abs(At(v).X - 2) + Math.Abs(At(v).Y - 2) <= 1;
-            Assert.All(flat.FlattenVertices(flat.Vertices.Where(Star)).Vertices.Where(Star), v => Assert.Equal(0.2, At(v).Z, 9));
+            Assert.All(flat.FlattenVertices(flat.Vertices.Where(Star)).Vertices.Where(Star), v => Assert.Equal(0, At(v).Z, 9));
 
             var skew = square.MoveVertices(new[] { VertexAt(square, 1, 1, 0) }, Vector.ByCoordinates(0.3, 0, 0));
             VertexAt(skew.MakeUniform(), 1, 1, 0);
@@ -435,6 +435,7 @@ namespace Geometry.Tests
             var bevelled = cube.BevelEdges(new[] { cube.EdgeByIndex(0) }, 0.5, 3);
             Assert.Equal(11, bevelled.FacesCount);
             Assert.True(bevelled.IsWaterTight);
+            Assert.InRange(cube.BevelEdges(new[] { cube.EdgeByIndex(0) }, 0.5, 3, false, 1).ToMesh().Volume, bevelled.ToMesh().Volume, 8);
             Assert.Throws<ArgumentException>(() => cube.BevelEdges(new[] { cube.EdgeByIndex(0) }, 2));
 
             var copy = cube.DuplicateFaces(cube.EdgeByIndex(0).AdjacentFaces);
@@ -512,6 +513,7 @@ namespace Geometry.Tests
             var edge = solid.Edges.Single(e => e.CurveGeometry.StartPoint.Y == -1 && e.CurveGeometry.EndPoint.Y == -1 && e.CurveGeometry.StartPoint.Z == -1 && e.CurveGeometry.EndPoint.Z == -1);
             var moved = plane.CreateMatch(front, new[] { edge }, 0, true, false, 0, 0.001, false, 0, 1, false);
             Assert.Equal(3, moved.Vertices.Count(v => At(v).Y == -1 && At(v).Z == -1));
+            Assert.Equal(VertexAt(plane, 0, 0, 0).Index, VertexAt(moved, 0, -1, -1).Index);
         }
     }
 }

@@ -184,7 +184,9 @@ namespace GeometryKernel
                 Vec f = P(end) + (P(inF) - P(end)) * t, g = P(end) + (P(inG) - P(end)) * t;
                 return Enumerable.Range(0, segments + 1).Select(r =>
                 {
-                    V.Add(f + (g - f) * r / segments + (P(end) - (f + g) / 2) * (roundness * Math.Sin(Math.PI * r / segments)));
+                    // Roundness blends the chord from f to g with the arc tangent to both faces there.
+                    Vec chord = f + (g - f) * r / segments, arc = f + g - P(end) - (f - P(end)) * Math.Sin(Math.PI / 2 * r / segments) - (g - P(end)) * Math.Cos(Math.PI / 2 * r / segments);
+                    V.Add(chord + (arc - chord) * roundness);
                     return V.Count - 1;
                 }).ToArray();
             }
@@ -414,7 +416,13 @@ namespace GeometryKernel
                 return c.PointAt(t[j] + (t[j + 1] - t[j]) * (k - j));
             }
             double span = closed ? a.Count : a.Count - 1;
-            double Fraction(int k) => flip ? (span - k) / span : k / span;
+            double Fraction(int k) => k / span;
+            // The chain runs the way round that lies nearer the curves, unless flipped (a closed one keeps its start);
+            // the refined chain passed on below already runs so.
+            var back = closed ? a.Take(1).Concat(Enumerable.Reverse(a.Skip(1))).ToList() : Enumerable.Reverse(a).ToList();
+            double Off(List<int> c) => c.Select((v, k) => P(v).DistanceTo(At(Fraction(k)))).Sum();
+            if (Off(back) < Off(a) != flip)
+                a = back;
             var delta = a.Select((v, k) => At(Fraction(k)) - P(v)).ToList();
             var to = a.Select((v, k) => (v, P(v) + delta[k])).ToDictionary(p => p.v, p => p.Item2);
             for (int k = 0; k < a.Count && continuity > 0; k++)
@@ -436,7 +444,7 @@ namespace GeometryKernel
             var loop = Enumerable.Range(0, a.Count).SelectMany(k => k < span
                 ? new[] { a[k], finer.Topo.Live.First(m => new[] { a[k], a[(k + 1) % a.Count] }.All(x => finer.Topo.EdgeIndex.ContainsKey(Key(x, m)))) }
                 : new[] { a[k] }).ToList();
-            return finer.Matched((loop, closed), curves, continuity, arc, steps - 1, tolerance, width, scale, flip);
+            return finer.Matched((loop, closed), curves, continuity, arc, steps - 1, tolerance, width, scale, false);
         }
     }
 }
