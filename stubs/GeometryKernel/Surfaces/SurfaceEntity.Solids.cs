@@ -78,8 +78,8 @@ namespace GeometryKernel
                 var (u, v) = basis.ClosestUV(p);
                 return basis.PointAt(u, v);
             }
-            return new SolidEntity(kept, labels).Separate().Select(part => (SurfaceEntity)new TrimmedSurfaceEntity(basis,
-                ((SolidEntity)part).Topology.Faces.SelectMany(f => f.Loops).Select(l =>
+            return new BRep(kept, labels).Faces.Select(part => (SurfaceEntity)new TrimmedSurfaceEntity(basis,
+                part.Loops.Select(l =>
                 {
                     var points = l.Uses.SelectMany(c => c.Points.Skip(1)).Select(Pulled).ToList();
                     return points.Select((p, i) => (CurveEntity)new LineEntity(p, points[(i + 1) % points.Count])).ToList();
