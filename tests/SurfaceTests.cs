@@ -170,6 +170,7 @@ namespace Geometry.Tests
             var union = Surface.ByUnion(new[] { Square(0, 0, 1), Square(1, 0, 1) });
             Assert.IsType<PolySurface>(union);
             Assert.Equal(2, union.Area, 1e-9);
+            Assert.Equal(6, Surface.ByUnion(new[] { Square(0, 0, 2), Square(1, 0, 2) }).Area, 1e-6);
             Assert.Equal(1.6e9, Square(0, 0, 4e4).Area, 1e-3);
         }
 

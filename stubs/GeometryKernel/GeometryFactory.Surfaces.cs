@@ -70,9 +70,9 @@ namespace GeometryKernel
             SurfaceEntity.Sweep((CurveEntity)profile, (CurveEntity)path, false, (CurveEntity)guideRail);
 
         /// <summary>
-        /// Surfaces that do not overlap unite into their join; a single surface is its own union.
+        /// Each surface less what the earlier ones cover, joined; a single surface is its own union.
         /// </summary>
         public ISurfaceEntity SurfaceByUnion(ISurfaceEntity[] surfaces) =>
-            surfaces.Length == 1 ? surfaces[0] : new PolySurfaceEntity(surfaces.Cast<SurfaceEntity>());
+            surfaces.Length == 1 ? surfaces[0] : new PolySurfaceEntity(surfaces.Cast<SurfaceEntity>().SelectMany((s, i) => s.Outside(surfaces.Take(i))));
     }
 }

@@ -46,19 +46,28 @@ namespace GeometryKernel
         /// </summary>
         public virtual ISurfaceEntity Difference(ISurfaceEntity[] others)
         {
-            var (min, max) = Faceted().Mesh.Bounds;
-            var slab = 1e-4 * Math.Max(max.DistanceTo(min), 1e-9);
-            var parts = new List<SurfaceEntity> { this };
-            foreach (var other in others.Cast<SurfaceEntity>())
-                parts = parts.SelectMany(p => p.Outside(((SolidEntity)other.Thicken(slab, true)).Mesh)).ToList();
+            var parts = Outside(others);
             if (parts.Count == 0)
                 throw new InvalidOperationException("Nothing is left of the surface after the difference.");
             return parts.Count == 1 ? parts[0] : new PolySurfaceEntity(parts);
         }
 
         /// <summary>
+        /// The pieces of this surface outside the others, each taken as a thin slab.
+        /// </summary>
+        public List<SurfaceEntity> Outside(IEnumerable<ISurfaceEntity> others)
+        {
+            var (min, max) = Faceted().Mesh.Bounds;
+            var slab = 1e-4 * Math.Max(max.DistanceTo(min), 1e-9);
+            var parts = new List<SurfaceEntity> { this };
+            foreach (var other in others.Cast<SurfaceEntity>())
+                parts = parts.SelectMany(p => p.Outside(((SolidEntity)other.Thicken(slab, true)).Mesh)).ToList();
+            return parts;
+        }
+
+        /// <summary>
         /// The pieces of the surface's mesh outside the closed mesh, each as this surface trimmed by the
-        /// piece's border pulled onto it.
+        /// piece's border pulled onto it; the surface itself where the mesh takes nothing from it.
         /// </summary>
         public IEnumerable<SurfaceEntity> Outside(PolyMesh solid)
         {
@@ -72,6 +81,8 @@ namespace GeometryKernel
             var (kept, labels) = b.Result(false);
             if (kept.Faces.Count == 0)
                 return new List<SurfaceEntity>();
+            if (kept.Area >= mesh.Area * (1 - 1e-9))
+                return new List<SurfaceEntity> { this };
             var basis = this is TrimmedSurfaceEntity t ? t.Base : this;
             Vec Pulled(Vec p)
             {
