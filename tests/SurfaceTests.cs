@@ -304,6 +304,9 @@ namespace Geometry.Tests
             Assert.Equal(1.6 + 0.1 * Math.PI, round.Area, 1e-5);
             Assert.Equal(1.6 + 0.2 * Math.Sqrt(2), corner.Chamfer(fold, 0.2).Area, 1e-9);
             Assert.Throws<ArgumentException>(() => corner.Chamfer(fold, 2));
+            var box = PolySurface.BySolid(Rectangle.ByWidthLength(2, 3).ExtrudeAsSolid(4));
+            var post = box.Edges.Where(e => Math.Abs(e.CurveGeometry.Length - 4) < 1e-9).Take(1).ToArray();
+            Assert.Equal(24 - (1 - Math.PI / 4) * 0.25 * 4, Assert.Single(box.Fillet(post, 0.5).ExtractSolids()).Volume, 1e-3);
         }
     }
 }

@@ -175,7 +175,8 @@ namespace GeometryKernel
         /// <summary>
         /// Each edge shared by two planar polygon faces is cut back on both faces to the lines where a
         /// circular arc of the radius touches both (fillet) or to the offset from the edge (chamfer), and the
-        /// strip between them becomes a new surface: the arc swept along the edge, or a flat band.
+        /// strip between them becomes a new surface: the arc swept along the edge, or a flat band; the faces
+        /// at the edge's ends lose their corner to the strip's ends.
         /// </summary>
         private IPolySurfaceEntity Blend(IEdgeEntity[] edges, double size, bool round)
         {
@@ -218,15 +219,28 @@ namespace GeometryKernel
                     }
                     parts[k] = ByPolygon(cut);
                 }
-                if (!round)
+                var strip = ByPolygon(new[] { a + w1 * setback, b + w1 * setback, b + w2 * setback, a + w2 * setback });
+                if (round)
                 {
-                    parts.Add(ByPolygon(new[] { a + w1 * setback, b + w1 * setback, b + w2 * setback, a + w2 * setback }));
-                    continue;
+                    var centre = (w1 + w2).Normalize() * (size / Math.Sin(phi / 2));
+                    Vec t1 = w1 * setback - centre, t2 = w2 * setback - centre, axis = t1.Cross(t2).Normalize();
+                    double sweep = Math.PI - phi;
+                    strip = new FuncSurfaceEntity((u, v) => a + (b - a) * v + centre + t1.RotateAbout(axis, u * sweep));
                 }
-                var centre = (w1 + w2).Normalize() * (size / Math.Sin(phi / 2));
-                Vec t1 = w1 * setback - centre, t2 = w2 * setback - centre, axis = t1.Cross(t2).Normalize();
-                double sweep = Math.PI - phi;
-                parts.Add(new FuncSurfaceEntity((u, v) => a + (b - a) * v + centre + t1.RotateAbout(axis, u * sweep)));
+                // The faces at the edge's ends lose their corner to the strip's end, drawn as finely as the strip is faceted.
+                for (int k = 0; k < parts.Count; k++)
+                {
+                    var poly = (parts[k] as TrimmedSurfaceEntity)?.Polygon;
+                    int j = poly?.FindIndex(p => p.AlmostEquals(a, EdgeTol) || p.AlmostEquals(b, EdgeTol)) ?? -1;
+                    if (j < 0) continue;
+                    Vec e = poly[j], prev = poly[(j + poly.Count - 1) % poly.Count];
+                    var end = strip.PerimeterCurves().Cast<CurveEntity>().First(c => new[] { c.Start, c.End }.All(p => Math.Abs((p - e).Dot(b - a)) < EdgeTol));
+                    var arc = Meshing.Sample(end, 64).Points;
+                    if (arc[^1].DistanceTo(prev) < arc[0].DistanceTo(prev)) arc.Reverse();
+                    var chain = poly.Skip(j + 1).Concat(poly.Take(j)).Prepend(arc[^1]).Append(arc[0]).ToList();
+                    parts[k] = Planar(chain.Skip(1).Select((q, i) => (CurveEntity)new LineEntity(chain[i], q)).Prepend(EdgeEntity.Polyline(arc)).ToList());
+                }
+                parts.Add(strip);
             }
             return new PolySurfaceEntity(parts);
         }
