@@ -81,19 +81,27 @@ namespace GeometryKernel
             if (points.Count < 3)
                 throw new ArgumentException("A best-fit plane needs at least three points.");
             var c = points.Aggregate(Vec.Zero, (a, p) => a + p) / points.Count;
-            var m = new double[3, 3];
-            foreach (var p in points)
-            {
-                var d = (p - c).ToArray();
-                for (int i = 0; i < 3; i++)
-                    for (int j = 0; j < 3; j++)
-                        m[i, j] += d[i] * d[j];
-            }
-            var (values, vectors) = SymmetricEigen(m);
+            var (values, vectors) = SymmetricEigen(Scatter(points.Select(p => p - c)));
             if (values.OrderBy(v => v).ElementAt(1) < Vec.Tol * Vec.Tol)
                 throw new ArgumentException("The points are colinear or coincident: they span no plane.");
             int min = Array.IndexOf(values, values.Min());
             return ByOriginNormal(c, vectors[min]);
+        }
+
+        /// <summary>
+        /// The sum of the vectors' outer products with themselves.
+        /// </summary>
+        public static double[,] Scatter(IEnumerable<Vec> vectors)
+        {
+            var m = new double[3, 3];
+            foreach (var v in vectors)
+            {
+                var d = v.ToArray();
+                for (int i = 0; i < 3; i++)
+                    for (int j = 0; j < 3; j++)
+                        m[i, j] += d[i] * d[j];
+            }
+            return m;
         }
 
         /// <summary>

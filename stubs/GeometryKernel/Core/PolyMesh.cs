@@ -121,19 +121,27 @@ namespace GeometryKernel
         {
             var welder = new Welder(tolerance);
             var map = Vertices.Select(welder.Add).ToArray();
-            var faces = new List<int[]>();
-            foreach (var f in Faces)
+            return new PolyMesh(welder.Points, Collapsed(Faces, i => map[i]));
+        }
+
+        /// <summary>
+        /// The faces with each vertex mapped, less the corners that repeat and the faces left with fewer than three.
+        /// </summary>
+        public static List<int[]> Collapsed(IEnumerable<int[]> faces, Func<int, int> map)
+        {
+            var result = new List<int[]>();
+            foreach (var f in faces)
             {
                 var loop = new List<int>();
-                foreach (var i in f.Select(i => map[i]))
+                foreach (var i in f.Select(map))
                     if (loop.Count == 0 || loop[^1] != i)
                         loop.Add(i);
                 while (loop.Count > 1 && loop[0] == loop[^1])
                     loop.RemoveAt(loop.Count - 1);
                 if (loop.Distinct().Count() >= 3)
-                    faces.Add(loop.ToArray());
+                    result.Add(loop.ToArray());
             }
-            return new PolyMesh(welder.Points, faces);
+            return result;
         }
 
         /// <summary>

@@ -213,15 +213,7 @@ namespace GeometryKernel
                 if (fit != null) return fit.Value;
                 var pts = Samples(16);
                 var c = pts.Aggregate(Vec.Zero, (a, p) => a + p) / pts.Length;
-                var m = new double[3, 3];
-                foreach (var p in pts)
-                {
-                    var d = (p - c).ToArray();
-                    for (int i = 0; i < 3; i++)
-                        for (int j = 0; j < 3; j++)
-                            m[i, j] += d[i] * d[j];
-                }
-                var (values, vectors) = PlaneEntity.SymmetricEigen(m);
+                var (values, vectors) = PlaneEntity.SymmetricEigen(PlaneEntity.Scatter(pts.Select(p => p - c)));
                 var order = Enumerable.Range(0, 3).OrderBy(i => values[i]).ToArray();
                 Vec n;
                 if (values[order[1]] < 1e-20 * Math.Max(1, values[order[2]]))

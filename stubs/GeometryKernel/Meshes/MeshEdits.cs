@@ -130,17 +130,8 @@ namespace GeometryKernel
             }
             return new PolyMesh(m.Vertices.Select((p, i) =>
             {
-                var a = new double[3, 3];
-                var b = Vec.Zero;
-                foreach (var n in normals[i])
-                {
-                    var c = n.ToArray();
-                    for (int r = 0; r < 3; r++)
-                        for (int s = 0; s < 3; s++)
-                            a[r, s] += c[r] * c[s];
-                    b += n * distance;
-                }
-                var (values, vectors) = PlaneEntity.SymmetricEigen(a);
+                var b = normals[i].Aggregate(Vec.Zero, (s, n) => s + n * distance);
+                var (values, vectors) = PlaneEntity.SymmetricEigen(PlaneEntity.Scatter(normals[i]));
                 return p + Enumerable.Range(0, 3).Where(k => values[k] > 1e-9).Aggregate(Vec.Zero, (s, k) => s + vectors[k] * (vectors[k].Dot(b) / values[k]));
             }), m.Faces);
         }

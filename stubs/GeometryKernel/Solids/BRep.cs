@@ -124,7 +124,7 @@ namespace GeometryKernel
             for (int f = 0; f < mesh.Faces.Count; f++)
                 foreach (var e in Meshing.Sides(mesh.Faces[f]))
                     owner.TryAdd(e, f);
-            var group = Groups(mesh, labels, owner);
+            var group = Meshing.Flood(mesh, owner, (g, seed) => labels[g] == labels[seed]);
             foreach (var g in group.Distinct())
                 Faces.Add(new FaceEntity());
             for (int f = 0; f < group.Length; f++)
@@ -210,28 +210,6 @@ namespace GeometryKernel
             Vertices.AddRange(vertices.OrderBy(v => v.Key).Select(v => v.Value));
             foreach (var face in Faces.Where(f => f.Loops.Count > 0))
                 face.Loops.MaxBy(l => Extent(l.Uses.SelectMany(c => c.Points))).External = true;
-        }
-
-        private static int[] Groups(PolyMesh mesh, IReadOnlyList<int> labels, Dictionary<(int, int), int> owner)
-        {
-            var group = Enumerable.Repeat(-1, mesh.Faces.Count).ToArray();
-            int next = 0;
-            for (int seed = 0; seed < group.Length; seed++)
-            {
-                if (group[seed] >= 0)
-                    continue;
-                group[seed] = next;
-                var stack = new Stack<int>(new[] { seed });
-                while (stack.Count > 0)
-                    foreach (var (a, b) in Meshing.Sides(mesh.Faces[stack.Pop()]))
-                        if (owner.TryGetValue((b, a), out var g) && group[g] < 0 && labels[g] == labels[seed])
-                        {
-                            group[g] = next;
-                            stack.Push(g);
-                        }
-                next++;
-            }
-            return group;
         }
 
         private static void Add(Dictionary<int, HashSet<int>> map, int key, int value)

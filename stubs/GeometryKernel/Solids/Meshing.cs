@@ -359,24 +359,33 @@ namespace GeometryKernel
             for (int f = 0; f < mesh.Faces.Count; f++)
                 foreach (var e in Sides(mesh.Faces[f]))
                     owner.TryAdd(e, f);
-            var labels = Enumerable.Repeat(-1, mesh.Faces.Count).ToArray();
+            return Flood(mesh, owner, (g, seed) => normals[g].Dot(normals[seed]) > 1 - 1e-9);
+        }
+
+        /// <summary>
+        /// Groups of polygons reached from a seed across shared sides (owner: the polygon of each directed side)
+        /// through neighbours alike to the seed.
+        /// </summary>
+        public static int[] Flood(PolyMesh mesh, Dictionary<(int, int), int> owner, Func<int, int, bool> alike)
+        {
+            var group = Enumerable.Repeat(-1, mesh.Faces.Count).ToArray();
             int next = 0;
-            for (int seed = 0; seed < labels.Length; seed++)
+            for (int seed = 0; seed < group.Length; seed++)
             {
-                if (labels[seed] >= 0)
+                if (group[seed] >= 0)
                     continue;
-                labels[seed] = next;
+                group[seed] = next;
                 var stack = new Stack<int>(new[] { seed });
                 while (stack.Count > 0)
                     foreach (var (a, b) in Sides(mesh.Faces[stack.Pop()]))
-                        if (owner.TryGetValue((b, a), out var g) && labels[g] < 0 && normals[g].Dot(normals[seed]) > 1 - 1e-9)
+                        if (owner.TryGetValue((b, a), out var g) && group[g] < 0 && alike(g, seed))
                         {
-                            labels[g] = next;
+                            group[g] = next;
                             stack.Push(g);
                         }
                 next++;
             }
-            return labels;
+            return group;
         }
     }
 }

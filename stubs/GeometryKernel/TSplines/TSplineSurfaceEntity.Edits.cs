@@ -72,19 +72,7 @@ namespace GeometryKernel
             var points = Cage.Vertices.ToList();
             foreach (var (v, p) in at)
                 points[v] = p;
-            var faces = new List<int[]>();
-            foreach (var f in Cage.Faces)
-            {
-                var loop = new List<int>();
-                foreach (var v in f.Select(M))
-                    if (loop.Count == 0 || loop[^1] != v)
-                        loop.Add(v);
-                while (loop.Count > 1 && loop[0] == loop[^1])
-                    loop.RemoveAt(loop.Count - 1);
-                if (loop.Distinct().Count() >= 3)
-                    faces.Add(loop.ToArray());
-            }
-            var s = Copy(new PolyMesh(points, faces));
+            var s = Copy(new PolyMesh(points, PolyMesh.Collapsed(Cage.Faces, M)));
             var joined = new HashSet<int>(map.Values);
             s.CreasedVertices = CreasedVertices.Select(M).ToHashSet();
             s.CreasedEdges = CreasedEdges.Select(e => Key(M(e.Item1), M(e.Item2)))
