@@ -120,6 +120,7 @@ namespace Autodesk.DesignScript.Geometry
         public static Mesh ByGeometry(Geometry inputGeometry, double tolerance = -1, int maxGridLines = 512)
         {
             LogWarningMessageEvents.OnLogInfoMessage(Resources.MeshPrecisionInfo);
+            tolerance /= scaleFactor;
             return Wrap(HostFactory.Factory.MeshByGeometry(Geometry.Unwrap(inputGeometry), tolerance, maxGridLines));
         }
 
@@ -488,6 +489,8 @@ namespace Autodesk.DesignScript.Geometry
         /// <returns>Mesh.</returns>
         public Mesh MakeHollow(int holeCount = 1, double holeRadius = 1.5, double wallThickness = 2, double solidResolution = 128, double meshResolution = 128)
         {
+            holeRadius /= scaleFactor;
+            wallThickness /= scaleFactor;
             return Mesh.Wrap(this.MeshEntity.MakeHollow(holeCount, holeRadius, wallThickness, solidResolution, meshResolution));
         }
 
@@ -502,6 +505,11 @@ namespace Autodesk.DesignScript.Geometry
         /// <returns>Mesh.</returns>
         public Mesh GenerateSupport(double baseHeight = 0.4, double baseDiameter = 8, double postDiameter = 3, double tipHeight = 1, double tipDiameter = 0.5)
         {
+            baseHeight /= scaleFactor;
+            baseDiameter /= scaleFactor;
+            postDiameter /= scaleFactor;
+            tipHeight /= scaleFactor;
+            tipDiameter /= scaleFactor;
             return Mesh.Wrap(this.MeshEntity.GenerateSupport(baseHeight, baseDiameter, postDiameter, tipHeight, tipDiameter));
         }
 

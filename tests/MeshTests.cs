@@ -77,7 +77,11 @@ namespace Geometry.Tests
             Assert.Equal(4, square.Area, Tol);
             var tube = Surface.ByLoft(new[] { Circle.ByCenterPointRadius(Point.Origin(), 1), Circle.ByCenterPointRadius(Point.ByCoordinates(0, 0, 2), 1) });
             Assert.Equal(4 * Math.PI, Mesh.ByGeometry(tube).Area, 4 * Math.PI * 1e-3);
-            Assert.True(Mesh.ByGeometry(tube, 0.1).TriangleCount < Mesh.ByGeometry(tube).TriangleCount);
+            var fine = Mesh.ByGeometry(tube, 0.1).TriangleCount;
+            Assert.True(fine < Mesh.ByGeometry(tube).TriangleCount);
+            GeometrySettings.UnitScale = 10;
+            try { Assert.Equal(fine, Mesh.ByGeometry(tube, 1).TriangleCount); }
+            finally { GeometrySettings.UnitScale = 1; }
             Assert.Throws<ArgumentException>(() => Mesh.ByGeometry(Point.Origin()));
         }
 
@@ -208,8 +212,18 @@ namespace Geometry.Tests
             var supported = lifted.GenerateSupport(0.5, 1, 0.4, 1, 0.2);
             Assert.True(supported.TriangleCount > lifted.TriangleCount);
             var post = Math.PI * 0.04 * 3.5;
-            Assert.InRange(supported.Volume - lifted.Volume, post, 2 * (post + Math.PI * 0.25 * 0.5 + Math.PI * 0.04));
+            var added = supported.Volume - lifted.Volume;
+            Assert.InRange(added, post, 2 * (post + Math.PI * 0.25 * 0.5 + Math.PI * 0.04));
             Assert.Equal(12, Box().GenerateSupport().TriangleCount);
+
+            GeometrySettings.UnitScale = 10;
+            try
+            {
+                Assert.Equal(1000 - 512, Mesh.Cuboid(Point.Origin(), 10, 10, 10).MakeHollow(0, 1, 1).Volume, 1e-6);
+                var liftedAtTen = Box(0, 0, 0.5).BooleanUnion(Box(2, 0, 5.5));
+                Assert.Equal(added, liftedAtTen.GenerateSupport(0.5, 1, 0.4, 1, 0.2).Volume - liftedAtTen.Volume, 1e-6);
+            }
+            finally { GeometrySettings.UnitScale = 1; }
         }
 
         [Fact]
