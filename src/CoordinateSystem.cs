@@ -313,8 +313,7 @@ namespace Autodesk.DesignScript.Geometry
         /// <returns>CoordinateSystem</returns>
         public new CoordinateSystem Mirror(Plane mirrorPlane)
         {
-            var ret = CoordinateSystemEntity.Mirror(mirrorPlane.PlaneEntity) as ICoordinateSystemEntity;
-            return Wrap(ret);
+            return Wrap(CoordinateSystemEntity.Mirror(mirrorPlane.PlaneEntity));
         }
 
         /// <summary>
@@ -373,8 +372,7 @@ namespace Autodesk.DesignScript.Geometry
             xTranslation = xTranslation / DesignScriptEntity.scaleFactor;
             yTranslation = yTranslation / DesignScriptEntity.scaleFactor;
             zTranslation = zTranslation / DesignScriptEntity.scaleFactor;
-            var ret = CoordinateSystemEntity.Translate(xTranslation, yTranslation, zTranslation) as ICoordinateSystemEntity;
-            return Wrap(ret);
+            return Wrap(CoordinateSystemEntity.Translate(xTranslation, yTranslation, zTranslation));
         }
 
         /// <summary>
@@ -384,8 +382,7 @@ namespace Autodesk.DesignScript.Geometry
         /// <returns>CoordinateSystem</returns>
         public CoordinateSystem Translate(Vector direction)
         { 
-            var ret = CoordinateSystemEntity.Translate(direction.VectorEntity) as ICoordinateSystemEntity;
-            return Wrap(ret);
+            return Wrap(CoordinateSystemEntity.Translate(direction.VectorEntity));
         }
 
         /// <summary>
@@ -398,8 +395,7 @@ namespace Autodesk.DesignScript.Geometry
         {
             CheckArgsForAsmExtents(new List<double>() { distance });
             distance /= DesignScriptEntity.scaleFactor;
-            var ret = CoordinateSystemEntity.Translate(direction.VectorEntity, distance) as ICoordinateSystemEntity;
-            return Wrap(ret);
+            return Wrap(CoordinateSystemEntity.Translate(direction.VectorEntity, distance));
         }
 
         /// <summary>
@@ -409,8 +405,7 @@ namespace Autodesk.DesignScript.Geometry
         /// <returns>CoordinateSystem</returns>
         public CoordinateSystem Transform(CoordinateSystem coordinateSystem)
         {
-            var ret = CoordinateSystemEntity.Transform(coordinateSystem.CoordinateSystemEntity) as ICoordinateSystemEntity;
-            return Wrap(ret);
+            return Wrap(CoordinateSystemEntity.Transform(coordinateSystem.CoordinateSystemEntity));
         }
 
         /// <summary>
@@ -421,8 +416,7 @@ namespace Autodesk.DesignScript.Geometry
         /// <returns>CoordinateSystem</returns>
         public CoordinateSystem Transform(CoordinateSystem fromCoordinateSystem, CoordinateSystem contextCoordinateSystem)
         {
-            var ret = CoordinateSystemEntity.TransformFromTo(fromCoordinateSystem.CoordinateSystemEntity, contextCoordinateSystem.CoordinateSystemEntity) as ICoordinateSystemEntity;
-            return Wrap(ret);
+            return Wrap(CoordinateSystemEntity.TransformFromTo(fromCoordinateSystem.CoordinateSystemEntity, contextCoordinateSystem.CoordinateSystemEntity));
         }
 
         /// <summary>
@@ -434,8 +428,7 @@ namespace Autodesk.DesignScript.Geometry
         /// <returns>CoordinateSystem</returns>
         public CoordinateSystem Rotate(Point origin, Vector axis, double degrees = 0d)
         {
-            var ret = CoordinateSystemEntity.Rotate(origin.PointEntity, axis.VectorEntity, degrees) as ICoordinateSystemEntity;
-            return Wrap(ret);
+            return Wrap(CoordinateSystemEntity.Rotate(origin.PointEntity, axis.VectorEntity, degrees));
         }
 
         /// <summary>
@@ -446,8 +439,7 @@ namespace Autodesk.DesignScript.Geometry
         /// <returns>CoordinateSystem</returns>
         public CoordinateSystem Rotate(Plane plane, double degrees = 0d)
         {
-            var ret = CoordinateSystemEntity.Rotate(plane.PlaneEntity, degrees) as ICoordinateSystemEntity;
-            return Wrap(ret);
+            return Wrap(CoordinateSystemEntity.Rotate(plane.PlaneEntity, degrees));
         }
 
         /// <summary>
@@ -457,8 +449,7 @@ namespace Autodesk.DesignScript.Geometry
         /// <returns>CoordinateSystem</returns>
         public CoordinateSystem Scale(double amount = 1.0d)
         {
-            var ret = CoordinateSystemEntity.Scale(amount) as ICoordinateSystemEntity;
-            return Wrap(ret);
+            return Wrap(CoordinateSystemEntity.Scale(amount));
         }
 
         /// <summary>
@@ -470,8 +461,7 @@ namespace Autodesk.DesignScript.Geometry
         /// <returns>CoordinateSystem</returns>
         public CoordinateSystem Scale(double xamount = 1.0d, double yamount = 1.0d, double zamount = 1.0d)
         {
-            var ret = CoordinateSystemEntity.Scale(xamount, yamount, zamount) as ICoordinateSystemEntity;
-            return Wrap(ret);
+            return Wrap(CoordinateSystemEntity.Scale(xamount, yamount, zamount));
         }
 
         /// <summary>
@@ -484,8 +474,7 @@ namespace Autodesk.DesignScript.Geometry
         /// <returns>CoordinateSystem</returns>
         public CoordinateSystem Scale(Plane plane, double xamount = 1.0d, double yamount = 1.0d, double zamount = 1.0d)
         {
-            var ret = CoordinateSystemEntity.Scale(Plane.Unwrap(plane), xamount, yamount, zamount) as ICoordinateSystemEntity;
-            return Wrap(ret);
+            return Wrap(CoordinateSystemEntity.Scale(Plane.Unwrap(plane), xamount, yamount, zamount));
         }
 
         /// <summary>
@@ -499,8 +488,7 @@ namespace Autodesk.DesignScript.Geometry
         /// <returns></returns>
         public CoordinateSystem Scale(Point basePoint, Point from, Point to)
         {
-            var ret = CoordinateSystemEntity.Scale(basePoint.PointEntity, from.PointEntity, to.PointEntity) as ICoordinateSystemEntity;
-            return Wrap(ret);
+            return Wrap(CoordinateSystemEntity.Scale(basePoint.PointEntity, from.PointEntity, to.PointEntity));
         }
 
         /// <summary>
@@ -514,8 +502,7 @@ namespace Autodesk.DesignScript.Geometry
         /// <returns></returns>
         public CoordinateSystem Scale1D(Point basePoint, Point from, Point to)
         {
-            var ret = CoordinateSystemEntity.Scale1D(basePoint.PointEntity, from.PointEntity, to.PointEntity) as ICoordinateSystemEntity;
-            return Wrap(ret);
+            return Wrap(CoordinateSystemEntity.Scale1D(basePoint.PointEntity, from.PointEntity, to.PointEntity));
         }
 
         /// <summary>
@@ -529,8 +516,7 @@ namespace Autodesk.DesignScript.Geometry
         /// <returns></returns>
         public CoordinateSystem Scale2D(Plane basePlane, Point from, Point to)
         {
-            var ret = CoordinateSystemEntity.Scale2D(basePlane.PlaneEntity, from.PointEntity, to.PointEntity) as ICoordinateSystemEntity;
-            return Wrap(ret);
+            return Wrap(CoordinateSystemEntity.Scale2D(basePlane.PlaneEntity, from.PointEntity, to.PointEntity));
         }
 
         #endregion
