@@ -80,8 +80,7 @@ namespace Autodesk.DesignScript.Geometry
             // Called with just a list of points, C# picks this overload over the ones with
             // optional parameters, because it needs no defaults filled in; the factory call takes
             // no degree, so the resulting degree is the factory's choice.
-            var result = HostFactory.Factory.NurbsCurveByControlPoints((Autodesk.DesignScript.Geometry.Point.Unwrap(points)));
-            return Autodesk.DesignScript.Geometry.NurbsCurve.Wrap(result);
+            return Autodesk.DesignScript.Geometry.NurbsCurve.Wrap(HostFactory.Factory.NurbsCurveByControlPoints(Autodesk.DesignScript.Geometry.Point.Unwrap(points)));
         }
 
         /// <summary>
@@ -94,10 +93,8 @@ namespace Autodesk.DesignScript.Geometry
         public static Autodesk.DesignScript.Geometry.NurbsCurve ByControlPoints(System.Collections.Generic.IEnumerable<Autodesk.DesignScript.Geometry.Point> points, int degree = 3)
         {
             // A call with points and an int, such as ByControlPoints(pts, 2), binds here rather
-            // than to the three-parameter overload, since this one fills no default; the cast on
-            // degree changes nothing, as it is already an int.
-            var result = HostFactory.Factory.NurbsCurveByControlPoints((Autodesk.DesignScript.Geometry.Point.Unwrap(points)), (int)degree);
-            return Autodesk.DesignScript.Geometry.NurbsCurve.Wrap(result);
+            // than to the three-parameter overload, since this one fills no default.
+            return Autodesk.DesignScript.Geometry.NurbsCurve.Wrap(HostFactory.Factory.NurbsCurveByControlPoints(Autodesk.DesignScript.Geometry.Point.Unwrap(points), degree));
         }
 
         /// <summary>
@@ -112,8 +109,7 @@ namespace Autodesk.DesignScript.Geometry
         {
             // Reached only when closeCurve is passed, for example ByControlPoints(pts, 3, true);
             // the flag goes to the factory's three-argument form alongside the degree.
-            var result = HostFactory.Factory.NurbsCurveByControlPoints((Autodesk.DesignScript.Geometry.Point.Unwrap(points)), (int)degree, (bool)closeCurve);
-            return Autodesk.DesignScript.Geometry.NurbsCurve.Wrap(result);
+            return Autodesk.DesignScript.Geometry.NurbsCurve.Wrap(HostFactory.Factory.NurbsCurveByControlPoints(Autodesk.DesignScript.Geometry.Point.Unwrap(points), degree, closeCurve));
         }
 
         /// <summary>
@@ -129,8 +125,7 @@ namespace Autodesk.DesignScript.Geometry
             // Points are unwrapped, while the weight and knot arrays go to the factory as the same
             // array objects, neither copied nor checked for length or order here, so those rules
             // are whatever the factory enforces.
-            var result = HostFactory.Factory.NurbsCurveByControlPointsWeightsKnots((Autodesk.DesignScript.Geometry.Point.Unwrap(points)), (double[])weights, (double[])knots, (int)degree);
-            return Autodesk.DesignScript.Geometry.NurbsCurve.Wrap(result);
+            return Autodesk.DesignScript.Geometry.NurbsCurve.Wrap(HostFactory.Factory.NurbsCurveByControlPointsWeightsKnots(Autodesk.DesignScript.Geometry.Point.Unwrap(points), weights, knots, degree));
         }
 
         /// <summary>
@@ -143,8 +138,7 @@ namespace Autodesk.DesignScript.Geometry
         {
             // With only points, this one-parameter form wins over the two optional-parameter
             // overloads below, and the factory is given neither a degree nor a closure flag.
-            var result = HostFactory.Factory.NurbsCurveByPoints((Autodesk.DesignScript.Geometry.Point.Unwrap(points)));
-            return Autodesk.DesignScript.Geometry.NurbsCurve.Wrap(result);
+            return Autodesk.DesignScript.Geometry.NurbsCurve.Wrap(HostFactory.Factory.NurbsCurveByPoints(Autodesk.DesignScript.Geometry.Point.Unwrap(points)));
         }
 
         /// <summary>
@@ -159,8 +153,7 @@ namespace Autodesk.DesignScript.Geometry
             // ByPoints(pts, true) lands here because a bool argument matches no int overload,
             // while ByPoints(pts, 3) lands on the int overload below, so degree and closure can
             // never be set in the same call.
-            var result = HostFactory.Factory.NurbsCurveByPoints((Autodesk.DesignScript.Geometry.Point.Unwrap(points)), (bool)closeCurve);
-            return Autodesk.DesignScript.Geometry.NurbsCurve.Wrap(result);
+            return Autodesk.DesignScript.Geometry.NurbsCurve.Wrap(HostFactory.Factory.NurbsCurveByPoints(Autodesk.DesignScript.Geometry.Point.Unwrap(points), closeCurve));
         }
 
         /// <summary>
@@ -174,8 +167,7 @@ namespace Autodesk.DesignScript.Geometry
         {
             // Degree goes to the factory as given; no closure flag is passed, so open or closed is
             // left to the factory.
-            var result = HostFactory.Factory.NurbsCurveByPoints((Autodesk.DesignScript.Geometry.Point.Unwrap(points)), (int)degree);
-            return Autodesk.DesignScript.Geometry.NurbsCurve.Wrap(result);
+            return Autodesk.DesignScript.Geometry.NurbsCurve.Wrap(HostFactory.Factory.NurbsCurveByPoints(Autodesk.DesignScript.Geometry.Point.Unwrap(points), degree));
         }
 
         /// <summary>
@@ -189,8 +181,7 @@ namespace Autodesk.DesignScript.Geometry
         {
             // Both tangents are unwrapped to kernel vectors before the call; only the point list
             // and the two end directions are passed, as there is no degree parameter.
-            var result = HostFactory.Factory.NurbsCurveByPointsTangents((Autodesk.DesignScript.Geometry.Point.Unwrap(points)), (Autodesk.DesignScript.Geometry.Vector.Unwrap(startTangent)), (Autodesk.DesignScript.Geometry.Vector.Unwrap(endTangent)));
-            return Autodesk.DesignScript.Geometry.NurbsCurve.Wrap(result);
+            return Autodesk.DesignScript.Geometry.NurbsCurve.Wrap(HostFactory.Factory.NurbsCurveByPointsTangents(Autodesk.DesignScript.Geometry.Point.Unwrap(points), Autodesk.DesignScript.Geometry.Vector.Unwrap(startTangent), Autodesk.DesignScript.Geometry.Vector.Unwrap(endTangent)));
         }
 
         /// <summary>
@@ -210,8 +201,7 @@ namespace Autodesk.DesignScript.Geometry
             {
                 // Read from the entity each time, not cached, so it reflects the held host; every
                 // reader below works the same way.
-                var result = NurbsCurveEntity.Degree;
-                return result;
+                return NurbsCurveEntity.Degree;
             }
         }
 
@@ -223,8 +213,7 @@ namespace Autodesk.DesignScript.Geometry
         {
             get
             {
-                var result = NurbsCurveEntity.IsPeriodic;
-                return result;
+                return NurbsCurveEntity.IsPeriodic;
             }
         }
 
@@ -236,8 +225,7 @@ namespace Autodesk.DesignScript.Geometry
         {
             get
             {
-                var result = NurbsCurveEntity.IsRational;
-                return result;
+                return NurbsCurveEntity.IsRational;
             }
         }
 
@@ -251,8 +239,7 @@ namespace Autodesk.DesignScript.Geometry
         {
             // Control points are asked of the entity on each call and converted with Point.Wrap,
             // unlike Knots and Weights, which return the entity's arrays unconverted.
-            var result = NurbsCurveEntity.ControlPoints();
-            return Autodesk.DesignScript.Geometry.Point.Wrap(result);
+            return Autodesk.DesignScript.Geometry.Point.Wrap(NurbsCurveEntity.ControlPoints());
         }
 
         /// <summary>
@@ -266,8 +253,7 @@ namespace Autodesk.DesignScript.Geometry
         {
             // The entity's array is returned as is, with no copy or conversion here, and
             // ByControlPointsWeightsKnots takes a knots array of this same double[] shape.
-            var result = NurbsCurveEntity.Knots();
-            return result;
+            return NurbsCurveEntity.Knots();
         }
 
         /// <summary>
@@ -281,8 +267,7 @@ namespace Autodesk.DesignScript.Geometry
         {
             // Returned as the entity gives it; pairing these with ControlPoints is by index, just
             // as ByControlPointsWeightsKnots takes points and weights as parallel inputs.
-            var result = NurbsCurveEntity.Weights();
-            return result;
+            return NurbsCurveEntity.Weights();
         }
     }
 }
