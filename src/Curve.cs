@@ -30,7 +30,7 @@ namespace Autodesk.DesignScript.Geometry
 
         internal static Curve Wrap(ICurveEntity host)
         {
-            return Geometry.Wrap(host as IGeometryEntity, null) as Curve;
+            return Geometry.Wrap(host, null) as Curve;
         }
 
         internal static Curve[] Wrap(ICurveEntity[] hosts)

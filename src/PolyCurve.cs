@@ -77,8 +77,7 @@ namespace Autodesk.DesignScript.Geometry
         public static PolyCurve ByJoinedCurves(IEnumerable<Curve> curves, [Scaling(Scaling.ScalingDimensionEnum.Length)] double joinTolerance = 0.001)
         {
             DesignScriptEntity.CheckArgsForAsmExtents(new List<double> { joinTolerance });
-            string message = String.Format(CultureInfo.InvariantCulture, Resources.PolyCurveDirectionalityInfoMessage);
-            LogWarningMessageEvents.OnLogInfoMessage(message);
+            LogWarningMessageEvents.OnLogInfoMessage(String.Format(CultureInfo.InvariantCulture, Resources.PolyCurveDirectionalityInfoMessage));
 
             // Scale the inputs
             joinTolerance = joinTolerance / DesignScriptEntity.scaleFactor;
@@ -112,8 +111,7 @@ namespace Autodesk.DesignScript.Geometry
             )
         {
             DesignScriptEntity.CheckArgsForAsmExtents(new List<double> { joinTolerance, trimLength });
-            string message = String.Format(CultureInfo.InvariantCulture, Resources.PolyCurveDirectionalityInfoMessage);
-            LogWarningMessageEvents.OnLogInfoMessage(message);
+            LogWarningMessageEvents.OnLogInfoMessage(String.Format(CultureInfo.InvariantCulture, Resources.PolyCurveDirectionalityInfoMessage));
 
             // Scale the inputs.
             joinTolerance = joinTolerance / DesignScriptEntity.scaleFactor;
@@ -142,8 +140,7 @@ namespace Autodesk.DesignScript.Geometry
         public static PolyCurve[] ByGroupedCurves(IEnumerable<Curve> curves, [Scaling(Scaling.ScalingDimensionEnum.Length)] double joinTolerance = 0.001)
         {
             DesignScriptEntity.CheckArgsForAsmExtents(new List<double> { joinTolerance });
-            string message = String.Format(CultureInfo.InvariantCulture, Resources.PolyCurveDirectionalityInfoMessage);
-            LogWarningMessageEvents.OnLogInfoMessage(message);
+            LogWarningMessageEvents.OnLogInfoMessage(String.Format(CultureInfo.InvariantCulture, Resources.PolyCurveDirectionalityInfoMessage));
 
             // Scale the inputs
             joinTolerance = joinTolerance / DesignScriptEntity.scaleFactor;
@@ -176,8 +173,7 @@ namespace Autodesk.DesignScript.Geometry
             [Scaling(Scaling.ScalingDimensionEnum.Length)] double trimLength = 0.0)
         {
             DesignScriptEntity.CheckArgsForAsmExtents(new List<double> { joinTolerance, trimLength });
-            string message = String.Format(CultureInfo.InvariantCulture, Resources.PolyCurveDirectionalityInfoMessage);
-            LogWarningMessageEvents.OnLogInfoMessage(message);
+            LogWarningMessageEvents.OnLogInfoMessage(String.Format(CultureInfo.InvariantCulture, Resources.PolyCurveDirectionalityInfoMessage));
 
             // Scale the inputs
             joinTolerance = joinTolerance / DesignScriptEntity.scaleFactor;
@@ -204,8 +200,7 @@ namespace Autodesk.DesignScript.Geometry
                 bool connectLastToFirst = false
                                         )
         {
-            string message = String.Format(CultureInfo.InvariantCulture, Resources.PolyCurveDirectionalityInfoMessage);
-            LogWarningMessageEvents.OnLogInfoMessage(message);
+            LogWarningMessageEvents.OnLogInfoMessage(String.Format(CultureInfo.InvariantCulture, Resources.PolyCurveDirectionalityInfoMessage));
 
             return Wrap(
                 HostFactory.Factory.PolyCurveByPoints(Point.Unwrap(points), connectLastToFirst));
@@ -227,8 +222,7 @@ namespace Autodesk.DesignScript.Geometry
         public static PolyCurve ByThickeningCurve(Curve curve, [Scaling(Scaling.ScalingDimensionEnum.Length)] double thickness, Vector nor)
         {
             DesignScriptEntity.CheckArgsForAsmExtents(new List<double> { thickness });
-            string message = String.Format(CultureInfo.InvariantCulture, Resources.PolyCurveDirectionalityInfoMessage);
-            LogWarningMessageEvents.OnLogInfoMessage(message);
+            LogWarningMessageEvents.OnLogInfoMessage(String.Format(CultureInfo.InvariantCulture, Resources.PolyCurveDirectionalityInfoMessage));
 
             // scale inputs
             thickness = thickness / DesignScriptEntity.scaleFactor;
@@ -251,8 +245,7 @@ namespace Autodesk.DesignScript.Geometry
             [DefaultArgument("null")] Vector normal)
         {
             DesignScriptEntity.CheckArgsForAsmExtents(new List<double> { thickness });
-            string message = String.Format(CultureInfo.InvariantCulture, Resources.PolyCurveDirectionalityInfoMessage);
-            LogWarningMessageEvents.OnLogInfoMessage(message);
+            LogWarningMessageEvents.OnLogInfoMessage(String.Format(CultureInfo.InvariantCulture, Resources.PolyCurveDirectionalityInfoMessage));
 
             // scale inputs
             thickness = thickness / DesignScriptEntity.scaleFactor;

@@ -116,10 +116,9 @@ namespace Autodesk.DesignScript.Geometry
         /// <param name="length">y dimension of the rectangle, Default value is 1</param>
         public static Rectangle ByWidthLength([Scaling(Scaling.ScalingDimensionEnum.Length)]double width = 1, [Scaling(Scaling.ScalingDimensionEnum.Length)]double length = 1)
         {
-            var args = new List<double>{width, length};
             // The check sees the values in user units, before they are divided by the scale
             // factor.
-            DesignScriptEntity.CheckArgsForAsmExtents(args);
+            DesignScriptEntity.CheckArgsForAsmExtents(new List<double>{width, length});
 
             // Converts user units to host units. With a scale factor of 10, width 50 reaches the
             // host as 5, and Width later reports 5 × 10 = 50.
@@ -133,8 +132,7 @@ namespace Autodesk.DesignScript.Geometry
         /// </summary>
         public static Rectangle ByWidthLength(Plane plane, [Scaling(Scaling.ScalingDimensionEnum.Length)]double width = 1, [Scaling(Scaling.ScalingDimensionEnum.Length)]double length = 1)
         {
-            var args = new List<double>{width, length};
-            DesignScriptEntity.CheckArgsForAsmExtents(args);
+            DesignScriptEntity.CheckArgsForAsmExtents(new List<double>{width, length});
 
             width /= DesignScriptEntity.scaleFactor;
             length /= DesignScriptEntity.scaleFactor;
@@ -153,8 +151,7 @@ namespace Autodesk.DesignScript.Geometry
         /// <param name="length">length (dimension in y direction)</param>
         public static Rectangle ByWidthLength([DefaultArgument("Autodesk.DesignScript.Geometry.CoordinateSystem.ByOrigin(0, 0, 0)")]CoordinateSystem coordinateSystem, [Scaling(Scaling.ScalingDimensionEnum.Length)]double width = 1, [Scaling(Scaling.ScalingDimensionEnum.Length)]double length = 1)
         {
-            var args = new List<double>{width, length};
-            DesignScriptEntity.CheckArgsForAsmExtents(args);
+            DesignScriptEntity.CheckArgsForAsmExtents(new List<double>{width, length});
 
             width /= DesignScriptEntity.scaleFactor;
             length /= DesignScriptEntity.scaleFactor;
