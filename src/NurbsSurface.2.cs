@@ -85,8 +85,7 @@ namespace Autodesk.DesignScript.Geometry
             // Both degrees default to 3 and are passed in u, v order, so ByPoints(grid, 2) gives
             // degree 2 in u and 3 in v; the grid goes to the factory as one jagged array, and the
             // factory reads its row layout.
-            var result = HostFactory.Factory.NurbsSurfaceByPoints((Autodesk.DesignScript.Geometry.Point.Unwrap(points)), (int)uDegree, (int)vDegree);
-            return Autodesk.DesignScript.Geometry.NurbsSurface.Wrap(result);
+            return Autodesk.DesignScript.Geometry.NurbsSurface.Wrap(HostFactory.Factory.NurbsSurfaceByPoints(Autodesk.DesignScript.Geometry.Point.Unwrap(points), uDegree, vDegree));
         }
 
         /// <summary>
@@ -104,8 +103,7 @@ namespace Autodesk.DesignScript.Geometry
             // The four tangent lists are each unwrapped separately and passed in start u, end u,
             // start v, end v order; swapping two of them still compiles, since they share a type,
             // but sends the vectors to a different edge.
-            var result = HostFactory.Factory.NurbsSurfaceByPointsTangents((Autodesk.DesignScript.Geometry.Point.Unwrap(points)), (Autodesk.DesignScript.Geometry.Vector.Unwrap(startUTangents)), (Autodesk.DesignScript.Geometry.Vector.Unwrap(endUTangents)), (Autodesk.DesignScript.Geometry.Vector.Unwrap(startVTangents)), (Autodesk.DesignScript.Geometry.Vector.Unwrap(endVTangents)));
-            return Autodesk.DesignScript.Geometry.NurbsSurface.Wrap(result);
+            return Autodesk.DesignScript.Geometry.NurbsSurface.Wrap(HostFactory.Factory.NurbsSurfaceByPointsTangents(Autodesk.DesignScript.Geometry.Point.Unwrap(points), Autodesk.DesignScript.Geometry.Vector.Unwrap(startUTangents), Autodesk.DesignScript.Geometry.Vector.Unwrap(endUTangents), Autodesk.DesignScript.Geometry.Vector.Unwrap(startVTangents), Autodesk.DesignScript.Geometry.Vector.Unwrap(endVTangents)));
         }
 
         /// <summary>
@@ -127,8 +125,7 @@ namespace Autodesk.DesignScript.Geometry
             // Adds u and v knot arrays, passed as the same array objects, and corner twist
             // vectors, unwrapped last; there is no degree parameter, and knot lengths are not
             // compared with the grid here.
-            var result = HostFactory.Factory.NurbsSurfaceByPointsTangentsKnotsDerivatives((Autodesk.DesignScript.Geometry.Point.Unwrap(points)), (Autodesk.DesignScript.Geometry.Vector.Unwrap(startUTangents)), (Autodesk.DesignScript.Geometry.Vector.Unwrap(endUTangents)), (Autodesk.DesignScript.Geometry.Vector.Unwrap(startVTangents)), (Autodesk.DesignScript.Geometry.Vector.Unwrap(endVTangents)), (double[])uKnots, (double[])vKnots, (Autodesk.DesignScript.Geometry.Vector.Unwrap(cornerTwistDerivatives)));
-            return Autodesk.DesignScript.Geometry.NurbsSurface.Wrap(result);
+            return Autodesk.DesignScript.Geometry.NurbsSurface.Wrap(HostFactory.Factory.NurbsSurfaceByPointsTangentsKnotsDerivatives(Autodesk.DesignScript.Geometry.Point.Unwrap(points), Autodesk.DesignScript.Geometry.Vector.Unwrap(startUTangents), Autodesk.DesignScript.Geometry.Vector.Unwrap(endUTangents), Autodesk.DesignScript.Geometry.Vector.Unwrap(startVTangents), Autodesk.DesignScript.Geometry.Vector.Unwrap(endVTangents), uKnots, vKnots, Autodesk.DesignScript.Geometry.Vector.Unwrap(cornerTwistDerivatives)));
         }
 
         /// <summary>
@@ -143,8 +140,7 @@ namespace Autodesk.DesignScript.Geometry
         {
             // Unlike ByControlPointsWeightsKnots, no weights or knots are passed, so the factory
             // supplies them; both degrees default to 3 and go in u, v order.
-            var result = HostFactory.Factory.NurbsSurfaceByControlPoints((Autodesk.DesignScript.Geometry.Point.Unwrap(controlVertices)), (int)uDegree, (int)vDegree);
-            return Autodesk.DesignScript.Geometry.NurbsSurface.Wrap(result);
+            return Autodesk.DesignScript.Geometry.NurbsSurface.Wrap(HostFactory.Factory.NurbsSurfaceByControlPoints(Autodesk.DesignScript.Geometry.Point.Unwrap(controlVertices), uDegree, vDegree));
         }
 
         /// <summary>
@@ -164,8 +160,7 @@ namespace Autodesk.DesignScript.Geometry
             // Weights is a jagged grid like controlVertices, while each knot vector is flat; all
             // arrays pass through uncopied and unchecked here, so matching the weight grid to the
             // vertex grid is up to the caller.
-            var result = HostFactory.Factory.NurbsSurfaceByControlPointsWeightsKnots((Autodesk.DesignScript.Geometry.Point.Unwrap(controlVertices)), (double[][])weights, (double[])knotsU, (double[])knotsV, (int)uDegree, (int)vDegree);
-            return Autodesk.DesignScript.Geometry.NurbsSurface.Wrap(result);
+            return Autodesk.DesignScript.Geometry.NurbsSurface.Wrap(HostFactory.Factory.NurbsSurfaceByControlPointsWeightsKnots(Autodesk.DesignScript.Geometry.Point.Unwrap(controlVertices), weights, knotsU, knotsV, uDegree, vDegree));
         }
 
         /// <summary>
@@ -184,8 +179,7 @@ namespace Autodesk.DesignScript.Geometry
             {
                 // Read from the entity on each access with no caching, like every reader in this
                 // class.
-                var result = NurbsSurfaceEntity.DegreeU;
-                return result;
+                return NurbsSurfaceEntity.DegreeU;
             }
         }
 
@@ -198,8 +192,7 @@ namespace Autodesk.DesignScript.Geometry
             get
             {
                 // Pairs with DegreeU; ToString prints both.
-                var result = NurbsSurfaceEntity.DegreeV;
-                return result;
+                return NurbsSurfaceEntity.DegreeV;
             }
         }
 
@@ -213,8 +206,7 @@ namespace Autodesk.DesignScript.Geometry
             {
                 // Describes one side of the control grid; its product with NumControlPointsV, for
                 // example 4 × 5 = 20, is the total number of control points.
-                var result = NurbsSurfaceEntity.NumControlPointsU;
-                return result;
+                return NurbsSurfaceEntity.NumControlPointsU;
             }
         }
 
@@ -227,8 +219,7 @@ namespace Autodesk.DesignScript.Geometry
             get
             {
                 // Read independently of NumControlPointsU, so each call queries the entity again.
-                var result = NurbsSurfaceEntity.NumControlPointsV;
-                return result;
+                return NurbsSurfaceEntity.NumControlPointsV;
             }
         }
 
@@ -242,8 +233,7 @@ namespace Autodesk.DesignScript.Geometry
             {
                 // Periodicity is reported per direction, so a surface can be periodic in u and not
                 // in v.
-                var result = NurbsSurfaceEntity.IsPeriodicInU;
-                return result;
+                return NurbsSurfaceEntity.IsPeriodicInU;
             }
         }
 
@@ -256,8 +246,7 @@ namespace Autodesk.DesignScript.Geometry
             get
             {
                 // The v counterpart of IsPeriodicInU, also fetched fresh from the entity.
-                var result = NurbsSurfaceEntity.IsPeriodicInV;
-                return result;
+                return NurbsSurfaceEntity.IsPeriodicInV;
             }
         }
 
@@ -270,8 +259,7 @@ namespace Autodesk.DesignScript.Geometry
             get
             {
                 // One flag for the whole surface, unlike the per-direction periodicity readers.
-                var result = NurbsSurfaceEntity.IsRational;
-                return result;
+                return NurbsSurfaceEntity.IsRational;
             }
         }
 
@@ -283,8 +271,7 @@ namespace Autodesk.DesignScript.Geometry
         {
             // The entity's jagged point array is converted with Point.Wrap into a Point[][], so
             // the result stays a grid of rows rather than one flat list.
-            var result = NurbsSurfaceEntity.ControlPoints();
-            return Autodesk.DesignScript.Geometry.Point.Wrap(result);
+            return Autodesk.DesignScript.Geometry.Point.Wrap(NurbsSurfaceEntity.ControlPoints());
         }
 
         /// <summary>
@@ -295,8 +282,7 @@ namespace Autodesk.DesignScript.Geometry
         {
             // Returned as the entity gives it, with no copy here; it has the same double[][] shape
             // that ByControlPointsWeightsKnots takes for weights.
-            var result = NurbsSurfaceEntity.Weights();
-            return result;
+            return NurbsSurfaceEntity.Weights();
         }
 
         /// <summary>
@@ -307,8 +293,7 @@ namespace Autodesk.DesignScript.Geometry
         {
             // Returned uncopied from the entity; it has the same flat double[] shape that
             // ByControlPointsWeightsKnots takes as knotsU.
-            var result = NurbsSurfaceEntity.UKnots();
-            return result;
+            return NurbsSurfaceEntity.UKnots();
         }
 
         /// <summary>
@@ -318,8 +303,7 @@ namespace Autodesk.DesignScript.Geometry
         public double[] VKnots()
         {
             // The v counterpart of UKnots, also returned as the entity gives it.
-            var result = NurbsSurfaceEntity.VKnots();
-            return result;
+            return NurbsSurfaceEntity.VKnots();
         }
     }
 }
