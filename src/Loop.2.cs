@@ -81,10 +81,9 @@ namespace Autodesk.DesignScript.Geometry
         {
             get
             {
-                var result = LoopEntity.Face;
                 // Face.Wrap turns a kernel null into a null Face, which ToString prints through
                 // its null-conditional call.
-                return Autodesk.DesignScript.Geometry.Face.Wrap(result);
+                return Autodesk.DesignScript.Geometry.Face.Wrap(LoopEntity.Face);
             }
         }
 
@@ -96,8 +95,7 @@ namespace Autodesk.DesignScript.Geometry
         {
             get
             {
-                var result = LoopEntity.CoEdges;
-                return Autodesk.DesignScript.Geometry.CoEdge.Wrap(result);
+                return Autodesk.DesignScript.Geometry.CoEdge.Wrap(LoopEntity.CoEdges);
             }
         }
 
@@ -110,8 +108,7 @@ namespace Autodesk.DesignScript.Geometry
         {
             get
             {
-                var result = LoopEntity.IsExternal;
-                return result;
+                return LoopEntity.IsExternal;
             }
         }
     }

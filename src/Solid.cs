@@ -298,9 +298,8 @@ namespace Autodesk.DesignScript.Geometry
         /// <param name="externalFaceThickness">External face thickness. Default value is 1.</param>
         public Solid ThinShell([Scaling(Scaling.ScalingDimensionEnum.Length)]double internalFaceThickness = 1, [Scaling(Scaling.ScalingDimensionEnum.Length)]double externalFaceThickness = 1)
         {
-            var args = new List<double>{internalFaceThickness, externalFaceThickness};
             // Both thicknesses are checked in user units before they are divided.
-            DesignScriptEntity.CheckArgsForAsmExtents(args);
+            DesignScriptEntity.CheckArgsForAsmExtents(new List<double>{internalFaceThickness, externalFaceThickness});
 
             // With a scale factor of 10, the default thicknesses of 1 and 1 reach the host as 0.1
             // each.
@@ -333,8 +332,7 @@ namespace Autodesk.DesignScript.Geometry
         {
             // The radius is checked first and then scaled: a radius of 5 with a factor of 10
             // reaches the host as 0.5.
-            var args = new List<double>{radius};
-            DesignScriptEntity.CheckArgsForAsmExtents(args);
+            DesignScriptEntity.CheckArgsForAsmExtents(new List<double>{radius});
 
             radius /= DesignScriptEntity.scaleFactor;
 
@@ -350,8 +348,7 @@ namespace Autodesk.DesignScript.Geometry
         /// <param name="offset">distance between solid surface and new chamfer surface</param>
         public Solid Chamfer(IEnumerable<Edge> edges, [Scaling(Scaling.ScalingDimensionEnum.Length)]double offset)
         {
-            var args = new List<double>{offset};
-            DesignScriptEntity.CheckArgsForAsmExtents(args);
+            DesignScriptEntity.CheckArgsForAsmExtents(new List<double>{offset});
 
             // Scaled the same way as the fillet radius, so an offset of 5 with a factor of 10
             // reaches the host as 0.5.
