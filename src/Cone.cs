@@ -226,7 +226,7 @@ namespace Autodesk.DesignScript.Geometry
 
         #endregion
 
-        #region Public Properities
+        #region Public Properties
 
         /// <summary>
         /// Every public getter below reads through this cast, and a host that is not an IConeEntity

@@ -143,7 +143,7 @@ namespace Autodesk.DesignScript.Geometry
 
         #endregion
 
-        #region Public Properities
+        #region Public Properties
 
         /// <summary>
         /// Radius, Height and Axis all read through this cast, and a host that is not an

@@ -85,7 +85,7 @@ namespace Autodesk.DesignScript.Geometry
 
         #endregion
 
-        #region Public Properities
+        #region Public Properties
 
         /// <summary>
         /// Returns the Curve geometry that represents the Edge.
