@@ -28,10 +28,9 @@ namespace Autodesk.DesignScript.Geometry.TSpline
         public Dictionary<string, object> Info()
         {
             var info = new Dictionary<string, object>();
-            foreach (var item in (Dictionary<string,object>)TSplineVertexEntity.Info())
+            foreach (var item in TSplineVertexEntity.Info())
             {
-                var key = item.Key;
-                switch (key)
+                switch (item.Key)
                 {
                     case "uvnFrame": info[item.Key] = TSplineUVNFrame.Wrap(item.Value as ITSplineUVNFrameEntity); break;
                     default: info[item.Key] = item.Value; break;
@@ -59,7 +58,7 @@ namespace Autodesk.DesignScript.Geometry.TSpline
 
         internal static TSplineVertex Wrap(ITSplineVertexEntity host)
         {
-            return host == null ? null : new TSplineVertex((host as ITSplineVertexEntity));
+            return host == null ? null : new TSplineVertex(host);
         }
 
         internal static TSplineVertex[] Wrap(ITSplineVertexEntity[] hosts)

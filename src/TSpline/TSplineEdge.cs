@@ -55,39 +55,32 @@ namespace Autodesk.DesignScript.Geometry.TSpline
         {
             // The query runs once, inside ToArray, and builds a new wrapper for each element, so
             // two calls on the same entities give distinct objects.
-            var wrapped = from x in hosts
-                    select TSplineEdge.Wrap(x);
-
-            return wrapped.ToArray();
+            return (from x in hosts
+                    select TSplineEdge.Wrap(x)).ToArray();
         }
 
         internal static TSplineEdge[][] Wrap(ITSplineEdgeEntity[][] hosts)
         {
-            var wrapped = from x in hosts
-                          select TSplineEdge.Wrap(x);
-
-            return wrapped.ToArray();
+            return (from x in hosts
+                    select TSplineEdge.Wrap(x)).ToArray();
         }
 
         internal static ITSplineEdgeEntity[][] Unwrap(TSplineEdge[][] o)
         {
-            var unwrapped = from x in o
-                            select TSplineEdge.Unwrap(x);
-            return unwrapped.ToArray();
+            return (from x in o
+                    select TSplineEdge.Unwrap(x)).ToArray();
         }
 
         internal static ITSplineEdgeEntity[] Unwrap(TSplineEdge[] o)
         {
-            var unwrapped = from x in o
-                            select TSplineEdge.Unwrap(x);
-            return unwrapped.ToArray();
+            return (from x in o
+                    select TSplineEdge.Unwrap(x)).ToArray();
         }
 
         internal static ITSplineEdgeEntity[] Unwrap(IEnumerable<TSplineEdge> o)
         {
-            var unwrapped = from x in o
-                            select TSplineEdge.Unwrap(x);
-            return unwrapped.ToArray();
+            return (from x in o
+                    select TSplineEdge.Unwrap(x)).ToArray();
         }
 
         internal static ITSplineEdgeEntity Unwrap(TSplineEdge o)
@@ -186,18 +179,15 @@ namespace Autodesk.DesignScript.Geometry.TSpline
             // is not changed.
             Dictionary<string, object> filteredDictionary = new Dictionary<string, object>();
 
-            Dictionary<string, object> infoDictionary = this.TSplineEdgeEntity.Info();
-
-            foreach (KeyValuePair<string, object> kvp in infoDictionary)
+            foreach (KeyValuePair<string, object> kvp in this.TSplineEdgeEntity.Info())
             {
-                string key = kvp.Key;
-                switch (key)
+                switch (kvp.Key)
                 {
                     // Only the frame needs to become a scriptable wrapper, and the as-cast gives
                     // null for a value of any other type. All other keys pass through unchanged,
                     // so they must already match the MultiReturn names.
                     case "uvnFrame":
-                        filteredDictionary[kvp.Key] = TSplineUVNFrame.Wrap((System.Object)kvp.Value as ITSplineUVNFrameEntity);
+                        filteredDictionary[kvp.Key] = TSplineUVNFrame.Wrap(kvp.Value as ITSplineUVNFrameEntity);
                         break;
                     default:
                         filteredDictionary[kvp.Key] = kvp.Value;

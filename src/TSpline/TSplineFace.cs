@@ -50,41 +50,34 @@ namespace Autodesk.DesignScript.Geometry.TSpline
 
         internal static TSplineFace[] Wrap(ITSplineFaceEntity[] hosts)
         {
-            var wrapped = from x in hosts
-                          select TSplineFace.Wrap(x);
-
-            return wrapped.ToArray();
+            return (from x in hosts
+                    select TSplineFace.Wrap(x)).ToArray();
         }
 
         internal static TSplineFace[][] Wrap(ITSplineFaceEntity[][] hosts)
         {
             // Each inner array goes through the one-dimensional overload and keeps its own length,
             // so ragged input stays ragged.
-            var wrapped = from x in hosts
-                          select TSplineFace.Wrap(x);
-
-            return wrapped.ToArray();
+            return (from x in hosts
+                    select TSplineFace.Wrap(x)).ToArray();
         }
 
         internal static ITSplineFaceEntity[][] Unwrap(TSplineFace[][] o)
         {
-            var unwrapped = from x in o
-                            select TSplineFace.Unwrap(x);
-            return unwrapped.ToArray();
+            return (from x in o
+                    select TSplineFace.Unwrap(x)).ToArray();
         }
 
         internal static ITSplineFaceEntity[] Unwrap(TSplineFace[] o)
         {
-            var unwrapped = from x in o
-                            select TSplineFace.Unwrap(x);
-            return unwrapped.ToArray();
+            return (from x in o
+                    select TSplineFace.Unwrap(x)).ToArray();
         }
 
         internal static ITSplineFaceEntity[] Unwrap(IEnumerable<TSplineFace> o)
         {
-            var unwrapped = from x in o
-                            select TSplineFace.Unwrap(x);
-            return unwrapped.ToArray();
+            return (from x in o
+                    select TSplineFace.Unwrap(x)).ToArray();
         }
 
         internal static ITSplineFaceEntity Unwrap(TSplineFace o)
@@ -171,18 +164,15 @@ namespace Autodesk.DesignScript.Geometry.TSpline
             // dictionary is not changed.
             Dictionary <string, object> filteredDictionary = new Dictionary<string, object>();
 
-            Dictionary<string, object> infoDictionary = this.TSplineFaceEntity.Info();
-
-            foreach (KeyValuePair<string, object> kvp in infoDictionary)
+            foreach (KeyValuePair<string, object> kvp in this.TSplineFaceEntity.Info())
             {
-                string key = kvp.Key;
-                switch (key)
+                switch (kvp.Key)
                 {
                     // Only the frame is converted to a scriptable wrapper, and the as-cast gives
                     // null if the value has another type. Index, valence and sides are copied
                     // unchanged and must use the MultiReturn key names.
                     case "uvnFrame":
-                        filteredDictionary[kvp.Key] = TSplineUVNFrame.Wrap((System.Object)kvp.Value as ITSplineUVNFrameEntity);
+                        filteredDictionary[kvp.Key] = TSplineUVNFrame.Wrap(kvp.Value as ITSplineUVNFrameEntity);
                         break;
                     default:
                         filteredDictionary[kvp.Key] = kvp.Value;

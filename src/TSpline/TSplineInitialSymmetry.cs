@@ -50,39 +50,32 @@ namespace Autodesk.DesignScript.Geometry.TSpline
 
         internal static TSplineInitialSymmetry[] Wrap(ITSplineInitialSymmetryEntity[] hosts)
         {
-            var wrapped = from x in hosts
-                    select TSplineInitialSymmetry.Wrap(x);
-
-            return wrapped.ToArray();
+            return (from x in hosts
+                    select TSplineInitialSymmetry.Wrap(x)).ToArray();
         }
 
         internal static TSplineInitialSymmetry[][] Wrap(ITSplineInitialSymmetryEntity[][] hosts)
         {
-            var wrapped = from x in hosts
-                          select TSplineInitialSymmetry.Wrap(x);
-
-            return wrapped.ToArray();
+            return (from x in hosts
+                    select TSplineInitialSymmetry.Wrap(x)).ToArray();
         }
 
         internal static ITSplineInitialSymmetryEntity[][] Unwrap(TSplineInitialSymmetry[][] o)
         {
-            var unwrapped = from x in o
-                            select TSplineInitialSymmetry.Unwrap(x);
-            return unwrapped.ToArray();
+            return (from x in o
+                    select TSplineInitialSymmetry.Unwrap(x)).ToArray();
         }
 
         internal static ITSplineInitialSymmetryEntity[] Unwrap(TSplineInitialSymmetry[] o)
         {
-            var unwrapped = from x in o
-                            select TSplineInitialSymmetry.Unwrap(x);
-            return unwrapped.ToArray();
+            return (from x in o
+                    select TSplineInitialSymmetry.Unwrap(x)).ToArray();
         }
 
         internal static ITSplineInitialSymmetryEntity[] Unwrap(IEnumerable<TSplineInitialSymmetry> o)
         {
-            var unwrapped = from x in o
-                            select TSplineInitialSymmetry.Unwrap(x);
-            return unwrapped.ToArray();
+            return (from x in o
+                    select TSplineInitialSymmetry.Unwrap(x)).ToArray();
         }
 
         internal static ITSplineInitialSymmetryEntity Unwrap(TSplineInitialSymmetry o)
