@@ -40,8 +40,8 @@ namespace Autodesk.DesignScript.Geometry.TSpline
         public Dictionary<string, TSplineVertex[]> DecomposedVertices()
         {
             var decomposedVertices = new Dictionary<string, TSplineVertex[]>();
-            foreach (KeyValuePair<string, ITSplineVertexEntity[]> tSplineVertex in TSplineTopologyEntity.DecomposedVertices())
-                decomposedVertices[tSplineVertex.Key] = Track(TSplineVertex.Wrap(tSplineVertex.Value));
+            foreach (KeyValuePair<string, ITSplineVertexEntity[]> entry in TSplineTopologyEntity.DecomposedVertices())
+                decomposedVertices[entry.Key] = Track(TSplineVertex.Wrap(entry.Value));
             return decomposedVertices;
         }
 
@@ -49,8 +49,8 @@ namespace Autodesk.DesignScript.Geometry.TSpline
         public Dictionary<string, TSplineEdge[]> DecomposedEdges()
         {
             var decomposedEdges = new Dictionary<string, TSplineEdge[]>();
-            foreach (KeyValuePair<string, ITSplineEdgeEntity[]> tSplineEdge in TSplineTopologyEntity.DecomposedEdges())
-                decomposedEdges[tSplineEdge.Key] = Track(TSplineEdge.Wrap(tSplineEdge.Value));
+            foreach (KeyValuePair<string, ITSplineEdgeEntity[]> entry in TSplineTopologyEntity.DecomposedEdges())
+                decomposedEdges[entry.Key] = Track(TSplineEdge.Wrap(entry.Value));
             return decomposedEdges;
         }
 
@@ -58,8 +58,8 @@ namespace Autodesk.DesignScript.Geometry.TSpline
         public Dictionary<string, TSplineFace[]> DecomposedFaces()
         {
             var decomposedFaces = new Dictionary<string, TSplineFace[]>();
-            foreach (KeyValuePair<string, ITSplineFaceEntity[]> tSplineFace in TSplineTopologyEntity.DecomposedFaces())
-                decomposedFaces[tSplineFace.Key] = Track(TSplineFace.Wrap(tSplineFace.Value));
+            foreach (KeyValuePair<string, ITSplineFaceEntity[]> entry in TSplineTopologyEntity.DecomposedFaces())
+                decomposedFaces[entry.Key] = Track(TSplineFace.Wrap(entry.Value));
             return decomposedFaces;
         }
 
