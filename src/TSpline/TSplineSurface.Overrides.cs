@@ -839,9 +839,7 @@ namespace Autodesk.DesignScript.Geometry.TSpline
         [AllowRankReduction]
         public static TSplineSurface[] DeserializeFromTSM(string content, bool inSmoothMode = false)
         {
-            ITSplineSurfaceEntity tSplineSurfaceEntity = HostFactory.Factory.DeserializeFromTSM(content, DesignScriptEntity.scaleFactor, inSmoothMode);
-
-            return new TSplineSurface[] { Wrap(tSplineSurfaceEntity) };
+            return new TSplineSurface[] { Wrap(HostFactory.Factory.DeserializeFromTSM(content, DesignScriptEntity.scaleFactor, inSmoothMode)) };
         }
 
         static ITSplineSurfaceEntity[] ImportFromTSM(ref string filePath, bool inSmoothMode)
@@ -854,9 +852,7 @@ namespace Autodesk.DesignScript.Geometry.TSpline
             if (!File.Exists(filePath))
                 throw new ArgumentException(string.Format(Resources.FileNotFound, filePath), "filePath");
 
-            ITSplineSurfaceEntity tSplineSurfaceEntity = HostFactory.Factory.LoadTSM(filePath, DesignScriptEntity.scaleFactor, inSmoothMode);
-
-            return new ITSplineSurfaceEntity[] { tSplineSurfaceEntity };
+            return new ITSplineSurfaceEntity[] { HostFactory.Factory.LoadTSM(filePath, DesignScriptEntity.scaleFactor, inSmoothMode) };
         }
 
         /// <summary>
@@ -868,8 +864,7 @@ namespace Autodesk.DesignScript.Geometry.TSpline
         [AllowRankReduction]
         public static TSplineSurface[] ImportFromTSM(string filePath, bool inSmoothMode = false)
         {
-            ITSplineSurfaceEntity[] hosts = ImportFromTSM(ref filePath, inSmoothMode);
-            return Wrap(hosts);
+            return Wrap(ImportFromTSM(ref filePath, inSmoothMode));
         }
 
         /// <summary>
@@ -882,8 +877,7 @@ namespace Autodesk.DesignScript.Geometry.TSpline
         public static TSplineSurface[] ImportFromTSM(FileInfo file, bool inSmoothMode = false)
         {
             string filePath = file.FullName;
-            ITSplineSurfaceEntity[] hosts = ImportFromTSM(ref filePath, inSmoothMode);
-            return Wrap(hosts);
+            return Wrap(ImportFromTSM(ref filePath, inSmoothMode));
         }
 
         static ITSplineSurfaceEntity[] ImportFromTSS(ref string fileName, bool inSmoothMode)
@@ -900,8 +894,7 @@ namespace Autodesk.DesignScript.Geometry.TSpline
                 throw new ArgumentException(string.Format(Resources.FileNotFound, fileName), "fileName");
             }
 
-            ITSplineSurfaceEntity[] hosts = HostFactory.Factory.LoadTSS(fileName, DesignScriptEntity.scaleFactor, inSmoothMode);
-            return hosts;
+            return HostFactory.Factory.LoadTSS(fileName, DesignScriptEntity.scaleFactor, inSmoothMode);
         }
 
         /// <summary>
@@ -913,8 +906,7 @@ namespace Autodesk.DesignScript.Geometry.TSpline
         [AllowRankReduction]
         public static TSplineSurface[] ImportFromTSS(string filePath, bool inSmoothMode = false)
         {
-            ITSplineSurfaceEntity[] hosts = ImportFromTSS(ref filePath, inSmoothMode);
-            return hosts.ToArray<TSplineSurface, ITSplineSurfaceEntity>();
+            return ImportFromTSS(ref filePath, inSmoothMode).ToArray<TSplineSurface, ITSplineSurfaceEntity>();
         }
 
         /// <summary>
@@ -927,8 +919,7 @@ namespace Autodesk.DesignScript.Geometry.TSpline
         public static TSplineSurface[] ImportFromTSS(FileInfo file, bool inSmoothMode = false)
         {
             string filePath = file.FullName;
-            ITSplineSurfaceEntity[] hosts = ImportFromTSS(ref filePath, inSmoothMode);
-            return hosts.ToArray<TSplineSurface, ITSplineSurfaceEntity>();
+            return ImportFromTSS(ref filePath, inSmoothMode).ToArray<TSplineSurface, ITSplineSurfaceEntity>();
         }
         #endregion
     }
