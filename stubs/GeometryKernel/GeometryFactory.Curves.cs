@@ -109,7 +109,7 @@ namespace GeometryKernel
                     Vec f1 = a.ClosestPoint(center), f2 = b.ClosestPoint(center);
                     return (d, center, f1, f2, score: f1.DistanceTo(near) + f2.DistanceTo(near));
                 })
-                .Where(x => x.d < 1e-6 && Math.Abs(x.f1.DistanceTo(x.center) - radius) < 1e-6 && Math.Abs(x.f2.DistanceTo(x.center) - radius) < 1e-6)
+                .Where(x => x.d < Vec.Tol && Math.Abs(x.f1.DistanceTo(x.center) - radius) < Vec.Tol && Math.Abs(x.f2.DistanceTo(x.center) - radius) < Vec.Tol)
                 .OrderBy(x => x.score).ToList();
             if (best.Count == 0)
                 throw new InvalidOperationException("No arc of that radius touches both curves.");
@@ -146,7 +146,7 @@ namespace GeometryKernel
                 var step = Nurbs.Solve(jac, f.Select(v => new Vec(v, 0, 0)).ToArray());
                 for (int j = 0; j < 3; j++) x[j] -= step[j].X;
             }
-            if (F(x).Any(v => Math.Abs(v) > 1e-6) || x[2] <= 0)
+            if (F(x).Any(v => Math.Abs(v) > Vec.Tol) || x[2] <= 0)
                 throw new InvalidOperationException("No circle touches all three curves.");
             var feet = cs.Select(c => c.ClosestPoint(At(x))).ToArray();
             return ArcEntity.ByThreePoints(feet[0], feet[1], feet[2]);

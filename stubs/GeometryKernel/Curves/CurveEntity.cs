@@ -544,7 +544,7 @@ namespace GeometryKernel
 
         public virtual IPolyCurveEntity Join(ICurveEntity[] curves)
         {
-            var chain = PolyCurveEntity.Group(new[] { (CurveEntity)this }.Concat(curves.Cast<CurveEntity>()), 1e-6);
+            var chain = PolyCurveEntity.Group(new[] { this }.Concat(curves.Cast<CurveEntity>()), Vec.Tol);
             if (chain.Count != 1)
                 throw new InvalidOperationException("The curves' ends don't meet: they can't be joined into one polycurve.");
             return new PolyCurveEntity(chain[0]);

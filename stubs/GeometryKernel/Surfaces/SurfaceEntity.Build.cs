@@ -170,7 +170,7 @@ namespace GeometryKernel
                 Vec a = At(profile, (double)i / n), b = At(profile, (i + 1.0) / n), e = Off(b) - Off(a);
                 double t = e.Dot(e) < 1e-24 ? 0 : Math.Clamp(-Off(a).Dot(e) / e.Dot(e), 0, 1);
                 var q = a + (b - a) * t;
-                if ((Off(a) + e * t).Length < 1e-6 && !q.AlmostEquals(a0) && !q.AlmostEquals(a1))
+                if ((Off(a) + e * t).Length < Vec.Tol && !q.AlmostEquals(a0) && !q.AlmostEquals(a1))
                     throw new ArgumentException("The profile crosses the revolve axis.");
             }
             return new FuncSurfaceEntity((u, v) => origin + (At(profile, u) - origin).RotateAbout(k, Vec.Radians(startAngle + v * sweepAngle)));

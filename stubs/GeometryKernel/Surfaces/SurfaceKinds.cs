@@ -81,7 +81,7 @@ namespace GeometryKernel
         {
             Base = b;
             Loops = loops;
-            var tol = Math.Max(tolerance, 1e-6);
+            var tol = Math.Max(tolerance, Vec.Tol);
             EdgeUV = loops.Select(loop =>
             {
                 for (int i = 0; i < loop.Count; i++)
