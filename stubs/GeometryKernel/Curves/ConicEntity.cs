@@ -195,7 +195,7 @@ namespace GeometryKernel
     public class HelixEntity : CurveEntity, IHelixEntity
     {
         private readonly Vec basePoint, radial, axis;
-        private readonly double turns;
+        private readonly double angle;
 
         public HelixEntity(Vec axisPoint, Vec axisDirection, Vec startPoint, double pitch, double angleTurns)
         {
@@ -209,7 +209,7 @@ namespace GeometryKernel
                 throw new ArgumentException("The helix must turn by a nonzero angle.");
             AxisPointVec = axisPoint;
             Pitch = pitch;
-            turns = Vec.Radians(angleTurns);
+            angle = Vec.Radians(angleTurns);
         }
 
         private Vec AxisPointVec { get; }
@@ -219,15 +219,15 @@ namespace GeometryKernel
 
         public override Vec PointAt(double t)
         {
-            var a = turns * t;
+            var a = angle * t;
             return basePoint + radial.RotateAbout(axis, a) + axis * (Pitch * a / (2 * Math.PI));
         }
 
-        public override Vec DerivativeAt(double t) => (axis.Cross(radial.RotateAbout(axis, turns * t)) + axis * (Pitch / (2 * Math.PI))) * turns;
+        public override Vec DerivativeAt(double t) => (axis.Cross(radial.RotateAbout(axis, angle * t)) + axis * (Pitch / (2 * Math.PI))) * angle;
 
-        public override CurveEntity Sub(double a, double b) => new HelixEntity(AxisPointVec, axis, PointAt(a), Pitch, Vec.Degrees(turns * (b - a)));
+        public override CurveEntity Sub(double a, double b) => new HelixEntity(AxisPointVec, axis, PointAt(a), Pitch, Vec.Degrees(angle * (b - a)));
 
-        public double Angle => turns;
+        public double Angle => angle;
         public IVectorEntity AxisDirection => axis.ToVector();
         public IPointEntity AxisPoint => AxisPointVec.ToPoint();
         public double Pitch { get; }

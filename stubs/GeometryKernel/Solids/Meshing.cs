@@ -117,7 +117,7 @@ namespace GeometryKernel
         public static SolidEntity Stack(IReadOnlyList<IReadOnlyList<Vec>> sections, IReadOnlyList<int> pieces, bool closedPath)
         {
             var b = new MeshBuilder();
-            int n = sections[0].Count, count = sections.Count, caps = pieces.Max() + 1;
+            int n = sections[0].Count, count = sections.Count, capLabel = pieces.Max() + 1;
             for (int k = 0; k + 1 < count || (closedPath && k < count); k++)
             {
                 var s = sections[k];
@@ -130,8 +130,8 @@ namespace GeometryKernel
             }
             if (!closedPath)
             {
-                b.Add(caps, sections[0].Reverse());
-                b.Add(caps + 1, sections[^1]);
+                b.Add(capLabel, sections[0].Reverse());
+                b.Add(capLabel + 1, sections[^1]);
             }
             return b.Build();
         }

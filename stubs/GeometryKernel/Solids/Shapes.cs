@@ -62,14 +62,13 @@ namespace GeometryKernel
         /// </summary>
         private static List<Vec> Follow(List<Vec> section, Vec centre, Vec target, Vec normal)
         {
-            var n = normal;
             Vec from = section[^1] - centre, to = target - centre;
-            to -= n * to.Dot(n);
+            to -= normal * to.Dot(normal);
             if (from.IsZero(1e-12) || to.IsZero(1e-12))
                 throw new ArgumentException("The guide rail meets the path.");
-            var angle = Math.Atan2(n.Dot(from.Cross(to)), from.Dot(to));
+            var angle = Math.Atan2(normal.Dot(from.Cross(to)), from.Dot(to));
             var scale = to.Length / from.Length;
-            return section.Select(p => centre + (p - centre).RotateAbout(n, angle) * scale).ToList();
+            return section.Select(p => centre + (p - centre).RotateAbout(normal, angle) * scale).ToList();
         }
 
         /// <summary>

@@ -23,9 +23,9 @@ namespace GeometryKernel
             return b.Result(false);
         }
 
-        public BRep Topology => topology ??= Topology0();
+        public BRep Topology => topology ??= BuildTopology();
 
-        private BRep Topology0()
+        private BRep BuildTopology()
         {
             var (mesh, labels) = Faceted();
             return new BRep(mesh, labels);

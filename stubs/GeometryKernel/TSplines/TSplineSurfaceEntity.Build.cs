@@ -396,13 +396,13 @@ namespace GeometryKernel
         /// for continuity above 0, the rest within the width with a falloff; faces along an edge that
         /// misses the curves by more than the tolerance are subdivided, steps times at most.
         /// </summary>
-        private TSplineSurfaceEntity Matched((List<int> Loop, bool Closed) chain, List<CurveEntity> curves, int continuity, bool arc, int steps, double tolerance,
+        private TSplineSurfaceEntity Matched((List<int> Loop, bool Closed) chain, List<CurveEntity> curves, int continuity, bool arcLength, int steps, double tolerance,
             double width, double scale, bool flip)
         {
             if (curves.Count == 0)
                 throw new ArgumentException("No curves were given to match.");
             var (a, closed) = chain;
-            var shares = curves.Select(c => arc ? c.Length : 1.0).ToList();
+            var shares = curves.Select(c => arcLength ? c.Length : 1.0).ToList();
             Vec At(double x)
             {
                 x *= shares.Sum();
@@ -410,7 +410,7 @@ namespace GeometryKernel
                 while (i < curves.Count - 1 && x > shares[i])
                     x -= shares[i++];
                 var c = curves[i];
-                var t = Params(c.PointAt, c.T0, c.T1, 64, arc);
+                var t = Params(c.PointAt, c.T0, c.T1, 64, arcLength);
                 double k = Math.Clamp(x / shares[i], 0, 1) * 64;
                 int j = Math.Min(63, (int)k);
                 return c.PointAt(t[j] + (t[j + 1] - t[j]) * (k - j));
@@ -444,7 +444,7 @@ namespace GeometryKernel
             var loop = Enumerable.Range(0, a.Count).SelectMany(k => k < span
                 ? new[] { a[k], finer.Topo.Live.First(m => new[] { a[k], a[(k + 1) % a.Count] }.All(x => finer.Topo.EdgeIndex.ContainsKey(Key(x, m)))) }
                 : new[] { a[k] }).ToList();
-            return finer.Matched((loop, closed), curves, continuity, arc, steps - 1, tolerance, width, scale, false);
+            return finer.Matched((loop, closed), curves, continuity, arcLength, steps - 1, tolerance, width, scale, false);
         }
     }
 }

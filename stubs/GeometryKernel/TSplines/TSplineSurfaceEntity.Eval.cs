@@ -52,8 +52,8 @@ namespace GeometryKernel
                 var l = m.Faces[f];
                 for (int i = 0; i < l.Length; i++)
                 {
-                    int prev = l[(i + l.Length - 1) % l.Length], next1 = l[(i + 1) % l.Length];
-                    faces.Add(new[] { l[i], EdgePoint(l[i], next1), nv + ne + f, EdgePoint(prev, l[i]) });
+                    int prev = l[(i + l.Length - 1) % l.Length], following = l[(i + 1) % l.Length];
+                    faces.Add(new[] { l[i], EdgePoint(l[i], following), nv + ne + f, EdgePoint(prev, l[i]) });
                 }
             }
             next = new HashSet<(int, int)>();
