@@ -123,10 +123,7 @@ namespace Geometry.Tests
             Assert.Equal("UV(U = 0.250000, V = 0.500000)", uv.ToString());
         }
     }
-}
 
-namespace Geometry.Tests
-{
     public class CoordinateSystemTests : KernelTest
     {
         [Fact]

@@ -84,19 +84,19 @@ namespace Geometry.Tests
             var byChord = arc.PointsAtChordLengthFromPoint(P(2, 0), 2);
             Assert.Equal(2, byChord.Length);
             AssertPoint(1, Math.Sqrt(3), 0, byChord[1]);
-            Assert.Equal(0.5, arc.ParameterAtChordLength(2 * Math.Sin(Math.PI / 8) * 2, 0, true), 1e-6);
+            Assert.Equal(0.5, arc.ParameterAtChordLength(2 * Math.Sin(Math.PI / 8) * 2, 0, true), Tol);
         }
 
         [Fact]
         public void NurbsQueriesSampleTheEvaluator()
         {
             var c = Parabola();
-            Assert.Equal(Math.Sqrt(5) + Math.Asinh(2) / 2, c.Length, 1e-6);
+            Assert.Equal(Math.Sqrt(5) + Math.Asinh(2) / 2, c.Length, Tol);
             AssertPoint(1, 1, 0, c.PointAtParameter(0.5));
             AssertVector(0, 0, -1, c.Normal);
-            Assert.Equal(0.5, c.ParameterAtPoint(P(1, 5)), 1e-6);
-            Assert.Equal(c.Length / 2, c.SegmentLengthAtParameter(0.5), 1e-6);
-            AssertPoint(1, 1, 0, c.PointAtSegmentLength(c.Length / 2), 1e-6);
+            Assert.Equal(0.5, c.ParameterAtPoint(P(1, 5)), Tol);
+            Assert.Equal(c.Length / 2, c.SegmentLengthAtParameter(0.5), Tol);
+            AssertPoint(1, 1, 0, c.PointAtSegmentLength(c.Length / 2), Tol);
             Assert.False(NurbsCurve.ByControlPoints(new[] { P(0, 0), P(1, 0), P(1, 1), P(1, 1, 1) }, 3).IsPlanar);
         }
 
@@ -155,7 +155,7 @@ namespace Geometry.Tests
             var narrower = (Arc)arc.OffsetMany(0.5, Vector.ByCoordinates(0, 0, -1)).Single();
             Assert.Equal(1.5, narrower.Radius, Tol);
             var nurbsOffset = Parabola().OffsetMany(0.1, null).Single();
-            Assert.Equal(0.1, Dist(nurbsOffset.PointAtParameter(0.5), P(1, 1)), 1e-6);
+            Assert.Equal(0.1, Dist(nurbsOffset.PointAtParameter(0.5), P(1, 1)), Tol);
 
             var slanted = LineOf(P(0, 0, 1), P(1, 1, 3));
             var pulled = slanted.PullOntoPlane(Plane.XY());
@@ -170,8 +170,8 @@ namespace Geometry.Tests
             AssertPoint(-0.6, -0.8, 0, line.ExtendStart(1).StartPoint);
             AssertPoint(3.6, 4.8, 0, line.Extend(1, P(3, 3)).EndPoint);
             var longer = (Arc)arc.ExtendEnd(Math.PI);
-            Assert.Equal(180, longer.SweepAngle, 1e-6);
-            Assert.Equal(Parabola().Length + 0.5, Parabola().ExtendStart(0.5).Length, 1e-6);
+            Assert.Equal(180, longer.SweepAngle, Tol);
+            Assert.Equal(Parabola().Length + 0.5, Parabola().ExtendStart(0.5).Length, Tol);
             Assert.Throws<InvalidOperationException>(() => Circle.ByCenterPointRadius(Point.Origin(), 1).ExtendEnd(1));
         }
 
@@ -241,12 +241,12 @@ namespace Geometry.Tests
             AssertPoint(3, 0, 0, toEnd.EndPoint);
 
             var fillet = Arc.ByFillet(LineOf(P(-5, 0), P(0, 0)), LineOf(P(0, 0), P(0, 5)), 1);
-            AssertPoint(-1, 1, 0, fillet.CenterPoint, 1e-6);
-            Assert.Equal(1, fillet.Radius, 1e-6);
+            AssertPoint(-1, 1, 0, fillet.CenterPoint, Tol);
+            Assert.Equal(1, fillet.Radius, Tol);
             Assert.Equal(90, fillet.SweepAngle, 1e-4);
             var touching = Arc.ByFilletTangentToCurve(LineOf(P(0, -5), P(0, 5)), LineOf(P(-5, 4), P(5, 4)), LineOf(P(4, -5), P(4, 5)));
-            AssertPoint(2, 2, 0, touching.CenterPoint, 1e-6);
-            Assert.Equal(2, touching.Radius, 1e-6);
+            AssertPoint(2, 2, 0, touching.CenterPoint, Tol);
+            Assert.Equal(2, touching.Radius, Tol);
 
             var fit = Arc.ByBestFitThroughPoints(new[] { P(3, 0), P(0, 3), P(-3, 0.001), P(0.001, -3) });
             Assert.Equal(3, fit.Radius, 1e-3);
@@ -322,7 +322,7 @@ namespace Geometry.Tests
             var h = Helix.ByAxis(Point.Origin(), Vector.ZAxis(), P(1, 0), 2, 720);
             AssertPoint(1, 0, 4, h.EndPoint, 1e-9);
             AssertPoint(-1, 0, 1, h.PointAtParameter(0.25), 1e-9);
-            Assert.Equal(2 * Math.Sqrt(4 * Math.PI * Math.PI + 4), h.Length, 1e-6);
+            Assert.Equal(2 * Math.Sqrt(4 * Math.PI * Math.PI + 4), h.Length, Tol);
             Assert.Equal(4 * Math.PI, h.Angle, 1e-9);
             Assert.Equal(2, h.Pitch);
             Assert.Equal(1, h.Radius, Tol);
@@ -342,16 +342,16 @@ namespace Geometry.Tests
             var pts = new[] { P(0, 0), P(1, 2), P(3, 1), P(4, 3), P(6, 0) };
             var through = NurbsCurve.ByPoints(pts);
             Assert.Equal(3, through.Degree);
-            Assert.All(pts, p => Assert.Equal(0, Dist(through.PointAtParameter(through.ParameterAtPoint(p)), p), 1e-6));
+            Assert.All(pts, p => Assert.Equal(0, Dist(through.PointAtParameter(through.ParameterAtPoint(p)), p), Tol));
             Assert.Equal(2, NurbsCurve.ByPoints(pts, 2).Degree);
             var closed = NurbsCurve.ByPoints(pts, true);
             Assert.True(closed.IsClosed);
             Assert.True(closed.IsPeriodic);
-            Assert.All(pts, p => Assert.Equal(0, Dist(closed.PointAtParameter(closed.ParameterAtPoint(p)), p), 1e-6));
+            Assert.All(pts, p => Assert.Equal(0, Dist(closed.PointAtParameter(closed.ParameterAtPoint(p)), p), Tol));
             var tangents = NurbsCurve.ByPointsTangents(pts, Vector.YAxis(), Vector.XAxis());
-            AssertVector(0, 1, 0, tangents.TangentAtParameter(0), 1e-6);
-            AssertVector(1, 0, 0, tangents.TangentAtParameter(1), 1e-6);
-            AssertPoint(3, 1, 0, tangents.PointAtParameter(tangents.ParameterAtPoint(P(3, 1))), 1e-6);
+            AssertVector(0, 1, 0, tangents.TangentAtParameter(0), Tol);
+            AssertVector(1, 0, 0, tangents.TangentAtParameter(1), Tol);
+            AssertPoint(3, 1, 0, tangents.PointAtParameter(tangents.ParameterAtPoint(P(3, 1))), Tol);
 
             var control = NurbsCurve.ByControlPoints(pts);
             Assert.Equal(3, control.Degree);
@@ -366,7 +366,7 @@ namespace Geometry.Tests
             var quarter = NurbsCurve.ByControlPointsWeightsKnots(new[] { P(1, 0), P(1, 1), P(0, 1) }, new[] { 1, w, 1 }, new double[] { 0, 0, 0, 1, 1, 1 }, 2);
             Assert.True(quarter.IsRational);
             Assert.All(new[] { 0.1, 0.37, 0.5, 0.9 }, t => Assert.Equal(1, Dist(quarter.PointAtParameter(t), Point.Origin()), 1e-9));
-            Assert.Equal(Math.PI / 2, quarter.Length, 1e-6);
+            Assert.Equal(Math.PI / 2, quarter.Length, Tol);
             Assert.Equal(new[] { 1, w, 1 }, quarter.Weights());
             AssertPoint(1, 1, 0, quarter.ControlPoints()[1]);
             Assert.Equal("NurbsCurve(Degree = 2)", quarter.ToString());
@@ -445,10 +445,10 @@ namespace Geometry.Tests
             AssertPoint(-1, 1, 0, arcAtEnd.EndPoint);
             AssertPoint(-1, -1, 0, open.ExtendWithArc(Math.PI / 2, 1, true).StartPoint);
             var ellipse = open.ExtendWithEllipse(1, 2, 1, 0.25, true);
-            Assert.Equal(open.Length + 1, ellipse.Length, 1e-6);
+            Assert.Equal(open.Length + 1, ellipse.Length, Tol);
             Assert.IsType<EllipseArc>(ellipse.Curves().Last());
-            AssertVector(-1, 0, 0, ellipse.Curves().Last().TangentAtParameter(0), 1e-6);
-            Assert.Equal(open.Length + 1, open.ExtendWithEllipse(1, 2, 1, 0, false).Length, 1e-6);
+            AssertVector(-1, 0, 0, ellipse.Curves().Last().TangentAtParameter(0), Tol);
+            Assert.Equal(open.Length + 1, open.ExtendWithEllipse(1, 2, 1, 0, false).Length, Tol);
 
             var closed = open.CloseWithLine();
             Assert.True(closed.IsClosed);
@@ -457,7 +457,7 @@ namespace Geometry.Tests
             var rounded = PolyCurve.ByPoints(new[] { P(0, 0), P(4, 0) }).CloseWithLineAndTangentArcs(1, 1);
             Assert.True(rounded.IsClosed);
             Assert.Equal(4, rounded.NumberOfCurves);
-            Assert.Equal(8 + 2 * Math.PI, rounded.Length, 1e-6);
+            Assert.Equal(8 + 2 * Math.PI, rounded.Length, Tol);
         }
 
         [Fact]
@@ -481,11 +481,11 @@ namespace Geometry.Tests
 
             var gappy = PolyCurve.ByJoinedCurves(new Curve[] { LineOf(P(0, 0), P(1, 0)), LineOf(P(1.0005, 0.0005), P(1, 1)) }, 0.001, false, 0);
             var healed = gappy.Heal();
-            AssertPoint(1.0005, 0, 0, healed.Curves()[1].StartPoint, 1e-6);
+            AssertPoint(1.0005, 0, 0, healed.Curves()[1].StartPoint, Tol);
             Assert.Equal(healed.Curves()[0].EndPoint, healed.Curves()[1].StartPoint);
             var smooth = gappy.Heal(0.25);
             Assert.Equal(3, smooth.NumberOfCurves);
-            AssertVector(1, 0, 0, smooth.Curves()[1].TangentAtParameter(0), 1e-6);
+            AssertVector(1, 0, 0, smooth.Curves()[1].TangentAtParameter(0), Tol);
         }
     }
 

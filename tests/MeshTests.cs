@@ -90,8 +90,8 @@ namespace Geometry.Tests
         {
             var beyond = Assert.Throws<ArgumentException>(() => Mesh.ByPointsIndices(Tetrahedron, new[] { 0, 1, 4 }));
             Assert.Contains("beyond", beyond.Message);
-            var short_ = Assert.Throws<ArgumentException>(() => Mesh.ByPointsIndices(Tetrahedron, new[] { 0, 1, 2, 3 }));
-            Assert.Contains("fewer than three", short_.Message);
+            var tooFew = Assert.Throws<ArgumentException>(() => Mesh.ByPointsIndices(Tetrahedron, new[] { 0, 1, 2, 3 }));
+            Assert.Contains("fewer than three", tooFew.Message);
             var box = Box();
             Assert.Throws<ArgumentException>(() => Mesh.ByPointsIndexGroups(Tetrahedron, box.FaceIndices));
             Assert.Throws<ArgumentException>(() => Mesh.Cuboid(Point.Origin(), 0, 1, 1));
@@ -143,9 +143,9 @@ namespace Geometry.Tests
         {
             var a = Box();
             var b = Box(0.5);
-            Assert.Equal(1.5, a.BooleanUnion(b).Volume, 1e-6);
-            Assert.Equal(0.5, a.BooleanDifference(b).Volume, 1e-6);
-            Assert.Equal(0.5, a.BooleanIntersection(b).Volume, 1e-6);
+            Assert.Equal(1.5, a.BooleanUnion(b).Volume, Tol);
+            Assert.Equal(0.5, a.BooleanDifference(b).Volume, Tol);
+            Assert.Equal(0.5, a.BooleanIntersection(b).Volume, Tol);
             var open = Mesh.Plane(Point.Origin());
             Assert.Throws<InvalidOperationException>(() => a.BooleanUnion(open));
         }
@@ -202,7 +202,7 @@ namespace Geometry.Tests
         public void HollowsAndSupportsArePrintable()
         {
             var big = Mesh.Cuboid(Point.Origin(), 10, 10, 10);
-            Assert.Equal(1000 - 512, big.MakeHollow(0, 1, 1).Volume, 1e-6);
+            Assert.Equal(1000 - 512, big.MakeHollow(0, 1, 1).Volume, Tol);
             var holed = big.MakeHollow(1, 1.5, 2);
             Assert.InRange(holed.Volume, 1000 - 216 - 4.0 / 3 * Math.PI * 3.375, 1000 - 216 - 0.1);
             Assert.Throws<ArgumentException>(() => big.MakeHollow(0, 1, 6));
@@ -219,9 +219,9 @@ namespace Geometry.Tests
             GeometrySettings.UnitScale = 10;
             try
             {
-                Assert.Equal(1000 - 512, Mesh.Cuboid(Point.Origin(), 10, 10, 10).MakeHollow(0, 1, 1).Volume, 1e-6);
+                Assert.Equal(1000 - 512, Mesh.Cuboid(Point.Origin(), 10, 10, 10).MakeHollow(0, 1, 1).Volume, Tol);
                 var liftedAtTen = Box(0, 0, 0.5).BooleanUnion(Box(2, 0, 5.5));
-                Assert.Equal(added, liftedAtTen.GenerateSupport(0.5, 1, 0.4, 1, 0.2).Volume - liftedAtTen.Volume, 1e-6);
+                Assert.Equal(added, liftedAtTen.GenerateSupport(0.5, 1, 0.4, 1, 0.2).Volume - liftedAtTen.Volume, Tol);
             }
             finally { GeometrySettings.UnitScale = 1; }
         }

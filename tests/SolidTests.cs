@@ -141,11 +141,11 @@ namespace Geometry.Tests
         {
             var sheet = Surface.ByPatch(Rect(-1, -1, 0.5, 4, 4));
             var left = Assert.IsAssignableFrom<Surface>(Assert.Single(sheet.SubtractFrom(Box(0, 0, 0, 1, 1, 1))));
-            Assert.Equal(15, left.Area, 1e-6);
+            Assert.Equal(15, left.Area, Tol);
             Assert.Empty(Surface.ByPatch(Rect(0.25, 0.25, 0.5, 0.5, 0.5)).SubtractFrom(Box(0, 0, 0, 1, 1, 1)));
 
-            Assert.Equal(15, sheet.Difference(new[] { Surface.ByPatch(Rect(0, 0, 0.5, 1, 1)) }).Area, 1e-6);
-            Assert.Equal(12, Surface.ByPatch(Rect(0, 0, 0, 4, 4)).Difference(new[] { Surface.ByPatch(Rect(1, 1, 0, 2, 2)) }).Area, 1e-6);
+            Assert.Equal(15, sheet.Difference(new[] { Surface.ByPatch(Rect(0, 0, 0.5, 1, 1)) }).Area, Tol);
+            Assert.Equal(12, Surface.ByPatch(Rect(0, 0, 0, 4, 4)).Difference(new[] { Surface.ByPatch(Rect(1, 1, 0, 2, 2)) }).Area, Tol);
             var wall = Surface.ByPatch(Rectangle.ByWidthLength(Plane.ByOriginNormal(Point.ByCoordinates(1, 1, 0.5), Vector.XAxis()), 8, 8));
             var halves = Assert.IsType<PolySurface>(sheet.Difference(new[] { wall }));
             Assert.Equal(2, halves.SurfaceCount());

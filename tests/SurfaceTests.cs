@@ -69,14 +69,14 @@ namespace Geometry.Tests
             var s = QuarterCylinder();
             Assert.True(s.IsRational);
             AssertPoint(Math.Sqrt(2), Math.Sqrt(2), 1.5, s.PointAtParameter(0.5, 0.5));
-            Assert.Equal(3 * Math.PI, s.Area, 1e-6);
+            Assert.Equal(3 * Math.PI, s.Area, Tol);
 
             var line = s.GetIsoline(1, 0);
             Assert.False(Surface.ByRevolve(line, Point.Origin(), Vector.ZAxis(), 0, 180).ToNurbsSurface(false).IsPeriodicInV);
             var whole = Surface.ByRevolve(line, Point.Origin(), Vector.ZAxis(), 0, 360).ToNurbsSurface(false);
             Assert.True(whole.IsPeriodicInV && !whole.IsPeriodicInU);
-            AssertPoint(-2, 0, 1.5, whole.PointAtParameter(0.5, 0.5), 1e-6);
-            AssertPoint(0, -2, 1.5, whole.PointAtParameter(0.5, 0.75), 1e-6);
+            AssertPoint(-2, 0, 1.5, whole.PointAtParameter(0.5, 0.5), Tol);
+            AssertPoint(0, -2, 1.5, whole.PointAtParameter(0.5, 0.75), Tol);
         }
     }
 
@@ -102,7 +102,7 @@ namespace Geometry.Tests
         {
             var s = QuarterCylinder();
             AssertPoint(2, 0, 3, s.PointAtParameter(0, 0));
-            AssertVector(-1, 0, 0, s.NormalAtParameter(0, 0.5), 1e-6);
+            AssertVector(-1, 0, 0, s.NormalAtParameter(0, 0.5), Tol);
             AssertVector(0, 2 * Math.Sqrt(2), 0, s.TangentAtUParameter(0, 0.5), 1e-5);
             AssertVector(0, 0, -3, s.TangentAtVParameter(0.5, 0.5), 1e-5);
             var dv = s.DerivativesAtParameter(0, 0.5);
@@ -110,13 +110,13 @@ namespace Geometry.Tests
             AssertVector(0, 2 * Math.Sqrt(2), 0, dv[1], 1e-5);
             var cs = s.CoordinateSystemAtParameter(0, 0.5);
             AssertPoint(2, 0, 1.5, cs.Origin, 1e-9);
-            AssertVector(0, 1, 0, cs.XAxis, 1e-6);
-            AssertVector(-1, 0, 0, cs.ZAxis, 1e-6);
+            AssertVector(0, 1, 0, cs.XAxis, Tol);
+            AssertVector(-1, 0, 0, cs.ZAxis, Tol);
 
             var uv = s.UVParameterAtPoint(P(Math.Sqrt(2), Math.Sqrt(2), 1.5));
-            Assert.Equal(0.5, uv.U, 1e-6);
-            Assert.Equal(0.5, uv.V, 1e-6);
-            AssertVector(-Math.Sqrt(0.5), -Math.Sqrt(0.5), 0, s.NormalAtPoint(P(Math.Sqrt(2), Math.Sqrt(2), 1.5)), 1e-6);
+            Assert.Equal(0.5, uv.U, Tol);
+            Assert.Equal(0.5, uv.V, Tol);
+            AssertVector(-Math.Sqrt(0.5), -Math.Sqrt(0.5), 0, s.NormalAtPoint(P(Math.Sqrt(2), Math.Sqrt(2), 1.5)), Tol);
             Assert.Throws<ArgumentException>(() => s.UVParameterAtPoint(P(5, 5, 5)));
             Assert.False(s.Closed || s.ClosedInU || s.ClosedInV);
         }
@@ -145,9 +145,9 @@ namespace Geometry.Tests
             Assert.Equal(4 * Math.PI, Surface.ByLoft(new[] { C(0, 1), C(2, 1) }).Area, 1e-5);
             Assert.Equal(4 * Math.PI, Surface.ByLoft(new[] { C(0, 1), C(1, 1), C(2, 1) }).Area, 1e-5);
             var guide = NurbsCurve.ByPoints(new[] { P(1, 0, 0), P(1.5, 0, 1), P(1, 0, 2) });
-            AssertPoint(1.5, 0, 1, Surface.ByLoft(new Curve[] { C(0, 1), C(2, 1) }, new Curve[] { guide }).PointAtParameter(0, 0.5), 1e-6);
+            AssertPoint(1.5, 0, 1, Surface.ByLoft(new Curve[] { C(0, 1), C(2, 1) }, new Curve[] { guide }).PointAtParameter(0, 0.5), Tol);
             var ruled = Surface.ByRuledLoft(new[] { L(P(0, 0), P(1, 0)), L(P(0, 1), P(1, 1)), L(P(0, 2, 1), P(1, 2, 1)) });
-            Assert.Equal(1 + Math.Sqrt(2), ruled.Area, 1e-6);
+            Assert.Equal(1 + Math.Sqrt(2), ruled.Area, Tol);
 
             var path = Arc.ByCenterPointRadiusAngle(Point.Origin(), 3, 0, 90, Vector.ZAxis());
             var ring = Circle.ByCenterPointRadiusNormal(P(3, 0), 0.5, Vector.YAxis());
@@ -157,11 +157,11 @@ namespace Geometry.Tests
             Assert.NotEqual(0, Surface.BySweep(tilted, up, false).PointAtParameter(0.25, 0).Z, 3);
             Assert.Equal(0, Surface.BySweep(tilted, up, true).PointAtParameter(0.25, 0).Z, 9);
             var rails = Surface.BySweep2Rails(up, L(P(1, 0), P(2, 0, 2)), L(Point.Origin(), P(1, 0)));
-            Assert.Equal(3, rails.Area, 1e-6);
-            AssertPoint(2, 0, 2, rails.PointAtParameter(1, 1), 1e-6);
+            Assert.Equal(3, rails.Area, Tol);
+            AssertPoint(2, 0, 2, rails.PointAtParameter(1, 1), Tol);
 
             var quarter = Surface.ByRevolve(L(P(1, 0), P(1, 0, 2)), Point.Origin(), Vector.ZAxis(), 0, 90);
-            Assert.Equal(Math.PI, quarter.Area, 1e-6);
+            Assert.Equal(Math.PI, quarter.Area, Tol);
             AssertPoint(0, 1, 2, quarter.PointAtParameter(1, 1), 1e-9);
             var disc = Surface.ByPatch(C(1, 2));
             Assert.Equal(4 * Math.PI, disc.Area, 1e-3);
@@ -170,7 +170,7 @@ namespace Geometry.Tests
             var union = Surface.ByUnion(new[] { Square(0, 0, 1), Square(1, 0, 1) });
             Assert.IsType<PolySurface>(union);
             Assert.Equal(2, union.Area, 1e-9);
-            Assert.Equal(6, Surface.ByUnion(new[] { Square(0, 0, 2), Square(1, 0, 2) }).Area, 1e-6);
+            Assert.Equal(6, Surface.ByUnion(new[] { Square(0, 0, 2), Square(1, 0, 2) }).Area, Tol);
             Assert.Equal(1.6e9, Square(0, 0, 4e4).Area, 1e-3);
         }
 
@@ -189,7 +189,7 @@ namespace Geometry.Tests
             var floor = Square(0, 0, 4);
             var arc = Arc.ByCenterPointRadiusAngle(P(2, 2, 3), 1, 0, 180, Vector.ZAxis());
             var pulled = arc.PullOntoSurface(floor);
-            AssertPoint(2, 3, 0, pulled.PointAtParameter(0.5), 1e-6);
+            AssertPoint(2, 3, 0, pulled.PointAtParameter(0.5), Tol);
             Assert.Equal(Math.PI, pulled.Length, 1e-4);
             Assert.Equal(4, ((Curve)L(P(-2, 1, 5), P(5, 1, 5)).Project(floor, Vector.ByCoordinates(0, 0, -1))[0]).Length, 1e-3);
             var drum = Surface.ByRevolve(L(P(1, 0, -1), P(1, 0, 1)), Point.Origin(), Vector.ZAxis(), 0, 360);
@@ -249,19 +249,19 @@ namespace Geometry.Tests
             AssertPoint(2, 0, 3, quarter.ToNurbsSurface().PointAtParameter(0, 0), 1e-9);
             var fit = quarter.ApproximateWithTolerance(1e-6);
             Assert.True(fit.NumControlPointsV > 7);
-            AssertPoint(2 * Math.Cos(0.35 * Math.PI / 2), 2 * Math.Sin(0.35 * Math.PI / 2), 1.65, fit.PointAtParameter(0.45, 0.35), 1e-6);
+            AssertPoint(2 * Math.Cos(0.35 * Math.PI / 2), 2 * Math.Sin(0.35 * Math.PI / 2), 1.65, fit.PointAtParameter(0.45, 0.35), Tol);
 
             var cyl = QuarterCylinder();
             Assert.Equal(1.5 * Math.PI, cyl.Offset(1).Area, 1e-5);
-            AssertPoint(1, 0, 3, cyl.Offset(1).PointAtParameter(0, 0), 1e-6);
-            AssertVector(1, 0, 0, cyl.FlipNormalDirection().NormalAtPoint(P(2, 0, 1)), 1e-6);
+            AssertPoint(1, 0, 3, cyl.Offset(1).PointAtParameter(0, 0), Tol);
+            AssertVector(1, 0, 0, cyl.FlipNormalDirection().NormalAtPoint(P(2, 0, 1)), Tol);
             var joined = Square(0, 0, 1).Join(new[] { Square(1, 0, 1) });
             Assert.Equal(2, joined.SurfaceCount());
 
             var plate = Square(0, 0, 4);
             AssertPoint(1, 1, 0, (Point)plate.ProjectInputOnto(P(1, 1, 5), Vector.ZAxis())[0], 1e-9);
             var shadow = (Curve)plate.ProjectInputOnto(L(P(1, 1, 5), P(3, 2, 7)), Vector.ZAxis())[0];
-            Assert.Equal(Math.Sqrt(5), shadow.Length, 1e-6);
+            Assert.Equal(Math.Sqrt(5), shadow.Length, Tol);
             Assert.Equal(16, ((Surface)plate.Repair()).Area, 1e-9);
         }
     }
@@ -276,20 +276,20 @@ namespace Geometry.Tests
             var tube = PolySurface.ByLoft(new[] { Frame(0), Frame(1) });
             Assert.Equal(4, tube.SurfaceCount());
             Assert.Equal(4, tube.Surfaces().Length);
-            Assert.Equal(8, tube.Area, 1e-6);
+            Assert.Equal(8, tube.Area, Tol);
             Assert.Equal(12, tube.EdgeCount());
             Assert.Equal(8, tube.VertexCount());
             var open = tube.UnconnectedBoundaries();
             Assert.Equal(2, open.Length);
-            Assert.All(open, b => Assert.Equal(8, b.Length, 1e-6));
+            Assert.All(open, b => Assert.Equal(8, b.Length, Tol));
             Assert.Single(tube.LocateSurfacesByPoint(P(0, 0, 0.5), Vector.XAxis()));
             Assert.Equal(2, tube.LocateSurfacesByLine(L(P(-2, 0, 0.5), P(2, 0, 0.5))).Length);
 
             var guide = NurbsCurve.ByPoints(new[] { P(1, 0, 0), P(1.5, 0, 1), P(1, 0, 2) });
-            AssertPoint(1.5, 0, 1, PolySurface.ByLoft(new Curve[] { C(0, 1), C(2, 1) }, guide).PointAtParameter(0, 0.5), 1e-6);
+            AssertPoint(1.5, 0, 1, PolySurface.ByLoft(new Curve[] { C(0, 1), C(2, 1) }, guide).PointAtParameter(0, 0.5), Tol);
             Assert.Equal(1, PolySurface.ByLoftGuides(new Curve[] { C(0, 1), C(2, 1) }, new Curve[] { guide }).SurfaceCount());
             var swept = PolySurface.BySweep(L(Point.Origin(), P(0, 0, 2)), new[] { L(P(1, 0), P(2, 0)), L(P(0, 1), P(0, 3)) });
-            Assert.Equal(6, swept.Area, 1e-6);
+            Assert.Equal(6, swept.Area, Tol);
         }
 
         [Fact]
